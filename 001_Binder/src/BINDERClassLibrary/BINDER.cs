@@ -1,0 +1,8 @@
+namespace BINDER
+{
+    public class BINDER
+    {
+        public BINDER()
+        { }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Binder.ZALRONORProgramEditorTime.Common
+{
+    public class BCollectionChangedEventArgs : EventArgs
+    {
+        public int Count { get; set; }
+    }
+}

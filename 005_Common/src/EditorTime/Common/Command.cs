@@ -1,0 +1,7 @@
+namespace Binder.ZALRONORProgramEditorTime.Common
+{
+    public abstract class Command
+    {
+        public abstract void Do();       
+    }
+}

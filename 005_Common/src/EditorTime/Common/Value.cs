@@ -1,0 +1,8 @@
+using System;
+
+namespace Binder.ZALRONORProgramEditorTime.Common
+{
+    public class Value : Attribute
+    {
+    }
+}
