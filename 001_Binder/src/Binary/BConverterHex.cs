@@ -3,7 +3,6 @@ using System.Text;
 using System.Threading;
 using Binder.Converter.Binary;
 using Binder.Exceptions;
-using Binder.Help;
 using Binder.LogFile;
 
                

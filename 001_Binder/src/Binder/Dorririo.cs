@@ -1,6 +1,5 @@
 using System;
 using Binder.Exceptions;
-using Binder.DORRIRIO.ReadConfig;
 using Binder.DORRIRIO.ProgIO;
 using Binder.DORRIRIO.ProgIO.OpenForm;
 using Binder.fDORRIRIO.DeviceSelect;

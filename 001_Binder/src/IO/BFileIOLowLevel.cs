@@ -5,7 +5,6 @@ using System.IO;
 using System.ComponentModel;
 using Binder.Exceptions;
 using Binder.LogFile;
-using Binder.Language.Text;
 using System.Security;
 
 

@@ -2,10 +2,8 @@ using System;
 using Binder.Exceptions;
 using Binder.FileIO;
 using Binder.Converter.Hex;
-using Binder.Help;
 using Binder.LogFile;
 using Binder.FileIO.LowLevel;
-using Binder.Language.Text;
 
 
 namespace Binder.MODBus.Info

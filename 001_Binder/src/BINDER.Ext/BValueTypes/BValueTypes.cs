@@ -83,6 +83,7 @@ namespace Binder.ValueTypes
             TypeUTF8 = 28,                  // UTF encoded
             TypeWordUInt16 = 29,
             TypeWordInt16 = 30,
+            TypeWordUInt32 = 31,
          }
 
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using Binder.ZALRONORProgramEditorTime.Common;
-using Binder.CustomControls.Design;
 using Binder.LogFile;
 using System.Reflection;
 using System.Collections;

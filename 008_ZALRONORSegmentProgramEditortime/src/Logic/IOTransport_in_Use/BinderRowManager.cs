@@ -215,7 +215,7 @@ namespace Binder.ZALRONORProgramEditorTime.Logic
             BObservableCollection<BinderRow> list = new BObservableCollection<BinderRow>();            
 
             // for each line of the program
-            foreach (var item in programRepository.LoadProgram(folderPath, canIDs, ref blTrack))
+            foreach (var item in programRepository.LoadProgram(folderPath, canIDs, out blTrack))
             {
                 list.Add(item);
             }
@@ -401,7 +401,7 @@ namespace Binder.ZALRONORProgramEditorTime.Logic
                 // Starte den Lade-Datei-Binder-Vorgang
                 OnGetProgramCompleted(new GetProgramCompletedEventArgs()
                 {
-                    LoadedProgram = programRepository.LoadProgram(localPath, canIDs, ref blTrackBuffer),
+                    LoadedProgram = programRepository.LoadProgram(localPath, canIDs, out blTrackBuffer),
                     ProgramName = programRepository.ReadProgramName(localPath)
                 });
 

@@ -7,7 +7,7 @@ using Binder.FileIO;
 using Binder.fDORRIRIO.ModBusInfoForm;
 using Binder.InvokeControlls;
 using Binder.LogFile;
-using Binder.DORRIRIO.BMB2;
+using static Binder.DORRIRIO.BMB2;
 using Binder.DORRIRIO.ProgIO;
 using Binder.DORRIRIO.ProgIO.Threads;
 using Binder.DORRIRIO.ReadConfig.OpenForm;

@@ -2,11 +2,9 @@ using System;
 using Binder.CommonStaticConstant;
 using Binder.Converter.Bytes;
 using Binder.LogFile;
-using Binder.CommonSystem.Thread;
 
 using Binder.Converter;
 using Binder.MODBus.Telegram;
-using Binder.MODBus.Telegram.lowlevel;
 using Binder.ValueTypes;
 
 namespace Binder.MODBus.Read

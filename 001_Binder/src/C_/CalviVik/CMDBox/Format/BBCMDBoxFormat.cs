@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using Binder.Converter;
-using Binder.CommonLocal;
 using Binder.LogFile;
 using Binder.Enums;
 using System.Windows.Forms;

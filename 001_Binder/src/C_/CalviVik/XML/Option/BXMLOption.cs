@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 
-using Binder.CommonLocal;
 using Binder.Converter;
 using Binder.XML.LowLevel;
 using Binder.CommonStaticConstant;

@@ -15,7 +15,7 @@ namespace Binder.DORRIRIO.MODBusAddress
         {
             ControlWord, Errorcode, SectionCount, ProgramNo, ChangeableProg, ProgramType, SecurityCheck, ProgramHistoryJump,
             Section1_SP1, Section1_TolMin1, Section1_TolMax1, Section1_SectionTime, Section1_ControlTrack, Section1_RepeatCycleAndTargetSectionNo, Section1_WeekDay, Section1_Jump,
-            ProgName, NoteForProgramStart
+            ProgName, NoteForProgramStart, canOutAddress1
         }
 
         public int GetAddress(System.Enum enAddressName)

@@ -4,10 +4,8 @@ using System.Threading;
 using Binder.CommonStaticConstant;
 using Binder.Converter;
 using Binder.MODBus;
-using Binder.MODBus.Telegram.lowlevel;
 using Binder.Converter.Bytes;
 using Binder.LogFile;
-using Binder.Enums.ModbusAddresses;
 using Binder.ValueTypes;
 
 using Binder.DORRIRIO.MODBusAddress;

@@ -21,6 +21,7 @@ namespace Binder.Converter.Units
             , ProzentDelta
             , TemperatureCelsuisFix
             , HumidityRelative
+            , UKN                       // unknown unit name
         };
         #region Temperature
         public enum enTemperature : int

@@ -1,0 +1,75 @@
+using System;
+using System.IO;
+using System.IO.Ports;
+using Binder.Converter;
+using Binder.Enums;
+using Binder.Ini.LowLevel;
+using Binder.MODBus.Telegram;
+using Binder.ValueTypes;
+using Xunit;
+
+namespace MB2ProgramEditorTime.Tests
+{
+    public class BinderLibraryTests
+    {
+        [Fact]
+        public void IniWritesReadsAndListsCaseInsensitive()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".ini");
+            BIniLowLevel ini = new BIniLowLevel();
+            ini.WriteValue(path, "Common", "ChamberType", "KMF");
+            ini.WriteValue(path, "Value1", "LimitLow", "200");
+            ini.WriteValue(path, "common", "CHAMBERTYPE", "MK");
+            ini.WriteValue(path, "Common", "Second", "2");
+
+            Assert.Equal("MK", ini.ReadValue(path, "COMMON", "chambertype"));
+            Assert.Equal("", ini.ReadValue(path, "Common", "Missing"));
+            Assert.Equal(new[] { "Common", "Value1" }, ini.GetSectionNames(path, false));
+            BIniLowLevel.stIniNameAndValue[] values = ini.GetNamesAndValuesOfSection(path, "Common");
+            Assert.Equal(new[] { "CHAMBERTYPE=MK", "Second=2" }, Array.ConvertAll(values, v => v.strName + "=" + v.strValue));
+            File.Delete(path);
+        }
+
+        [Fact]
+        public void EnumLookupsReturnTrueOnError()
+        {
+            int value;
+            Assert.False(BEnums.ValueByName(typeof(BValueTypes.enValueType), "typefloat32", out value, -1, true));
+            Assert.Equal((int)BValueTypes.enValueType.TypeFloat32, value);
+            Assert.True(BEnums.ValueByName(typeof(BValueTypes.enValueType), "typefloat32", out value));
+            Assert.True(BEnums.ValueByName(typeof(BValueTypes.enValueType), "Nothing", out value, 7, true));
+            Assert.Equal(7, value);
+
+            string name;
+            Assert.False(BEnums.NameByValue(typeof(Parity), 2, out name));
+            Assert.Equal("Even", name);
+            Assert.True(BEnums.NameByValue(typeof(Parity), 99, out name));
+
+            Assert.Equal(StopBits.Two, BEnums.Index2Enum(typeof(StopBits), 2, StopBits.One));
+            Assert.Equal(StopBits.One, BEnums.Index2Enum(typeof(StopBits), 9, StopBits.One));
+            Assert.Equal(BValueTypes.enValueType.TypeString, BEnums.GetEnumOfEnums(typeof(BValueTypes.enValueType), "TYPESTRING", BValueTypes.enValueType.TypeUnkown, true));
+            Assert.Equal((int)BValueTypes.enValueType.TypeFloat32, BValueTypes.GetValueTypeIntegerByName("Float32"));
+        }
+
+        [Fact]
+        public void TelegramCrcMatchesTheModbusReference()
+        {
+            // Read holding register 0 count 1 of slave 1: 01 03 00 00 00 01 84 0A
+            byte[] frame = { 0x01, 0x03, 0x00, 0x00, 0x00, 0x01, 0, 0 };
+            BMODBusTelegram telegram = new BMODBusTelegram();
+            telegram.CRC16Get(ref frame);
+            Assert.Equal(new byte[] { 0x84, 0x0A }, new[] { frame[6], frame[7] });
+            Assert.True(telegram.CRC16CheckOK(frame));
+            frame[3] = 1;
+            Assert.False(telegram.CRC16CheckOK(frame));
+        }
+
+        [Fact]
+        public void DeviceStringGivesTheEndpoint()
+        {
+            Assert.Equal("127.0.0.1:10001", BConverter.ConvertTCPCOMPortInfo2IPEndpoint("IP:127.000.000.001 Port:10001 MAC:0080A3000001").ToString());
+            Assert.Equal("192.168.100.10:502", BConverter.ConvertTCPCOMPortInfo2IPEndpoint("IP:192.168.100.010 Port:502 MAC:X").ToString());
+            Assert.Null(BConverter.ConvertTCPCOMPortInfo2IPEndpoint("IP:127.000.000.001"));
+        }
+    }
+}
