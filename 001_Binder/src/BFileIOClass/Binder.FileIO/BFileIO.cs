@@ -137,7 +137,7 @@ namespace Binder.FileIO
                 String strExeDir = null;
                 strExeDir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
                 if (strExeDir == null) return null;
-                return strExeDir.Replace(@"file:\", "");
+                return strExeDir.Replace(@"file:\", "").Replace("file:", "");  // file:\ on Windows, file: under Mono
             }
         }
 

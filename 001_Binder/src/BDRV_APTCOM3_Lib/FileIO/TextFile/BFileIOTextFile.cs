@@ -91,6 +91,7 @@ namespace Binder.FileIO.TextFile
                 {
                     fs = this.bfLow.FileStreamCreateWithRetryIfInUse(strFilePath, FileMode.Append, FileAccess.Write, FileShare.None);
                     sw = new StreamWriter(fs);
+                    sw.NewLine = "\r\n";                                        // DOS Format (CRLF) also under Mono
                     sw.WriteLine(strLine);
 
                     sw.Flush();
