@@ -101,6 +101,7 @@ namespace Binder.DORRIRIO
         public enum enIniKeyCommon : int {
                 DeviceType         = 0,
                 ControllerType     = 1,
+                ChamberType        = 2,
         };
         public enum enIniKeyProg : int {
                 Enable = 0,

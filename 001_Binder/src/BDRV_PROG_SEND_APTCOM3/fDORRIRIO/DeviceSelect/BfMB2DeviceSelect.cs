@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 namespace Binder.fDORRIRIO.DeviceSelect
@@ -52,8 +53,8 @@ namespace Binder.fDORRIRIO.DeviceSelect
                 lbError.Text = "Please enter an IP address (e.g. 127.0.0.1).";
             else if (UInt16.TryParse(tbPort.Text.Trim(), out usPort) == false || usPort == 0)
                 lbError.Text = "Please enter a port (1 ... 65535).";
-            else if (strMAC.Length == 0 || strMAC.IndexOfAny(new char[] { ' ', '\\', '/', ':' }) >= 0)
-                lbError.Text = "Please enter the MAC address (e.g. 0080A3000001).";
+            else if (Regex.IsMatch(strMAC, "^([0-9A-Fa-f]{2}-){5}[0-9A-Fa-f]{2}$") == false)
+                lbError.Text = "Please enter the MAC address (e.g. 00-80-A3-00-00-01).";
             else
             {
                 GetIPOnly = String.Format("{0:D3}.{1:D3}.{2:D3}.{3:D3}", btIP[0], btIP[1], btIP[2], btIP[3]);

@@ -171,7 +171,7 @@ namespace Binder.ZALRONORProgramEditorTime.GUI
             _BinderRow.Clear();
             _BinderRow.RaiseEvents = false;
 
-            foreach (BinderRow row in _binderRowManager.Load(folderPath, LanList_bindernames, ref gl_blTrack))
+            foreach (BinderRow row in _binderRowManager.Load(folderPath, LanList_bindernames, out gl_blTrack))
             {
                 _BinderRow.Add(row);
             }
@@ -207,7 +207,7 @@ namespace Binder.ZALRONORProgramEditorTime.GUI
 
             bool[][] blTrackRead = null;
 
-            foreach (BinderRow row in _binderRowManager.Load(folderPath, LanList_bindernames, ref blTrackRead))
+            foreach (BinderRow row in _binderRowManager.Load(folderPath, LanList_bindernames, out blTrackRead))
             {
                 _BinderRow.Add(row);
             }
@@ -381,6 +381,7 @@ namespace Binder.ZALRONORProgramEditorTime.GUI
             if (settings.Unit == Units.Temperature.Identifier)
             {
                 this.temperatureDiagramTable = diagramTable;
+                diagramTable.ValueConverter = new TemperatureConverter();
                 _dictionaryDiagramTableControls.Add(settings.ModbusAddress, diagramTable);
 
                 TabPage temperaturePage = new TabPage();
@@ -693,7 +694,7 @@ namespace Binder.ZALRONORProgramEditorTime.GUI
             BMB2ProgIO.stMB2Prog stMB2progRead;
             stMB2progRead = new BMB2ProgIO.stMB2Prog();
 
-            new BMB2().ProgGet(stMB2OptionSelect, false, ref stMB2progRead);
+            new BMB2().ProgGet(stMB2OptionSelect, false, out stMB2progRead);
             ActualProgramName = stMB2progRead.strProgName;
 
             if (String.IsNullOrEmpty(ActualProgramName))

@@ -24,7 +24,8 @@ namespace Binder.DORRIRIO.ProgIO.Common
         public enum enProgType : int
         {
             Time = 0,
-            Week
+            Week,
+            TimeSingleFile
         }
         BMODBus bm = new BMODBus();
 
