@@ -371,6 +371,7 @@ namespace Binder.ZALRONORProgramEditorTime.Logic
         {
             blTrackBuffer = null;
             WorkingThreads++;
+            bool blSuccess = true;
             try
             {
                 int maxProgress, progress;
@@ -378,7 +379,7 @@ namespace Binder.ZALRONORProgramEditorTime.Logic
                 maxProgress = canIDs.Count + 1; // 1 für "ProgName.txt" welches nicht in canIDs ist
                 progress = 0;
                 // Name des Programms laden
-                iChamberAccess.DownloadFile(chamberIP, @"ProgName.txt", localPath, remotePath);
+                blSuccess &= iChamberAccess.DownloadFile(chamberIP, @"ProgName.txt", localPath, remotePath) != string.Empty;
 
                 //Aktiviere den ProgressChangedEvent:
                 OnFileTransferProgressed(new TransferProgressedEventArgs() { FinishedTransactions = ++progress, OpenTransactions = maxProgress });
@@ -389,20 +390,24 @@ namespace Binder.ZALRONORProgramEditorTime.Logic
                 foreach (var item in canIDs)
                 {
                     if (fileInRemote.Contains(item + @".tpg"))
-                        iChamberAccess.DownloadFile(chamberIP, item + @".tpg", localPath, remotePath);
+                        blSuccess &= iChamberAccess.DownloadFile(chamberIP, item + @".tpg", localPath, remotePath) != string.Empty;
 
                     //Aktiviere den ProgressChangedEvent:
                     OnFileTransferProgressed(new TransferProgressedEventArgs() { FinishedTransactions = ++progress, OpenTransactions = maxProgress });
                 }
 
             }
+            catch
+            {
+                blSuccess = false;
+            }
             finally
             {
                 // Starte den Lade-Datei-Binder-Vorgang
                 OnGetProgramCompleted(new GetProgramCompletedEventArgs()
                 {
-                    LoadedProgram = programRepository.LoadProgram(localPath, canIDs, out blTrackBuffer),
-                    ProgramName = programRepository.ReadProgramName(localPath)
+                    LoadedProgram = blSuccess ? programRepository.LoadProgram(localPath, canIDs, out blTrackBuffer) : null,
+                    ProgramName = blSuccess ? programRepository.ReadProgramName(localPath) : null
                 });
 
                 // Lösche geladenes Programm auf dem lokalen Dieks
@@ -436,18 +441,19 @@ namespace Binder.ZALRONORProgramEditorTime.Logic
         private void SendProgramWork(string chamberIP, string localPath, string remotePath, IList<string> canIDs)
         {
             WorkingThreads++;
+            bool blSuccess = true;
             try
             {
                 int maxProgress, progress;
                 _semaphore.WaitOne();                
                 maxProgress = canIDs.Count + 1;
                 progress = 0;
-                iChamberAccess.SendFile(chamberIP, @"ProgName.txt", localPath, remotePath);
+                blSuccess &= iChamberAccess.SendFile(chamberIP, @"ProgName.txt", localPath, remotePath);
                 //Aktiviere den ProgressChangedEvent:
                 OnFileTransferProgressed(new TransferProgressedEventArgs() { FinishedTransactions = ++progress, OpenTransactions = maxProgress });
                 foreach (var item in canIDs)
                 {
-                    iChamberAccess.SendFile(chamberIP, item + @".tpg", localPath, remotePath);
+                    blSuccess &= iChamberAccess.SendFile(chamberIP, item + @".tpg", localPath, remotePath);
 
                     //Aktiviere den ProgressChangedEvent:
                     OnFileTransferProgressed(new TransferProgressedEventArgs() { FinishedTransactions = ++progress, OpenTransactions = maxProgress });
@@ -456,7 +462,7 @@ namespace Binder.ZALRONORProgramEditorTime.Logic
             }
             finally
             {
-                OnSendProgramCompleted(new TransferCompletedEventArgs() { isSuccesful = true });
+                OnSendProgramCompleted(new TransferCompletedEventArgs() { isSuccesful = blSuccess });
                 programRepository.DeleteProgram(localPath, canIDs);
                 _semaphore.Release();
                 WorkingThreads--;
@@ -483,6 +489,7 @@ namespace Binder.ZALRONORProgramEditorTime.Logic
         /// <param name="canIDs">Die zu löschenden Programmslots</param>
         private void DeleteMB2ProgramWork(string chamberIP, string remotePath, IList<string> canIDs)
         {
+            bool blSuccess = true;
             try
             {
                 _semaphore.WaitOne();
@@ -492,7 +499,7 @@ namespace Binder.ZALRONORProgramEditorTime.Logic
                 progress = 0;
 
                 // Namen des Programms löschen
-                iChamberAccess.DeleteFile(chamberIP, @"ProgName.txt", remotePath);
+                blSuccess &= iChamberAccess.DeleteFile(chamberIP, @"ProgName.txt", remotePath);
                 //Aktiviere den ProgressChangedEvent:
                 OnFileTransferProgressed(new TransferProgressedEventArgs() { FinishedTransactions = ++progress, OpenTransactions = maxProgress });
 
@@ -501,16 +508,20 @@ namespace Binder.ZALRONORProgramEditorTime.Logic
                 foreach (var item in canIDs)
                 {
                     if (fileInRemote.Contains(item + @".tpg"))
-                        iChamberAccess.DeleteFile(chamberIP, item + @".tpg", remotePath);
+                        blSuccess &= iChamberAccess.DeleteFile(chamberIP, item + @".tpg", remotePath);
                     //Aktiviere den ProgressChangedEvent:
                     OnFileTransferProgressed(new TransferProgressedEventArgs() { FinishedTransactions = ++progress, OpenTransactions = maxProgress });
                 }
 
             }
+            catch
+            {
+                blSuccess = false;
+            }
             finally
             {
                 // Benachrichtige Deletevorgang abgeschlossen
-                OnDeleteProgramCompleted(new TransferCompletedEventArgs() { isSuccesful = true });
+                OnDeleteProgramCompleted(new TransferCompletedEventArgs() { isSuccesful = blSuccess });
                 _semaphore.Release();
                 WorkingThreads--;
             }
@@ -538,6 +549,7 @@ namespace Binder.ZALRONORProgramEditorTime.Logic
         /// <param name="canIDs">Programme die in den Ordner kopiert werden sollen</param>
         private void CopyProgramsWork(string chamberIP, string remotePathSource, string remotePathTarget, IList<string> canIDs)
         {
+            bool blSuccess = true;
             try
             {
                 _semaphore.WaitOne();
@@ -546,7 +558,7 @@ namespace Binder.ZALRONORProgramEditorTime.Logic
                 maxProgress = canIDs.Count + 1;
                 progress = 0;
 
-                iChamberAccess.CopyFile(chamberIP, @"ProgName.txt", remotePathSource, remotePathTarget);
+                blSuccess &= iChamberAccess.CopyFile(chamberIP, @"ProgName.txt", remotePathSource, remotePathTarget);
                 //Aktiviere den ProgressChangedEvent:
                 OnFileTransferProgressed(new TransferProgressedEventArgs() { FinishedTransactions = ++progress, OpenTransactions = maxProgress });
 
@@ -555,7 +567,7 @@ namespace Binder.ZALRONORProgramEditorTime.Logic
                 foreach (var item in canIDs)
                 {
                     if (fileInRemote.Contains(item + @".tpg"))
-                        iChamberAccess.CopyFile(chamberIP, item + @".tpg", remotePathSource, remotePathTarget);
+                        blSuccess &= iChamberAccess.CopyFile(chamberIP, item + @".tpg", remotePathSource, remotePathTarget);
 
                     //Aktiviere den ProgressChangedEvent:
                     OnFileTransferProgressed(new TransferProgressedEventArgs() { FinishedTransactions = ++progress, OpenTransactions = maxProgress });
@@ -563,10 +575,14 @@ namespace Binder.ZALRONORProgramEditorTime.Logic
                 }
 
             }
+            catch
+            {
+                blSuccess = false;
+            }
             finally
             {
                 // Benachrichtige Kopiervorgang abgeschlossen
-                OnCopyProgramCompleted(new TransferCompletedEventArgs() { isSuccesful = true });
+                OnCopyProgramCompleted(new TransferCompletedEventArgs() { isSuccesful = blSuccess });
 
                 _semaphore.Release();
                 WorkingThreads--;
