@@ -5,6 +5,7 @@ using Binder.ZALRONORProgramEditorTime.Common;
 using Binder.LogFile;
 using System.Reflection;
 using System.Collections;
+using System.ComponentModel;
 
 
 namespace Binder.CustomControls.Logic
@@ -226,11 +227,11 @@ namespace Binder.CustomControls.Logic
                 {
                     for (int i = 0; i < this.GetSetDatabase.Count; i++)
                     {
-                        GetElementCommand gemCommand = new GetElementCommand(this.GetSetDatabase, i, String.Empty, this.ModeProperty);
+                        GetElementCommand gemCommand = new GetElementCommand(this.GetSetDatabase, i, String.Empty, this.ModeProperty.Name, null);
                         gemCommand.Do();
                         if (i < this.GetSetDatabase.Count - 1)
                         {
-                            switch (Convert.ToInt32(gemCommand.Result))
+                            switch (Convert.ToInt32(TypeConverterOf(this.ModeProperty).ConvertFrom(gemCommand.ResultValue)))
                             {
                                 case (int)Mode.Step://step
                                     g.DrawLine(this.Configuration.GraphColor, l[i].Anchor, l[i + 1].Anchor);
@@ -386,41 +387,47 @@ namespace Binder.CustomControls.Logic
 
         private void CallSetModeCommand(int segment, object value)
         {
-            var setModeCommand = new SetElementCommand(this._gl_database, segment, String.Empty, value, this.ModeProperty);
+            var setModeCommand = new SetElementCommand(this._gl_database, segment, String.Empty, this.ModeProperty.Name, value, null);
             setModeCommand.Do();
             this.LastExecutedCommand = setModeCommand;
         }
 
         private void CallSetTimeCommand(int segment, object value)
         {
-            var setTimeCommand = new SetElementCommand(this._gl_database, segment, String.Empty, value, this.TimeProperty);
+            var setTimeCommand = new SetElementCommand(this._gl_database, segment, String.Empty, this.TimeProperty.Name, TypeConverterOf(this.TimeProperty).ConvertToString(value), null);
             setTimeCommand.Do();
             this.LastExecutedCommand = setTimeCommand;
         }
 
         private void CallSetYValueCommand(int segment, string valueName, object value)
         {
-            var setYValueCommand = new SetElementCommand(this._gl_database, segment, valueName, value, this.ValueProperty);
+            var setYValueCommand = new SetElementCommand(this._gl_database, segment, valueName, this.ValueProperty.Name, value, null);
             setYValueCommand.Do();
             this.LastExecutedCommand = setYValueCommand;
+        }
+
+        // die Commands liefern den Text der Tabelle, das Diagramm rechnet in Zahlen
+        private TypeConverter TypeConverterOf(PropertyInfo property)
+        {
+            return TypeDescriptor.GetProperties(property.DeclaringType)[property.Name].Converter;
         }
 
         private float DataTimeToSegmentLength(int index)
         {
             if (this.GetSetDatabase != null && this.GetSetDatabase.Count > 0)
             {
-                GetElementCommand TimeGEC = new GetElementCommand(this.GetSetDatabase, index, String.Empty, this.TimeProperty);
+                GetElementCommand TimeGEC = new GetElementCommand(this.GetSetDatabase, index, String.Empty, this.TimeProperty.Name, null);
                 TimeGEC.Do();
-                return this._scaler.ConvertTimeToSegmentLength(Convert.ToInt32(TimeGEC.Result));
+                return this._scaler.ConvertTimeToSegmentLength(Convert.ToInt32(TypeConverterOf(this.TimeProperty).ConvertFrom(TimeGEC.ResultValue)));
             }
             return 0;
         }
 
         private float ValueToYCoordinate(String ValueName, int index)
         {
-            GetElementCommand ValueGEC = new GetElementCommand(this.GetSetDatabase, index, ValueName, this.ValueProperty);
+            GetElementCommand ValueGEC = new GetElementCommand(this.GetSetDatabase, index, ValueName, this.ValueProperty.Name, null);
             ValueGEC.Do();
-            return this._scaler.ConvertValueToYCoordinate(Convert.ToSingle(ValueGEC.Result));
+            return this._scaler.ConvertValueToYCoordinate(Convert.ToSingle(TypeConverterOf(this.ValueProperty).ConvertFrom(ValueGEC.ResultValue)));
         }
 
         private void FitLines()
