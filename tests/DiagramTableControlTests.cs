@@ -10,8 +10,7 @@ using Xunit;
 
 namespace MB2ProgramEditorTime.Tests
 {
-    // Controls need the X display (DISPLAY=:99); one collection keeps them on one thread after another.
-    [Collection("Windows Forms")]
+    // Controls need the X display (DISPLAY=:99).
     public class DiagramTableControlTests : IDisposable
     {
         readonly Form form = new Form { Size = new Size(1000, 380) };
