@@ -121,7 +121,7 @@ namespace Binder.TCPIP.TCPLowLevel
                 iReceivedBytes += btReceive.Length;
                 sb.Append(BCONVERTER.ConvertBytes2HexString(btReceive, false));
 
-                if (iReceivedBytes >= iEstimatedBytes2Read)
+                if (iReceivedBytes >= iEstimatedBytes2Read || (iReceivedBytes >= 5 && (BCONVERTER.ConvertHexString2Bytes(sb.ToString(), false)[1] & 0x80) != 0))   //or a MODBus exception reply (5 bytes)
                     break;
             }
 

@@ -9,8 +9,7 @@ namespace Binder.TCPIP.UDPLowLevel
 {
     /// <summary>
     /// UDP broadcast to 255.255.255.255 and collection of the answers.
-    /// Each answer: "[sender IP]\t[answer]" (answer as hex string for a byte telegram,
-    /// as text for a string telegram).
+    /// Each answer: "[sender IP, zero-padded octets]\t[answer as hex string]".
     /// </summary>
     public class BTCPIPUDPLowLevel
     {
@@ -34,12 +33,12 @@ namespace Binder.TCPIP.UDPLowLevel
 
         public Thread[] UDPSendBroatcastAndReceiveAnswer(int i32Port, string strSend)
         {
-            return (SendAndListen(i32Port, Encoding.ASCII.GetBytes(strSend), false));
+            return (SendAndListen(i32Port, Encoding.ASCII.GetBytes(strSend)));
         }
 
         public Thread[] UDPSendBroatcastAndReceiveAnswer(int i32Port, byte[] btSend)
         {
-            return (SendAndListen(i32Port, btSend, true));
+            return (SendAndListen(i32Port, btSend));
         }
 
         /// <summary>
@@ -52,7 +51,7 @@ namespace Binder.TCPIP.UDPLowLevel
                     lstListener[i32Index].Close();
         }
 
-        private Thread[] SendAndListen(int i32Port, byte[] btSend, bool blAnswerHex)
+        private Thread[] SendAndListen(int i32Port, byte[] btSend)
         {
             UdpClient udp = new UdpClient(new IPEndPoint(IPAddress.Any, 0));
             lock (lstListener)
@@ -65,9 +64,9 @@ namespace Binder.TCPIP.UDPLowLevel
                     {
                         IPEndPoint ipeSender = new IPEndPoint(IPAddress.Any, 0);
                         byte[] btAnswer = udp.Receive(ref ipeSender);
-                        string strAnswer = blAnswerHex ? BitConverter.ToString(btAnswer).Replace("-", "") : Encoding.ASCII.GetString(btAnswer).Trim();
+                        string strAnswer = BitConverter.ToString(btAnswer).Replace("-", "");
                         lock (lstReceived)
-                            lstReceived.Add(ipeSender.Address.ToString() + "\t" + strAnswer);
+                            lstReceived.Add(String.Join(".", Array.ConvertAll(ipeSender.Address.GetAddressBytes(), bt => bt.ToString("D3"))) + "\t" + strAnswer);
                     }
                 }
                 catch (ObjectDisposedException) { }

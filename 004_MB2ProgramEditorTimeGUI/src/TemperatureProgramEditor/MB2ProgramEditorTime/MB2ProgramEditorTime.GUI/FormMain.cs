@@ -693,7 +693,7 @@ namespace Binder.ZALRONORProgramEditorTime.GUI
             BMB2ProgIO.stMB2Prog stMB2progRead;
             stMB2progRead = new BMB2ProgIO.stMB2Prog();
 
-            new BMB2().ProgGet(stMB2OptionSelect, false, ref stMB2progRead);
+            new BMB2().ProgGet(stMB2OptionSelect, false, out stMB2progRead);
             ActualProgramName = stMB2progRead.strProgName;
 
             if (String.IsNullOrEmpty(ActualProgramName))

@@ -110,7 +110,10 @@ namespace Binder.DORRIRIO.ReadConfig.OpenForm
             string strRead = ReadAPTCOM3Config(smb.strCOMPort, smb.btMODBusSlaveAddress);
             
             if (String.IsNullOrEmpty(strRead))
+            {
+                blDone = true;//Fenster schliessen, ohne Config-Datei
                 return;
+            }
 
             strRead = strRead.Trim();//letzet Space entfernen
             #endregion Read Config APTCOM from Controller
