@@ -8,7 +8,7 @@
 //                ProgDelete 0x06 on the program slot in ProgramNo (0x1004), then reads back without 0x80;
 //                Errorcode (0x1002) is 1 for an empty slot
 //   0x5000-63FF  the config ini text (MB2ControllerStub.ini beside the exe, or the file given), two characters per word
-// It also answers discovery broadcasts from loopback senders: "GetConfigDirect" on UDP 9001 (chamber answer) and
+// It also answers discovery broadcasts from this machine (senders 127.x or 0.0.0.0): "GetConfigDirect" on UDP 9001 (chamber answer) and
 // the XPort query on UDP 30718.
 // Start: mono MB2ControllerStub.exe <port> [config.ini]
 using System;
@@ -85,7 +85,7 @@ class Program
             {
                 IPEndPoint ipeSender = new IPEndPoint(IPAddress.Any, 0);
                 byte[] btAnswer = answer(udp.Receive(ref ipeSender));
-                if (btAnswer != null && IPAddress.IsLoopback(ipeSender.Address))   // answers stay on this machine
+                if (btAnswer != null && (IPAddress.IsLoopback(ipeSender.Address) || ipeSender.Address.Equals(IPAddress.Any)))   // answers stay on this machine (0.0.0.0: a sender in the namespace)
                     udp.Send(btAnswer, btAnswer.Length, ipeSender);
             }
         }) { IsBackground = true }.Start();
