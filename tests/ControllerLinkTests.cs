@@ -109,7 +109,7 @@ namespace MB2ProgramEditorTime.Tests
             BMB2ReadConfigOpenForm config = new BMB2ReadConfigOpenForm();
             Assert.False(config.ReadAPTCOM3ConfigStartThread(Device(stub.Device)));
             WaitFor(() => config.GetDone);
-            Assert.Equal(BFileIO.PathCombine(new[] { BFileIO.GetExePath, "Config", "MAC-" + ControllerStub.MAC + ".ini" }), config.GetPathConfig);
+            Assert.Equal(Path.Combine(BFileIO.GetExePath, "Config", "MAC-" + ControllerStub.MAC + ".ini"), config.GetPathConfig);
             Assert.Equal(File.ReadAllText(ControllerStub.Ini).Trim(), File.ReadAllText(config.GetPathConfig).Trim());
 
             ValueReadEventArgs read = null;

@@ -18,7 +18,7 @@ namespace Binder.FileIO.LowLevel
 
         #region Definitions
 
-        public const string strPathSeperator = "\\";
+        public static readonly string strPathSeperator = Path.DirectorySeparatorChar.ToString();   // \ on Windows, / under Mono
 
         public static int iFileRetries = 10;
         public static int iFileThreadSleepBetweenRetriesMS = 100;
