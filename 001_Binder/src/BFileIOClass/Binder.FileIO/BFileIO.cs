@@ -26,7 +26,7 @@ namespace Binder.FileIO
             if (EventMessage != null) EventMessage(strMessage);
         }
 
-        public const string strPathSeperator = "\\";
+        public static readonly string strPathSeperator = Path.DirectorySeparatorChar.ToString();   // \ on Windows, / under Mono
         public const string strCRLF = "\r\n";
         public const char chTAB = '\t';
         public static string strEndOffFile = "End Of File";
