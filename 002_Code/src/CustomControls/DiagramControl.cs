@@ -252,6 +252,12 @@ namespace Binder.CustomControls
                 {
                 components.Dispose();
                 }
+            if (disposing && Database is IBObservableCollection)
+                {
+                // detach from the database that outlives this control
+                ((IBObservableCollection)Database).BPropertyChanged -= FitToDatabaseProperty;
+                ((IBObservableCollection)Database).BCollectionChanged -= FitToDatabase;
+                }
             base.Dispose(disposing);
             }
 

@@ -17,6 +17,12 @@ namespace Binder.CustomControls
             {
                 components.Dispose();
             }
+            if (disposing && _database is Binder.ZALRONORProgramEditorTime.Common.IBObservableCollection)
+            {
+                // detach from the database that outlives this control
+                ((Binder.ZALRONORProgramEditorTime.Common.IBObservableCollection)_database).BCollectionChanged -= this.FitWholeTableToDatabase;
+                ((Binder.ZALRONORProgramEditorTime.Common.IBObservableCollection)_database).BPropertyChanged -= this.FitTableCellToProperty;
+            }
             base.Dispose(disposing);
         }
 

@@ -79,6 +79,8 @@ namespace Binder.fDORRIRIO.ModBusInfoForm
 
         private void From_Close()
         {
+            // static event: unbind, else a later window's reader reports into this closed one
+            BMB2ReadConfigOpenForm.EventMessage -= new BMB2ReadConfigOpenForm.MessageEventDelegate(ListBox_EventMessage_MB2ReadConfigShowWindow);
             this.Close();
         }
 
