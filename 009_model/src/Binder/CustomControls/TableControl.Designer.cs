@@ -1,3 +1,4 @@
+using Binder.ZALRONORProgramEditorTime.Common;
 namespace Binder.CustomControls
 {
     partial class TableControl
@@ -16,6 +17,11 @@ namespace Binder.CustomControls
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing && Database != null && typeof(IBObservableCollection).IsAssignableFrom(Database.GetType()))
+            {
+                ((IBObservableCollection)Database).BCollectionChanged -= this.FitWholeTableToDatabase;
+                ((IBObservableCollection)Database).BPropertyChanged -= this.FitTableCellToProperty;
             }
             base.Dispose(disposing);
         }

@@ -695,13 +695,13 @@ namespace Binder.ZALRONORProgramEditorTime.GUI
             stMB2progRead = new BMB2ProgIO.stMB2Prog();
 
             new BMB2().ProgGet(stMB2OptionSelect, false, out stMB2progRead);
-            ActualProgramName = stMB2progRead.strProgName;
 
-            if (String.IsNullOrEmpty(ActualProgramName))
+            if (String.IsNullOrEmpty(stMB2progRead.strProgName))
             {
                 new BLogFile().LogEventsDirect2File("Program Get canceled by user");
                 return;
             }
+            ActualProgramName = stMB2progRead.strProgName;
 
             BObservableCollection<BinderRow> listRows = new BObservableCollection<BinderRow>();
 
@@ -780,12 +780,7 @@ namespace Binder.ZALRONORProgramEditorTime.GUI
             {
                 stMB2progStruct.stSection[i].ui8TargetSection = Convert.ToByte(row.Section);
 
-                if (row.Repeats < 0)
-                {
-                    row.Repeats = 0xFF;
-                }
-
-                stMB2progStruct.stSection[i].ui8RepeatCycles = Convert.ToByte(row.Repeats);
+                stMB2progStruct.stSection[i].ui8RepeatCycles = Convert.ToByte(row.Repeats < 0 ? 0xFF : row.Repeats);
                 stMB2progStruct.stSection[i].ui32Jump = Convert.ToUInt32(row.Mode);
                 stMB2progStruct.stSection[i].dt32SectionTime = new DateTime().AddSeconds(row.Time);
                 stMB2progStruct.stSection[i].blTracks = gl_blTrack[i];
@@ -1232,6 +1227,7 @@ namespace Binder.ZALRONORProgramEditorTime.GUI
                         gl_blTrack,
                         gl_blTrack.Length
                         );
+                    UnsavedChanges = true;
                 }
             }
             catch (Exception ex)
