@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Binder.CustomControls;
-using Binder.DORRIRIO.ReadConfig.OpenForm;
 using Binder.fDORRIRIO.DeviceSelect;
 using Binder.fDORRIRIO.ProgNoAsk;
 using Binder.ZALRONORProgramEditorTime.Common;
@@ -46,8 +45,6 @@ namespace MB2ProgramEditorTime.Tests
                 EventInfo e = typeof(TableControl).GetEvent("EventCellLine" + name);
                 e.RemoveEventHandler(null, Delegate.CreateDelegate(e.EventHandlerType, form, "TableControl_EventCellLine" + name));
             }
-            // so are the config messages, to which every progress window stays subscribed: tests that wait without pumping would block on them
-            typeof(BMB2ReadConfigOpenForm).GetField("EventMessage", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             if (!form.IsDisposed) Set("UnsavedChanges", false);
             form.Dispose();
         }
@@ -107,18 +104,21 @@ namespace MB2ProgramEditorTime.Tests
         [Fact]
         public void NewAsksToSaveThenChoosesTheChamberAgainAndStartsADefaultProgram()
         {
+            TabControl temperature = Get<TabControl>("temperatureTabControl"), others = Get<TabControl>("tabControl1");
             Rows[0].Value["0x1100"] = 300f;
             OnDialog<SaveFilePrompt>(f => Press(f, "buttonDiscard"));
-            OnDialog<BfMB2DeviceSelect>(f =>
+            for (int i = 0; i < 2; i++) // the second time the config is read again, as by New after the start
             {
-                f.Controls.Find("tbIP", true)[0].Text = "127.0.0.1";
-                f.Controls.Find("tbPort", true)[0].Text = stub.Port.ToString();
-                f.Controls.Find("tbMAC", true)[0].Text = ControllerStub.MAC;
-                Press(f, "btOK");
-            });
-            Click("menuFileNew_Click");
-            TabControl temperature = Get<TabControl>("temperatureTabControl"), others = Get<TabControl>("tabControl1");
-            WaitFor(() => temperature.TabPages.Count == 1);
+                OnDialog<BfMB2DeviceSelect>(f =>
+                {
+                    f.Controls.Find("tbIP", true)[0].Text = "127.0.0.1";
+                    f.Controls.Find("tbPort", true)[0].Text = stub.Port.ToString();
+                    f.Controls.Find("tbMAC", true)[0].Text = ControllerStub.MAC;
+                    Press(f, "btOK");
+                });
+                Click("menuFileNew_Click");
+                WaitFor(() => temperature.TabPages.Count == 1);
+            }
 
             Assert.Equal(new[] { "Temperature [°C]", "Humidity [%rH]" }, new[] { temperature.TabPages[0].Text, others.TabPages[0].Text });
             Assert.All(Rows, r => Assert.Equal(293.15f, r.Value["0x1100"]));

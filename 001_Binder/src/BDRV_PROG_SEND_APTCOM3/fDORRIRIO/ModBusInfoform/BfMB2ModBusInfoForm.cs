@@ -79,6 +79,7 @@ namespace Binder.fDORRIRIO.ModBusInfoForm
 
         private void From_Close()
         {
+            BMB2ReadConfigOpenForm.EventMessage -= new BMB2ReadConfigOpenForm.MessageEventDelegate(ListBox_EventMessage_MB2ReadConfigShowWindow);
             this.Close();
         }
 
