@@ -79,6 +79,7 @@ namespace MB2ProgramEditorTime.Tests
             Assert.Equal(4, manager.NumberOfObjects);
             Assert.Equal(0, manager.RampOrStepMode);
             Assert.Equal(Units.Temperature.Graphcolor, temperature.GraphColor);
+            File.Delete(ini);
         }
 
         [Fact]
