@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.IO.Ports;
 using Binder.Converter;
+using Binder.Converter.Strings;
 using Binder.Enums;
 using Binder.Ini.LowLevel;
 using Binder.MODBus.Telegram;
@@ -70,6 +71,13 @@ namespace MB2ProgramEditorTime.Tests
             Assert.Equal("127.0.0.1:10001", BConverter.ConvertTCPCOMPortInfo2IPEndpoint("IP:127.000.000.001 Port:10001 MAC:0080A3000001").ToString());
             Assert.Equal("192.168.100.10:502", BConverter.ConvertTCPCOMPortInfo2IPEndpoint("IP:192.168.100.010 Port:502 MAC:X").ToString());
             Assert.Null(BConverter.ConvertTCPCOMPortInfo2IPEndpoint("IP:127.000.000.001"));
+        }
+
+        [Fact]
+        public void ConvertStringReadsHexAndCanIds()
+        {
+            Assert.Equal(4352u, BConverterStrings.ConvertString<UInt32>("ID0x1100", 0));
+            Assert.Equal(4352u, BConverterStrings.ConvertString<UInt32>("0x1100", 0));
         }
     }
 }

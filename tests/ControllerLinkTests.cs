@@ -166,6 +166,17 @@ namespace MB2ProgramEditorTime.Tests
             Assert.Null(config.GetPathConfig);
         }
 
+        [Fact]
+        public void EveryValueTypeWrittenReadsBackAsItself()
+        {
+            foreach (var written in new[] { Tuple.Create(BValueTypes.enValueType.TypeFloat32, "-3.5"), Tuple.Create(BValueTypes.enValueType.TypeFloat32LowHigh, "-3.5"),
+                Tuple.Create(BValueTypes.enValueType.TypeUInt32LowHigh, "305419896"), Tuple.Create(BValueTypes.enValueType.TypeInt16, "-2") })
+            {
+                Assert.Null(new BMODBus().WriteValue(stub.Device, 1, 0x1010, written.Item1, written.Item2).strErrorMessage);
+                Assert.Equal(written.Item2, new BMODBus().ReadValue(stub.Device, 1, 0x1010, written.Item1).strValue);
+            }
+        }
+
         static void OnDialog<T>(Action<T> act) where T : Form
         {
             EventHandler idle = null;

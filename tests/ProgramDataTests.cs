@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -27,12 +28,22 @@ namespace MB2ProgramEditorTime.Tests
             return row;
         }
 
-        [Fact]
-        public void SavedProgramFolderOpensWithTheSameRowsAndTracks()
+        [Theory]
+        [InlineData("")]
+        [InlineData("de-DE")]
+        public void SavedProgramFolderOpensWithTheSameRowsAndTracks(string culture)
+        {
+            CultureInfo before = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo(culture);
+            try { SaveAndOpen(); }
+            finally { Thread.CurrentThread.CurrentCulture = before; }
+        }
+
+        static void SaveAndOpen()
         {
             string folder = NewFolder();
             string[] valueNames = { "0x1100", "0x1102" };
-            var rows = new BObservableCollection<BinderRow> { Row(3600, 293.15f, 50f, 0, -1, 0), Row(90, 333.15f, 85.5f, 1, 0, 1), Row(7200, 253.15f, 10f, 2, 3, 0) };
+            var rows = new BObservableCollection<BinderRow> { Row(3600, 293.15f, 50f, 0, -1, 0), Row(90, 333.15f, 85.5f, 1, 0, 1), Row(7200, 1253.15f, 10f, 2, 3, 0) };
             bool[][] tracks = { new bool[16], new bool[16], new bool[16] };
             tracks[0][0] = tracks[1][15] = tracks[2][7] = true;
 

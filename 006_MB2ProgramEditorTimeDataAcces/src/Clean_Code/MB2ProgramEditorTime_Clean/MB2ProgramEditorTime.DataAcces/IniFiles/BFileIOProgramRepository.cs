@@ -47,12 +47,12 @@ namespace Binder.ZALRONORProgramEditorTime.DataAccess
 					foreach (BinderRow row in table)
 					{
 						this.fileIO.TextFileAddLine(fileName, i.ToString() 
-							+ "\t" + row.Value[item].ToString("n2") 
+							+ "\t" + row.Value[item].ToString("n2", CultureInfo.InvariantCulture) 
 							+ "\t" + row.Time.ToString() 
 							+ "\t" + row.Section.ToString() 
 							+ "\t" + row.Repeats.ToString() 
-							+ "\t" +  row.ToleranceMin[item].ToString("n2")
-							+ "\t" + row.ToleranceMax[item].ToString("n2") 
+							+ "\t" +  row.ToleranceMin[item].ToString("n2", CultureInfo.InvariantCulture)
+							+ "\t" + row.ToleranceMax[item].ToString("n2", CultureInfo.InvariantCulture) 
 							+ "\t" + row.Mode.ToString());
 						i++;
 					}

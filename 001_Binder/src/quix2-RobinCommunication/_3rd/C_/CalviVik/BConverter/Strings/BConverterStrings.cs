@@ -67,7 +67,7 @@ namespace Binder.Converter.Strings
             
             //hex, bin oder dez
             strValue=strValue.ToLower();
-            if (strValue.StartsWith("0x") || strValue.StartsWith("0b") || strValue.StartsWith("ID0x")) 
+            if (strValue.StartsWith("0x") || strValue.StartsWith("0b") || strValue.StartsWith("id0x")) 
                 strValue = Converter.BConverter.ConvertStringHexOrBinOrCANID2UInt32(strValue).ToString();
 
             //Boolean converter hack ... true and false are this converion, but we need them .... 
