@@ -69,7 +69,8 @@ namespace MB2ProgramEditorTime.Tests
         public void DeviceStringGivesTheEndpoint()
         {
             Assert.Equal("127.0.0.1:10001", BConverter.ConvertTCPCOMPortInfo2IPEndpoint("IP:127.000.000.001 Port:10001 MAC:0080A3000001").ToString());
-            Assert.Equal("192.168.100.10:502", BConverter.ConvertTCPCOMPortInfo2IPEndpoint("IP:192.168.100.010 Port:502 MAC:X").ToString());
+            Assert.Equal("192.168.1.50:502", BConverter.ConvertTCPCOMPortInfo2IPEndpoint("IP:192.168.001.050 Port:502 MAC:X").ToString());
+            Assert.Equal("10.0.0.5:502", BConverter.ConvertTCPCOMPortInfo2IPEndpoint("IP:010.000.000.005 Port:502 MAC:X").ToString());
             Assert.Null(BConverter.ConvertTCPCOMPortInfo2IPEndpoint("IP:127.000.000.001"));
         }
 

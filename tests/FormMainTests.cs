@@ -168,6 +168,7 @@ namespace MB2ProgramEditorTime.Tests
             Assert.Equal(new[] { 3600, 60, 120 }, Rows.Skip(count - 1).Select(r => r.Time));
             Assert.Equal(count + 2, Tracks.Length);
             Assert.True(Tracks[0][0] && Tracks[count + 1][15]);
+            Assert.True(Get<bool>("UnsavedChanges"));
         }
 
         [Fact]
@@ -201,6 +202,25 @@ namespace MB2ProgramEditorTime.Tests
             Assert.Equal(293.15f, Rows[1].Value["0x1100"]);
             Click("HandleMenuItemRedoClicked");
             Assert.Equal(323.15, Rows[1].Value["0x1100"], 2);
+        }
+
+        [Fact]
+        public void UndoAndRedoOfRowsMoveTheirTracksAlong()
+        {
+            int count = Rows.Count;
+            Tracks[0][0] = Tracks[1][15] = true;
+            TableMenu("0x1100", "deleteToolStripMenuItem", 0);
+            TableMenu("0x1100", "addAboveToolStripMenuItem", 0);
+            Tracks[0][3] = true;
+
+            Click("HandleMenuItemUndoClicked");
+            Click("HandleMenuItemUndoClicked");
+            Assert.Equal(new object[] { count, true, true }, new object[] { Tracks.Length, Tracks[0][0], Tracks[1][15] });
+            Click("HandleMenuItemRedoClicked");
+            Click("HandleMenuItemRedoClicked");
+            Assert.Equal(new object[] { count, true, true }, new object[] { Tracks.Length, Tracks[0][3], Tracks[1][15] });
+            Set("LastUsedPath", NewFolder());
+            Assert.True((bool)Call("Save"));
         }
 
         [Fact]
@@ -243,6 +263,20 @@ namespace MB2ProgramEditorTime.Tests
             Click("menuGetProgram_Click"); // the slot is empty: the program in the window stays
             Assert.Equal(new object[] { 253.15f, false }, new object[] { Rows[0].Value["0x1100"], Tracks[1][4] });
             Assert.StartsWith("Other - ", form.Text);
+        }
+
+        [Fact]
+        public void ProgramSentWithoutANameComesBack()
+        {
+            Rows[0].Time = 60;
+            Set("UnsavedChanges", false);
+            ProgramNumber(5);
+            Click("menuSendProgram_Click");
+            Rows[0].Time = 120;
+            Set("UnsavedChanges", false);
+            ProgramNumber(5);
+            Click("menuGetProgram_Click");
+            Assert.Equal(60, Rows[0].Time);
         }
 
         [Fact]

@@ -852,10 +852,10 @@ namespace Binder.Converter
             if (string.IsNullOrEmpty(strHostIp))
                 return (null);
 
-            strHostIp = strHostIp.Replace(".000", ".x");
+            strHostIp = ("." + strHostIp).Replace(".000", ".x");
             strHostIp = strHostIp.Replace(".00", ".");
             strHostIp = strHostIp.Replace(".0", ".");
-            strHostIp = strHostIp.Replace(".x", ".0");
+            strHostIp = strHostIp.Replace(".x", ".0").Substring(1);
 
 
             iFoundAt = straRetValue[1].IndexOf(":");

@@ -42,27 +42,33 @@ namespace Binder.ZALRONORProgramEditorTime.Logic
         /// <summary>
         /// Das letzte Änderung wird rückgängig gemacht
         /// </summary>
-        public void Undo()
+        /// <returns>der rückgängig gemachte Befehl, null wenn keiner da ist</returns>
+        public UndoableCommand Undo()
         {
             if (UndoAvaiable())
             {
                 UndoableCommand cmd = ((UndoableCommand)undoCommandStack.Pop());
                 redoCommandStack.Push(cmd);
                 cmd.Undo();
+                return cmd;
             }
+            return null;
         }
 
         /// <summary>
         /// Redo-Befehl
         /// </summary>
-        public void Redo()
+        /// <returns>der wiederholte Befehl, null wenn keiner da ist</returns>
+        public UndoableCommand Redo()
         {
             if (RedoAvaiable())
             {
                 UndoableCommand cmd = ((UndoableCommand)redoCommandStack.Pop());
                 undoCommandStack.Push(cmd);
                 cmd.Do();
+                return cmd;
             }
+            return null;
         }
 
         /// <summary>

@@ -78,9 +78,9 @@ namespace Binder.fDORRIRIO.DeviceSelect
             // lbError
             // 
             this.lbError.ForeColor = System.Drawing.Color.Red;
-            this.lbError.Location = new System.Drawing.Point(12, 132);
+            this.lbError.Location = new System.Drawing.Point(12, 126);
             this.lbError.Name = "lbError";
-            this.lbError.Size = new System.Drawing.Size(300, 20);
+            this.lbError.Size = new System.Drawing.Size(300, 32);
             // 
             // btOK
             // 

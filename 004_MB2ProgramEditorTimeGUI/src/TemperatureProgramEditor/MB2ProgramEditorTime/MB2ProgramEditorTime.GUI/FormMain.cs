@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.Reflection;
 using Binder.ZALRONORProgramEditorTime.Common;
@@ -38,6 +39,8 @@ namespace Binder.ZALRONORProgramEditorTime.GUI
         private bool[][] gl_blTrack;
         private bool[][] gl_blTrack2Copy;
         private int[] gl_i32TrackSelected;
+        private readonly Queue<bool[]> gl_blTrackRemoved = new Queue<bool[]>();
+        private readonly Dictionary<Command, bool[]> gl_blTrackOfRemovedRow = new Dictionary<Command, bool[]>();
 
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.TabControl tabControl1;
@@ -218,7 +221,7 @@ namespace Binder.ZALRONORProgramEditorTime.GUI
             _BinderRow.ResetBindings();
 
             _commandManager.Clear();
-            UnsavedChanges = false;
+            UnsavedChanges = true;
             #endregion;
 
         }
@@ -646,7 +649,7 @@ namespace Binder.ZALRONORProgramEditorTime.GUI
         private void HandleMenuItemUndoClicked(object sender, EventArgs e)
         {
             _BinderRow.RaiseEvents = false;
-            _commandManager.Undo();
+            MoveTracks(_commandManager.Undo(), true);
             _BinderRow.RaiseEvents = true;
             _BinderRow.ResetBindings();
         }
@@ -654,7 +657,7 @@ namespace Binder.ZALRONORProgramEditorTime.GUI
         private void HandleMenuItemRedoClicked(object sender, EventArgs e)
         {
             _BinderRow.RaiseEvents = false;
-            _commandManager.Redo();
+            MoveTracks(_commandManager.Redo(), false);
             _BinderRow.RaiseEvents = true;
             _BinderRow.ResetBindings();
         }
@@ -696,7 +699,7 @@ namespace Binder.ZALRONORProgramEditorTime.GUI
 
             new BMB2().ProgGet(stMB2OptionSelect, false, out stMB2progRead);
 
-            if (String.IsNullOrEmpty(stMB2progRead.strProgName))
+            if (stMB2progRead.ui16ProgStepsCountGet <= 0)
             {
                 new BLogFile().LogEventsDirect2File("Program Get canceled by user");
                 return;
@@ -1064,6 +1067,44 @@ namespace Binder.ZALRONORProgramEditorTime.GUI
         {
             DiagramTableControl senderControl = (DiagramTableControl)sender;
             _commandManager.Add(senderControl.DiagramTableMacroCommand);
+
+            foreach (RemoveBinderRowCommand command in RowCommands(senderControl.DiagramTableMacroCommand, false).OfType<RemoveBinderRowCommand>())
+                gl_blTrackOfRemovedRow[command] = gl_blTrackRemoved.Dequeue();
+        }
+
+        /// <summary>
+        /// Die Spuren folgen den Zeilen, die Undo/Redo eines Befehls entfernt oder wieder einfügt
+        /// </summary>
+        private void MoveTracks(Command command, bool blUndo)
+        {
+            foreach (UndoableCommand rowCommand in RowCommands(command, blUndo))
+            {
+                int i32LineNo = rowCommand is AddRowCommand ? ((AddRowCommand)rowCommand).Segment : ((RemoveBinderRowCommand)rowCommand).Segment;
+                bool[] blTrack;
+
+                if (rowCommand is AddRowCommand == blUndo)
+                {
+                    TableControl_EventCellLineRemove(i32LineNo);
+                    gl_blTrackOfRemovedRow[rowCommand] = gl_blTrackRemoved.Dequeue();
+                }
+                else
+                {
+                    TableControl_EventCellLineAdd(i32LineNo);
+                    if (gl_blTrackOfRemovedRow.TryGetValue(rowCommand, out blTrack))
+                        gl_blTrack[i32LineNo] = blTrack;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Die Zeilenbefehle (AddRowCommand, RemoveBinderRowCommand) eines Befehls und seiner Makros, in der Reihenfolge von Do oder von Undo
+        /// </summary>
+        private static IEnumerable<UndoableCommand> RowCommands(Command command, bool blUndo)
+        {
+            MacroCommand macro = command as MacroCommand;
+            if (macro == null)
+                return (command is AddRowCommand || command is RemoveBinderRowCommand) ? new[] { (UndoableCommand)command } : new UndoableCommand[0];
+            return (blUndo ? Enumerable.Reverse(macro.CommandList) : macro.CommandList).SelectMany(item => RowCommands(item, blUndo));
         }
 
         /// <summary>
@@ -1258,6 +1299,7 @@ namespace Binder.ZALRONORProgramEditorTime.GUI
 
         void TableControl_EventCellLineRemove(int i32LineNo)
         {
+            gl_blTrackRemoved.Enqueue(gl_blTrack[i32LineNo]);
             bool[][] blTrack = new bool[gl_blTrack.Length - 1][];
 
             for (int i = 0; i < i32LineNo; i++)
