@@ -133,8 +133,8 @@ namespace Binder.DORRIRIO.ProgIO.Threads
             BMB2ProgIOWeek.EventMessage += new BMB2ProgIOWeek.MessageEventDelegate(ThrowEventMessage_BMB2ProgIO);
             blError = (new BMB2ProgIOWeek()).ProgramGetWeek(stMB2Device, i32ProgNo, out stMB2ProgInfoLocal);
             BMB2ProgIOWeek.EventMessage -= new BMB2ProgIOWeek.MessageEventDelegate(ThrowEventMessage_BMB2ProgIO);
-            blDone = true;
             ThrowEventMessage("Program Get Thread Done");
+            blDone = true;
         }
         #endregion
 
@@ -168,8 +168,8 @@ namespace Binder.DORRIRIO.ProgIO.Threads
             BMB2ProgIOWeek.EventMessage += new BMB2ProgIOWeek.MessageEventDelegate(ThrowEventMessage_BMB2ProgIO);
             blError = (new BMB2ProgIOWeek()).ProgramSendWeek(stMB2Device, i32ProgNo, stMB2ProgInfoLocal);
             BMB2ProgIOWeek.EventMessage -= new BMB2ProgIOWeek.MessageEventDelegate(ThrowEventMessage_BMB2ProgIO);
-            blDone = true;
             ThrowEventMessage("Program Send Thread Done");
+            blDone = true;
         }
         #endregion
 
@@ -203,8 +203,8 @@ namespace Binder.DORRIRIO.ProgIO.Threads
             BMB2ProgIOWeek.EventMessage += new BMB2ProgIOWeek.MessageEventDelegate(ThrowEventMessage_BMB2ProgIO);
             blError = (new BMB2ProgIOWeek()).ProgramDeleteWeek(stMB2Device, i32ProgNo);
             BMB2ProgIOWeek.EventMessage -= new BMB2ProgIOWeek.MessageEventDelegate(ThrowEventMessage_BMB2ProgIO);
-            blDone = true;
             ThrowEventMessage("Program Delete Thread Done");
+            blDone = true;
         }
         #endregion
 
