@@ -251,10 +251,15 @@ namespace MB2ProgramEditorTime.Tests
 
             Action change = () => { Rows[0].Value["0x1100"] = 253.15f; Tracks[1][4] = false; Set("ActualProgramName", "Other"); Set("UnsavedChanges", false); };
             change();
+            Grid("0x1100")["Value", 1].Value = "50";
+            Set("LastUsedPath", NewFolder());
+            Set("UnsavedChanges", false);
             ProgramNumber(4);
             Click("menuGetProgram_Click");
             Assert.Equal(new object[] { 313.15f, 85.5f, -1, 1, true }, new object[] { Rows[0].Value["0x1100"], Rows[1].Value["0x1102"], Rows[2].Repeats, Rows[2].Mode, Tracks[1][4] });
             Assert.StartsWith("Form test - ", form.Text);
+            // the got program is a new one: no undo into the old rows, no silent Save over the old folder
+            Assert.Equal(new object[] { false, "" }, new object[] { Get<CommandManager>("_commandManager").UndoAvaiable(), Get<string>("LastUsedPath") });
 
             ProgramNumber(4);
             Click("menuDeleteProgram_Click");

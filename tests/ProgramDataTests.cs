@@ -69,6 +69,8 @@ namespace MB2ProgramEditorTime.Tests
                 Assert.Equal(tracks[i], loadedTracks[i]);
             }
             Assert.True(File.Exists(Path.Combine(folder, "0x1100.tpg")) && File.Exists(Path.Combine(folder, "0x1126.tpg")));
+            new Binder.ZALRONORProgramEditorTime.DataAccess.BFileIOProgramRepository().DeleteProgram(folder, valueNames);
+            Assert.False(Directory.Exists(folder)); // the track file goes with the program, then the empty folder
         }
 
         [Fact]

@@ -1001,6 +1001,9 @@ namespace Binder.ZALRONORProgramEditorTime.GUI
 
             ActualProgramName = e.ProgramName;
 
+            _commandManager.Clear();
+            LastUsedPath = string.Empty;
+
             toolStripProgressBar1.Visible = false;
         }
 
@@ -1032,6 +1035,9 @@ namespace Binder.ZALRONORProgramEditorTime.GUI
             _BinderRow.ResetBindings();
 
             ActualProgramName = e.ProgramName;
+
+            _commandManager.Clear();
+            LastUsedPath = string.Empty;
 
             toolStripProgressBar1.Visible = false;
         }

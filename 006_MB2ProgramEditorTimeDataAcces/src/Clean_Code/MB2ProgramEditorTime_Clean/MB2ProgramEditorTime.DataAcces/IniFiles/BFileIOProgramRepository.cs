@@ -160,6 +160,11 @@ namespace Binder.ZALRONORProgramEditorTime.DataAccess
 					pathCollection.Add(fileName);
 			}
 
+			var addressCanOut = BConverter.ConvertInt32ToHexString16Bit(new BMB2MODBusAddress().GetAddress(BMB2MODBusAddress.enMODBusAddress.canOutAddress1));
+			var filePathTrack = BFileIO.PathCombine(folderPath, addressCanOut + timeProgramFileEnding);
+			if (new BFileIO().CheckIfFileExists(filePathTrack))
+				pathCollection.Add(filePathTrack);
+
 			string[] paths = pathCollection.ToArray();
 
 			this.fileIO.DeleteFileList(paths, true);
