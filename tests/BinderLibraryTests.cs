@@ -2,8 +2,12 @@ using System;
 using System.IO;
 using System.IO.Ports;
 using Binder.Converter;
+using Binder.CMDBox;
 using Binder.Converter.Strings;
 using Binder.Enums;
+using Binder.FileIO;
+using Binder.FileIO.LowLevel;
+using Binder.FileIO.TextFile;
 using Binder.Ini.LowLevel;
 using Binder.MODBus.Telegram;
 using Binder.ValueTypes;
@@ -79,6 +83,64 @@ namespace MB2ProgramEditorTime.Tests
         {
             Assert.Equal(4352u, BConverterStrings.ConvertString<UInt32>("ID0x1100", 0));
             Assert.Equal(4352u, BConverterStrings.ConvertString<UInt32>("0x1100", 0));
+        }
+
+        static string NewTempPath() { return Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")); }
+
+        [Fact]
+        public void FileCreateAndWritesReportWhatTheyDid()
+        {
+            string dir = NewTempPath(), file = Path.Combine(dir, "a.txt");
+            BFileIOTextFile text = new BFileIOTextFile();
+            Assert.False(text.WriteTextFile(file, "old", false, false));
+            Assert.False(text.FileCreateIncludingPath(file));
+            Assert.Equal("", File.ReadAllText(file));                                    // the old file is replaced by a new, empty one
+            Assert.True(text.FileCreateIncludingPath(Path.Combine(file, "b.txt")));     // no folder can be made under a file
+            Assert.True(text.WriteTextFile(dir, "lost", false, false));                  // a folder can't be opened as a file
+            Assert.True(new BFileIOLowLevel().StreamSave(new MemoryStream(new byte[10]), "/dev/full"));   // disk full when closing
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void CopyDirectoryReportsAFileThatCouldNotBeCopied()
+        {
+            string src = NewTempPath(), dst = NewTempPath();
+            string file = Path.Combine(src, "sub", "a.txt");
+            Directory.CreateDirectory(Path.Combine(src, "sub"));
+            File.WriteAllText(file, "a");
+            Directory.CreateDirectory(Path.Combine(dst, "sub"));
+            File.WriteAllText(Path.Combine(dst, "sub", "a.txt"), "old");                 // an older copy is there
+            BFileIO io = new BFileIO();
+            using (new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None))    // the file is locked
+            {
+                Assert.True(io.CopyDirectory(src, dst, "", true, BFileIO.enHandleExistingDestinationFiles.Overwirte));
+                Assert.True(io.CopyDirectory(Path.Combine(src, "sub"), dst, null, false, BFileIO.enHandleExistingDestinationFiles.Overwirte));
+            }
+            Directory.Delete(src, true);
+            Directory.Delete(dst, true);
+        }
+
+        [Fact]
+        public void FileInAFolderOfItsOwnNameIsRenamedAndDeletedThere()
+        {
+            string dir = Path.Combine(NewTempPath(), "a.txt"), file = Path.Combine(dir, "a.txt");
+            Directory.CreateDirectory(Path.Combine(dir, "sub"));
+            File.WriteAllText(file, "a");
+            File.WriteAllText(Path.Combine(dir, "b.txt"), "old");
+            File.WriteAllText(Path.Combine(dir, "sub", "c.txt"), "c");
+            BFileIO io = new BFileIO();
+            Assert.Equal(dir, BFileIO.GetPathOfFile(file));
+            Assert.Equal(Path.Combine(dir, "b.txt"), io.FileRename(file, "b.txt"));
+            Assert.Equal("a", File.ReadAllText(Path.Combine(dir, "b.txt")));
+            io.DeleteFileList(new[] { Path.Combine(dir, "b.txt") }, true);
+            Assert.True(File.Exists(Path.Combine(dir, "sub", "c.txt")));                 // a folder with a subfolder is not empty
+            Directory.Delete(Path.GetDirectoryName(dir), true);
+        }
+
+        [Fact]
+        public void MoveOfAMissingSourceReportsAnError()
+        {
+            Assert.True(new BBCMDBox().Move(NewTempPath(), NewTempPath(), true));
         }
     }
 }

@@ -228,7 +228,7 @@ namespace Binder.FileIO.LowLevel
                 fs.Close();
             }
             catch
-            { }
+            { blError = true; }
 
             return blError;
         }//public bool StreamSave(Stream Stream2Write, string strPathDestination)

@@ -336,7 +336,8 @@ namespace Binder.FileIO
         public static string GetPathOfFile(string strPathFile)
         {
             if (string.IsNullOrEmpty(strPathFile)) return null;
-            return strPathFile.Replace(strPathSeperator + Path.GetFileName(strPathFile), string.Empty);
+            int iPos = strPathFile.LastIndexOf(strPathSeperator + Path.GetFileName(strPathFile), StringComparison.Ordinal);
+            return (iPos < 0) ? strPathFile : strPathFile.Remove(iPos);
         }
 
         /// <summary>
@@ -702,7 +703,7 @@ namespace Binder.FileIO
                 if (string.IsNullOrEmpty(strPath)) continue;
 
                 if (Directory.Exists(strPath) == false) continue;
-                if (Directory.GetFiles(strPath).Length > 0) continue; // Directory is not emtpy so we won't delete it.
+                if (Directory.GetFileSystemEntries(strPath).Length > 0) continue; // Directory is not emtpy so we won't delete it.
                 DeleteFolder(strPath, true, true, false);
             }
         }
@@ -954,7 +955,7 @@ namespace Binder.FileIO
                     }
                 }
                 // start recursive copy function
-                CopyFolder(st);
+                blErrorCopyDirectory = CopyFolder(st);
             }
         }
 
@@ -985,7 +986,7 @@ namespace Binder.FileIO
                         stLoop.shHandleExistingFiles = st.shHandleExistingFiles;
                         stLoop.strExcludeExtension_NullForNone = st.strExcludeExtension_NullForNone;
                         stLoop.blCopyEmptyFolders = true;
-                        CopyFolder(stLoop);
+                        if (CopyFolder(stLoop)) return true;
                     }
                 }
             }
@@ -1110,7 +1111,7 @@ namespace Binder.FileIO
             // COPY
             try
             {
-                CopyFile(strSourcePathAll, strDestFolder, null, true, true);
+                if (CopyFile(strSourcePathAll, strDestFolder, null, true, true)) return true;
                 FileAttributeRemoveWriteProtected(strDestFile);
             }
             catch (Exception exp)

@@ -182,8 +182,7 @@ namespace Binder.FileIO.TextFile
                 {
                     if (new BFileIOLowLevel().DeleteFile(strPathFull, true, false) == true)
                         return (true);
-                    else
-                        return (false);
+                    // deleted: the new file is created below
                 }
                 else
                     return (false);
@@ -214,7 +213,8 @@ namespace Binder.FileIO.TextFile
                     blError = true;
                 }
             }
-
+            else
+                blError = true;
 
 
             return (blError);
@@ -284,6 +284,8 @@ namespace Binder.FileIO.TextFile
                             fs.Close();
                     }
                 }                          // End writing fs Access
+                else
+                    blError = true;                                             // no access: nothing written
 
                 return (blError);
 

@@ -31,9 +31,10 @@ namespace Binder.CMDBox.Move
             if (string.IsNullOrEmpty(strSourcePath) || string.IsNullOrEmpty(strDestPath))
                 return (null);
 
-            if (Directory.Exists(strSourcePath.Replace("\"", string.Empty)) == false)
+            if (Directory.Exists(strSourcePath.Replace("\"", string.Empty)) == false && File.Exists(strSourcePath.Replace("\"", string.Empty)) == false)
             {
                 ThrowEventInfoText("Source path not found error : " + strSourcePath);
+                blErrorGlobal = true;
                 return (null);
             }
 
@@ -50,6 +51,7 @@ namespace Binder.CMDBox.Move
                 ThrowEventInfoText("Exception occurred\r\nCaught: " + e.Message +
                     "\r\nInner Exception is " + e.InnerException + "\r\nStack Trace:\r\n" + e.StackTrace);
                 new Binder.LogFile.BLogFile().LogEvents(e);
+                blErrorGlobal = true;
                 return (null);
             }
 
@@ -57,6 +59,7 @@ namespace Binder.CMDBox.Move
             {
                 pRetValue.WaitForExit();
                 iExitCode = pRetValue.ExitCode;
+                blErrorGlobal = (iExitCode == 0) ? false : true;
                 ThrowEventInfoText("CMD: move done. Exit Code = " + iExitCode.ToString());
             }
             else
