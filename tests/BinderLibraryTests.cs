@@ -1,12 +1,17 @@
 using System;
 using System.IO;
 using System.IO.Ports;
+using System.Reflection;
+using Binder.Arrays;
 using Binder.Converter;
+using Binder.Converter.Hex;
+using Binder.Converter.TimeAndDate;
 using Binder.Converter.Strings;
 using Binder.Enums;
 using Binder.Ini.LowLevel;
 using Binder.MODBus.Telegram;
 using Binder.ValueTypes;
+using Binder.XML.LowLevel;
 using Xunit;
 
 namespace MB2ProgramEditorTime.Tests
@@ -79,6 +84,48 @@ namespace MB2ProgramEditorTime.Tests
         {
             Assert.Equal(4352u, BConverterStrings.ConvertString<UInt32>("ID0x1100", 0));
             Assert.Equal(4352u, BConverterStrings.ConvertString<UInt32>("0x1100", 0));
+        }
+
+        [Fact]
+        public void ArrayHelpersLeaveTheCallersArray()
+        {
+            Assert.Equal(new[] { "a", "b" }, BArrays.StringTabLine2Array("a\t\t\tb\t"));
+            Assert.Equal("\r\n", BArrays.StringArray2TabLine(new string[0], true));
+            string[] values = { " Abc", "abd", null };
+            Assert.Equal(2, BArrays.GetCountStartsWith(values, "AB", true, true));
+            Assert.Equal(0, BArrays.StringStartsWith("ABC", values, true, true));
+            Assert.Equal("Abc;abd;", BArrays.ArrayString2StringLine(values, "", ";", "", true));
+            Assert.Equal(new[] { " Abc", "abd", null }, values);
+        }
+
+        [Fact]
+        public void TimeAndHexConvertersKeepTheWholeValue()
+        {
+            DateTime dt = new DateTime(2024, 5, 6, 7, 8, 9, 500);
+            Assert.Equal((ulong)(dt.Ticks / 10000), BConverterTimeAndDate.ConvertDateTime2MSec(dt, true));
+            Assert.Equal((ulong)(dt.Ticks / 10000000), BConverterTimeAndDate.ConvertDateTime2Sec(dt, true));
+            string strTime = BConverterTimeAndDate.ConvertTimeStringForFiles2String24h("07080950", true);
+            Assert.Equal(500, BConverterTimeAndDate.ConvertTimeString24h2DateTime(strTime, DateTime.MinValue).Millisecond);
+            Assert.Equal("0xFFFF", BConverterHex.ConvertInt32ToHexString16Bit(-1));
+            Assert.Equal("0x2345", BConverterHex.ConvertInt32ToHexString16Bit(0x12345));
+        }
+
+        [Fact]
+        public void XmlOptionValuesAreStoredAsText()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
+            BXMLLowLevel.WriteValue(path, "Option\\Text", "a < b & c");
+            Assert.Equal("a < b & c", BXMLLowLevel.ReadString(path, "Option\\Text"));
+
+            Type option = typeof(BXMLLowLevel).Assembly.GetType("Binder.XML.Option.BXMLOption");
+            FieldInfo file = option.GetField("strPathOptionXml", BindingFlags.NonPublic | BindingFlags.Static);
+            file.SetValue(null, path);
+            object lastUsed = option.GetMethod("GetValue", new[] { typeof(Enum) }).MakeGenericMethod(typeof(string))
+                .Invoke(Activator.CreateInstance(option, true), new[] { Enum.Parse(option.GetNestedType("enValue"), "strPathProgPCLastUsed") });
+            file.SetValue(null, null);
+            Assert.NotNull(lastUsed);
+            Assert.Equal(lastUsed, BXMLLowLevel.ReadString(path, "Option\\strPathProgPCLastUsed"));
+            File.Delete(path);
         }
     }
 }

@@ -155,7 +155,7 @@ using Binder.LogFile;
                 {
                     try
                     {
-                       UInt16 ui2 = Convert.ToUInt16(i32Value);
+                       UInt16 ui2 = unchecked((UInt16)i32Value);
                        return BConverterHex.strHexMarker + ui2.ToString("X4");
                     }
                     catch

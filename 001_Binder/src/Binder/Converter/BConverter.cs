@@ -397,8 +397,8 @@ namespace Binder.Converter
         /////// </summary>
         /////// <param name="dt">The dt.</param>
         /////// <param name="blIncludeDate">if set to <c>true</c> [bl include date].</param>
-        /////// <returns>System.UInt32.</returns>
-        public static UInt32 ConvertDateTime2MSec(DateTime dt, bool blIncludeDate)
+        /////// <returns>System.UInt64.</returns>
+        public static UInt64 ConvertDateTime2MSec(DateTime dt, bool blIncludeDate)
         {
             return (Binder.Converter.TimeAndDate.BConverterTimeAndDate.ConvertDateTime2MSec(dt, blIncludeDate));
         }

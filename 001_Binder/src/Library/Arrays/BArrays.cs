@@ -56,7 +56,8 @@ namespace Binder.Arrays
             int iCnt = 0;
             for (; iCnt < strArray.Length - 1; iCnt++)
                 StrBld.Append(strArray[iCnt] + chTAB);
-            StrBld.Append(strArray[iCnt]);
+            if (strArray.Length > 0)
+                StrBld.Append(strArray[iCnt]);
             if (blEndWithCRLF)
                 StrBld.Append(strCRLF);
             return StrBld.ToString();
@@ -69,7 +70,7 @@ namespace Binder.Arrays
                 return null;
             for (int iCnt = 0; iCnt < Strings.Length; iCnt++)
                 Strings[iCnt] = Strings[iCnt].Trim();
-            return FindExactStringInStringArrayAndRemove(Strings, "");
+            return Array.FindAll(Strings, str => str != "");
         }
 
         public static string[] FindExactStringInStringArrayAndRemove(string[] strArray, string strFindString)
@@ -193,6 +194,9 @@ namespace Binder.Arrays
                 return iNotFound;
             if (strArray.Length <= 0)
                 return iNotFound;
+            strArray = (string[])strArray.Clone();
+            if (blIgnoreCaseSensitive)
+                strStartsWith = strStartsWith.ToLower();
             int iCnt = iNotFound;
             for (int iCnt2 = 0; iCnt2 < strArray.Length; iCnt2++)
             {
@@ -219,6 +223,7 @@ namespace Binder.Arrays
                 return iNotFound;
             if (strArrayPossibilities.Length <= 0)
                 return iNotFound;
+            strArrayPossibilities = (string[])strArrayPossibilities.Clone();
             if (blTrimArrayValuesBeforeCompare)
                 strValueToTest = strValueToTest.Trim();
             if (blIgnoreCaseSensitive)
@@ -257,9 +262,10 @@ namespace Binder.Arrays
                 strSeparation = string.Empty;
             StringBuilder StrBld = new StringBuilder();
             StrBld = StrBld.Append(strStartString);
+            strArray = (string[])strArray.Clone();
             for (int iCnt = 0; iCnt < strArray.Length; iCnt++)
             {
-                if (blTrimArrayValue)
+                if (blTrimArrayValue && strArray[iCnt] != null)
                     strArray[iCnt] = strArray[iCnt].Trim();
                 StrBld = StrBld.Append(strArray[iCnt] + strSeparation);
             }

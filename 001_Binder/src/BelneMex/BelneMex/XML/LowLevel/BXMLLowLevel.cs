@@ -170,7 +170,7 @@ namespace Binder.XML.LowLevel
 
             if (strValue == null) strValue = string.Empty;
             XmlNode node = xmlDoc.DocumentElement;
-            string[] strarrTagPath = strTagPath.Split(Path.DirectorySeparatorChar);
+            string[] strarrTagPath = strTagPath.Split('\\');
             int i;
             for (i = 0; i < strarrTagPath.Length; i++)
             {
@@ -190,7 +190,7 @@ namespace Binder.XML.LowLevel
 
             if (node.Name == strarrTagPath[strarrTagPath.Length - 1])
             {
-                node.InnerXml = strValue;
+                node.InnerText = strValue;
             }
 
             fs = new BFileIOLowLevel().FileStreamCreateWithRetryIfInUse(strPathXMLFile, FileMode.Truncate, FileAccess.ReadWrite, FileShare.None);
@@ -239,7 +239,7 @@ namespace Binder.XML.LowLevel
             if (blErr) return null;
 
             XmlNode node = xmlDoc.DocumentElement;
-            string[] strarrPath = strXMLPath.Split(Path.DirectorySeparatorChar);
+            string[] strarrPath = strXMLPath.Split('\\');
             int i;
             for (i = 0; i < strarrPath.Length && node != null; i++) node = node[strarrPath[i]];
             if (node == null) return null;
@@ -340,7 +340,7 @@ namespace Binder.XML.LowLevel
                 int i;
                 for (i = 0; i < strXMLPath.Length; i++)
                 {
-                    strXMLPath[i] = strXMLPath[i].Replace(Path.DirectorySeparatorChar, '/');
+                    strXMLPath[i] = strXMLPath[i].Replace('\\', '/');
                     XmlNode tmpNode = node.SelectSingleNode(strXMLPath[i]);
                     string strOut = null;
                     if (tmpNode != null)

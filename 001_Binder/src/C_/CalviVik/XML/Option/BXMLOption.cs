@@ -137,6 +137,8 @@ namespace Binder.XML.Option
                         return (TValue)(Object)this.GetValue<int>(enValue.i32UserNo, BConverter.ConvertString<int>(strValueDefault[i32Index]));
                     case (int)enValue.strProgNameDefault:
                         return (TValue)(Object)this.GetValue<string>(enValue.strProgNameDefault, BConverter.ConvertString<string>(strValueDefault[i32Index]));
+                    case (int)enValue.strPathProgPCLastUsed:
+                        return (TValue)(Object)this.GetValue<string>(enValue.strPathProgPCLastUsed, BConverter.ConvertString<string>(strValueDefault[i32Index]));
                     case (int)enValue.strPathProgIcon:
                         return (TValue)(Object)this.GetValue<string>(enValue.strPathProgIcon, BConverter.ConvertString<string>(strValueDefault[i32Index]));
                     case (int)enValue.i32FloatPrecision:

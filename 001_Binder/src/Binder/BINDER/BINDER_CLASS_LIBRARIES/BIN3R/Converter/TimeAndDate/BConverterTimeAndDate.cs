@@ -202,7 +202,7 @@ namespace Binder.Converter.TimeAndDate
             #region Zehntel enthalten
 
             if (strTime.Length == 8)
-                return strTime.Substring(0, 2) + BConverterTimeAndDate.chTimeSeperator + strTime.Substring(2, 2) + BConverterTimeAndDate.chTimeSeperator + strTime.Substring(4, 2) + BConverterTimeAndDate.chMSecSeperator + strTime.Substring(6, 2);
+                return strTime.Substring(0, 2) + BConverterTimeAndDate.chTimeSeperator + strTime.Substring(2, 2) + BConverterTimeAndDate.chTimeSeperator + strTime.Substring(4, 2) + BConverterTimeAndDate.chMSecSeperator + strTime.Substring(6, 2) + "0";
 
             #endregion
             #region Zehntel enthalten - MSec
@@ -254,32 +254,32 @@ namespace Binder.Converter.TimeAndDate
         #endregion   
 
         #endregion     
-        #region DateTime -> Sekunden (uint)
+        #region DateTime -> Sekunden (ulong)
 
         /// <summary>
-        /// Konvertiert einen Wert aus dem Datentyp "DateTime" in einen Wert des Datentyps "uint" in Sekunden!
+        /// Konvertiert einen Wert aus dem Datentyp "DateTime" in einen Wert des Datentyps "ulong" in Sekunden!
         /// </summary>
         /// <param name="dt">Wert im DateTime-Format, der in Sekunden umgewandelt werden soll</param>
         /// <param name="blIncludeDate">Soll das Datum berücksichtigt werden</param>
         /// <returns>Sekundenwert aus einem DateTime-Wert ermittelt</returns>
-        public static uint ConvertDateTime2Sec(DateTime dt, bool blIncludeDate)
+        public static ulong ConvertDateTime2Sec(DateTime dt, bool blIncludeDate)
         {
             return ConvertDateTime2MSec(dt, blIncludeDate) / 1000;
         }
 
         #endregion
-        #region DateTime -> MSec (uint)
+        #region DateTime -> MSec (ulong)
 
         /// <summary>
-        /// Konvertiert den Wert vom/des Datenyps "DateTime" in einen Wert des Datentyps "uint" in Millisekunden!
+        /// Konvertiert den Wert vom/des Datenyps "DateTime" in einen Wert des Datentyps "ulong" in Millisekunden!
         /// </summary>
         /// <param name="dt">Wert im DateTime-Format, der in Millisekunden umgewandelt werden soll</param>
         /// <param name="blIncludeDate">Soll das Datum berücksichtigt werden</param>
         /// <returns>MS-Wert aus einem DateTime-Wert ermittelt</returns>
-        public static uint ConvertDateTime2MSec(DateTime dt, bool blIncludeDate)
+        public static ulong ConvertDateTime2MSec(DateTime dt, bool blIncludeDate)
         {
             if (blIncludeDate)
-                return (uint)(dt.Ticks / (long)10000);
+                return (ulong)(dt.Ticks / (long)10000);
 
             return (uint)((dt.Hour * 3600 + dt.Minute * 60 + dt.Second) * 1000 + (dt.Millisecond));
         }
