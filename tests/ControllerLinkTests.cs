@@ -4,10 +4,12 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Binder.DORRIRIO;
 using Binder.DORRIRIO.ProgIO;
+using Binder.DORRIRIO.ProgIO.OpenForm;
 using Binder.DORRIRIO.ProgIO.Threads;
 using Binder.DORRIRIO.ReadConfig.OpenForm;
 using Binder.fDORRIRIO.DeviceSelect;
@@ -17,6 +19,7 @@ using Binder.MODBus;
 using Binder.MODBus.Telegram;
 using Binder.TCPIP.DORRIRIO;
 using Binder.ValueTypes;
+using Binder.ZALRONORDirect;
 using Binder.ZALRONORProgramEditorTime.Logic;
 using Xunit;
 
@@ -175,6 +178,62 @@ namespace MB2ProgramEditorTime.Tests
                 Assert.Null(new BMODBus().WriteValue(stub.Device, 1, 0x1010, written.Item1, written.Item2).strErrorMessage);
                 Assert.Equal(written.Item2, new BMODBus().ReadValue(stub.Device, 1, 0x1010, written.Item1).strValue);
             }
+        }
+
+        [Fact]
+        public void Float32LowHighIsFloat32WithItsRegistersSwapped()
+        {
+            // -3.5 as Float32 stands in the registers 0000 60C0, as Float32LowHigh in 60C0 0000 (written here as UInt32 0x60C00000)
+            Assert.Null(new BMODBus().WriteValue(stub.Device, 1, 0x1010, BValueTypes.enValueType.TypeUInt32, "1623195648").strErrorMessage);
+            Assert.Equal("-3.5", new BMODBus().ReadValue(stub.Device, 1, 0x1010, BValueTypes.enValueType.TypeFloat32LowHigh).strValue);
+        }
+
+        [Fact]
+        public void SecondOperationOfAThreadObjectIsDoneOnlyWhenItIsDone()
+        {
+            BMB2ProgIOThreads thread = Run(t => t.ProgSendStartThread(Device(stub.Device)), 4, Program("Twice", 2));
+            Assert.False(thread.ProgGetStartThread(Device(stub.Device)));
+            Assert.False(thread.GetDone);
+            WaitFor(() => thread.GetDone);
+            Assert.Equal("Twice", thread.GetstMB2ProgInfo.strProgName);
+        }
+
+        [Fact]
+        public void FailedGetInTheProgressWindowIsReportedAsError()
+        {
+            BMB2ProgIO.stMB2Prog prog;
+            Assert.True(new BMB2ProgIOOpenForm().ProgGetOpenForm(Device(ControllerStub.DeviceAt(ControllerStub.FreePort())), 0, out prog));
+        }
+
+        [Fact]
+        public void ZalronorDirectRepliesArriveWholeAndCanIdsAfterABlankAreAsked()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                        using (TcpClient client = listener.AcceptTcpClient())
+                        {
+                            NetworkStream stream = client.GetStream();
+                            string request = new StreamReader(stream).ReadLine();
+                            string body = request.StartsWith("ConfigGetAPTCOMPolling") ? "ChamberName=KMF\r\nTemperature= ID0x00001100" : request.Split(':')[1] + ":Befehl=Temperature";
+                            byte[] reply = Encoding.ASCII.GetBytes(body.Length + "\r\n" + body);
+                            stream.Write(reply, 0, 1);      // the length in two pieces
+                            Thread.Sleep(200);
+                            stream.Write(reply, 1, reply.Length - 1);
+                        }
+                }
+                catch (Exception) { }
+            }) { IsBackground = true }.Start();
+
+            string[] lines, names, values, canIds;
+            Assert.Null(new BBCWDirect().GetAPTCOM3CfgFileInfos(ControllerStub.DeviceAt(((IPEndPoint)listener.LocalEndpoint).Port), out lines, out names, out values, out canIds));
+            listener.Stop();
+            Assert.Equal(new[] { "KMF", "ID0x00001100" }, values);
+            Assert.Equal(new[] { "Befehl=Temperature\r\n" }, canIds);
         }
 
         static void OnDialog<T>(Action<T> act) where T : Form

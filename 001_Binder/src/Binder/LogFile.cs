@@ -262,7 +262,7 @@ namespace Binder.LogFile
 
             ThrowEventMessage(strWrite2FileLine);
             if (blQueued2File)
-                quWrite2File.Enqueue(strWrite2File);
+                lock (quWrite2File) quWrite2File.Enqueue(strWrite2File);
             else
                 WriteTextFile(strWrite2File[(short)enQueueValue.FilePath], strWrite2FileLine, true, true);
             return "Check Log file " + strWrite2File[(short)enQueueValue.FilePath] + "for detailed information";
@@ -306,7 +306,8 @@ namespace Binder.LogFile
                         if (quWrite2File.Count <= 0)
                             break;
 
-                        string[] strLog = quWrite2File.Dequeue();
+                        string[] strLog;
+                        lock (quWrite2File) strLog = quWrite2File.Dequeue();
 
                         if (strLog == null)
                             break;

@@ -111,6 +111,7 @@ namespace Binder.DORRIRIO.ProgIO.Threads
             {
                 KillProgIOThread();
                 tMB2ProgIO = null;
+                blDone = false;
                 tMB2ProgIO = new System.Threading.Thread(ProgGetThread);
                 tMB2ProgIO.Start(stMB2Device);
             }
@@ -147,6 +148,7 @@ namespace Binder.DORRIRIO.ProgIO.Threads
             {
                 KillProgIOThread();
                 tMB2ProgIO = null;
+                blDone = false;
                 tMB2ProgIO = new System.Threading.Thread(ProgSendThread);
                 tMB2ProgIO.Start(stMB2Device);
             }
@@ -182,6 +184,7 @@ namespace Binder.DORRIRIO.ProgIO.Threads
             {
                 KillProgIOThread();
                 tMB2ProgIO = null;
+                blDone = false;
                 tMB2ProgIO = new System.Threading.Thread(ProgDeleteThread);
                 tMB2ProgIO.Start(stMB2Device);
             }

@@ -171,9 +171,8 @@ namespace Binder.TCPIP.TCPLowLevel
                     {
                         try
                         {
-                            iNumberOfExpectedBytes = (BCONVERTER.ConvertString2Int32(
-                                BCONVERTER.ConvertHexString2String(sb.ToString().Substring(0, iCRLFpos)),
-                                -1) * 2);
+                            iNumberOfExpectedBytes = (Convert.ToInt32(
+                                BCONVERTER.ConvertHexString2String(sb.ToString().Substring(0, iCRLFpos))) * 2);
 
                             sb = sb.Remove(0, iCRLFpos + strHexCRLF.Length);
                         }
@@ -185,7 +184,7 @@ namespace Binder.TCPIP.TCPLowLevel
                     }
                 }
 
-                if (sb.Length >= iNumberOfExpectedBytes)
+                if (iNumberOfExpectedBytes >= 0 && sb.Length >= iNumberOfExpectedBytes)
                     break;
             }
 

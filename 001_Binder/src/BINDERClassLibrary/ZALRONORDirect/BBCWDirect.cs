@@ -168,7 +168,7 @@ namespace Binder.ZALRONORDirect
                             break;
                         default:
                             strNameOrValue[x] = strSplit[0].Trim();
-                            strValue[x] = strSplit[1].TrimEnd();
+                            strValue[x] = strSplit[1].Trim();
 
                             if (strSplit[1].TrimStart().StartsWith(BBCWDirect.strPreludeCANID) == true)
                                 iCANIDCounter += 1;

@@ -222,6 +222,7 @@ namespace Binder.MODBus
                         {
                             stm = new BMODBusRead().ReadFloat32(strCOMPortName, btSlaveAddress, usModBusAdress);
                             if (stm.strErrorMessage != null) return stm;
+                            stm.strValueHex = stm.strValueHex.Substring(4) + stm.strValueHex.Substring(0, 4);   // Low-Word zuerst
                             float fValue = BConverter.ConvertHexString2Float(stm.strValueHex);
                             stm.strValue = BConverter.ConvertFloat2DecimalPointString(fValue);
                         }

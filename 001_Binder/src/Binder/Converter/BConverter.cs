@@ -825,11 +825,10 @@ namespace Binder.Converter
         /////// Converts a special formatted string to an IP endpoint
         /////// 
         /////// Parameter example
-        /////// 192.168.110.214:502 >---< 169.254.084.002:27765
+        /////// IP:169.254.084.002 Port:27765 MAC:00-80-A3-00-00-01
         /////// ---------print:--------
         /////// 
         /////** PARSED 169.254.84.2 port: 27765 **
-        /////// 192.168.110.214:502 >---< 169.254.084.002:27765
         /////// </summary>
         /////// <param name="strIPCOMPort">The STR ip COM port.</param>
         /////// <returns>System.Net.IPEndPoint.</returns>

@@ -362,7 +362,7 @@ namespace Binder.COMPort.LowLevel
             bool blEnventTriggertReceive)
         {
             strErrorMessage = null;
-            if (spReceiceOnly != null) spReceiceOnly = null;
+            if (spReceiceOnly != null) ReceiceOnlyCOMPortClose();
 
             spReceiceOnly = SerialPortOpen(stSetting, strCOMPortName, out strErrorMessage);
 
@@ -407,11 +407,14 @@ namespace Binder.COMPort.LowLevel
             string strReceiveTelegram;
             byte[] btReceive;
             int i32btReceiveCount;
+            short i16EstimatedBytes2Read = stSetting.i16EstimatedBytes2Read;
 
             stSetting.i16EstimatedBytes2Read = 0;//Set to zero to prevent delay
-            return SendReceiveLowLevel(strCOMPortName, ref btSend, out strSendTelegramHex
+            bool blErrorRelevant = SendReceiveLowLevel(strCOMPortName, ref btSend, out strSendTelegramHex
                 , out strSendTelegram, out btReceive, out i32btReceiveCount, out strReceiveTelegramHex
                 , out strReceiveTelegram, out strErrorMessage);
+            stSetting.i16EstimatedBytes2Read = i16EstimatedBytes2Read;//restore for later reads
+            return blErrorRelevant;
         }
 
         public bool SendReceive(string strCOMPortName, byte[] btSend, short i16EstimatedBytes2Read
@@ -534,6 +537,7 @@ namespace Binder.COMPort.LowLevel
                     {
                         btSend = null;
                         //no read because only Send
+                        sp.Dispose();
                         return true;
                     }
                     strSendTelegram = BConverter.ConvertBytes2String(btSend);

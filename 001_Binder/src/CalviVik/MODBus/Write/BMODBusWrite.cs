@@ -97,7 +97,7 @@ namespace Binder.MODBus.Write
                 BitConverter.GetBytes(fValue));
         }
         /// <summary>
-        /// Schreibt Float (2 Register) in der Byte-Folge, die BMODBus.ReadValue für TypeFloat32LowHigh zurückliest
+        /// Schreibt Float (2 Register) mit getauschten Registern (Low-Word zuerst)
         /// </summary>
         public BMODBus.stMODBus WriteFloat32LowHigh(
             string strCOMPortName,
@@ -112,7 +112,7 @@ namespace Binder.MODBus.Write
                 BValueTypes.enValueType.TypeFloat32LowHigh,
                 btSlaveAddress,
                 usModBusAdress,
-                bt);
+                new byte[] { bt[2], bt[3], bt[0], bt[1] });
         }
         /// <summary>
         /// Schreibt einen String (zwei Zeichen je Register)

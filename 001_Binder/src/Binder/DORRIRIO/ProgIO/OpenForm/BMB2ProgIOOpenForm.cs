@@ -48,6 +48,8 @@ namespace Binder.DORRIRIO.ProgIO.OpenForm
             frmMB2Info.ShowDialog();
             if (frmMB2Info.GetOK)
                 stMB2ProgInfo = frmMB2Info.GetstMB2ProgInfo;
+            else
+                stMB2ProgInfo.blError = true;
             frmMB2Info.Dispose();
             return (stMB2ProgInfo.blError);
         }

@@ -88,7 +88,7 @@ namespace Binder.Threadings
 
         private static bool IsThreadRunning(Thread th)
         {
-            switch (th.ThreadState)
+            switch (th.ThreadState & (ThreadState.Unstarted | ThreadState.Stopped | ThreadState.Suspended | ThreadState.Aborted))
             {
                 case ThreadState.Unstarted:
                 case ThreadState.Stopped:
