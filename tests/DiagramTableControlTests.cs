@@ -164,6 +164,62 @@ namespace MB2ProgramEditorTime.Tests
         }
 
         [Fact]
+        public void DiagramTakesASecondValueNameAndAGrowingDatabase()
+        {
+            DiagramControl diagram = (DiagramControl)Field(control, "Diagram");
+            BGraphic graphic = (BGraphic)Field(diagram, "Diagram");
+            diagram.ValueNames.Add("H");
+            graphic.PrepareDraw(0);
+            rows.Add(new BinderRow());
+            graphic.PrepareDraw(0);
+            Assert.Equal(graphic.GetXvalueByObjNr(3), graphic.CoordinateSystem.Width);
+            Assert.True(graphic.CoordinateSystem.Width > 0);
+        }
+
+        [Fact]
+        public void ScalerFitsItsAxesBeforeTheViewHasASize()
+        {
+            BScaler scaler = new BScaler();
+            Assert.True(System.Threading.Tasks.Task.Run(() => { scaler.TimespanInView = 7200; scaler.YIndexUpperBoarder = 500; }).Wait(5000));
+        }
+
+        [Fact]
+        public void ClearedRowsAndRemovedValuesAreNoLongerObserved()
+        {
+            BObservableCollection<BinderRow> list = new BObservableCollection<BinderRow> { new BinderRow() };
+            BinderRow row = list[0];
+            int changes = 0;
+            list.BPropertyChanged += (s, e) => changes++;
+            list.Clear();
+            row.Time = 60;
+            Assert.Equal(0, changes);
+            row.Value.CollectionChanged += (s, e) => changes++;
+            row.Value.Remove("T");
+            Assert.Equal(1, changes);
+        }
+
+        [Fact]
+        public void TableTakesTheDatabaseAgainAndPastesWholeLines()
+        {
+            object table = Field(control, "Table");
+            DataGridView grid = (DataGridView)Field(table, "doubleBufferedDataGrid1");
+            int columns = grid.Columns.Count;
+            control.Database = rows;
+            Assert.Equal(columns, grid.Columns.Count);
+
+            grid.CurrentCell = grid["Time", 1];
+            Clipboard.SetText("02:00:00\r\n");
+            ((ToolStripMenuItem)Field(table, "insertToolStripMenuItem")).PerformClick();
+            Assert.Equal(4, rows.Count);
+            Assert.Equal(7200, rows[1].Time);
+
+            grid.CurrentCell = grid["Repeats", 0];
+            Clipboard.SetText("99999999999");
+            Assert.ThrowsAny<Exception>(() => ((ToolStripMenuItem)Field(table, "pasteToolStripMenuItem")).PerformClick());
+            Assert.True(rows.RaiseEvents);
+        }
+
+        [Fact]
         public void TemperatureConverterShowsFahrenheitAndKeepsKelvin()
         {
             DataGridView grid = (DataGridView)Field(Field(control, "Table"), "doubleBufferedDataGrid1");

@@ -455,7 +455,7 @@ namespace Binder.CustomControls.Logic
                 {
                     _gl_dictionaryPointList[ValueName] = new List <BGraphPoint>();
                 }
-                else if (this.GetDictionaryPointList[ValueName].Count != this.GetSetDatabase.Count) //verschiedene Sätze sind aktiv und Anzahl passt nicht zur gesetzten Datenbank
+                if (this.GetDictionaryPointList[ValueName].Count != this.GetSetDatabase.Count) //verschiedene Sätze sind aktiv und Anzahl passt nicht zur gesetzten Datenbank
                 {
                     if (this.GetDictionaryPointList[ValueName].Count < this.GetSetDatabase.Count)
                     {
@@ -465,7 +465,10 @@ namespace Binder.CustomControls.Logic
                         {
                             Pen recentColor = Pens.DarkGray;
                             this._gl_dictionaryPointList[ValueName].Add(new BGraphPoint(recentColor, new RectangleF(0,0,15,11)));
-                            this._gl_listLines.Add(new BGraphLine(Pens.DarkGray, new PointF(0, this._scaler.CoordinateSystem.Y), (int)this._scaler.CoordinateSystem.Height));
+                            if (this._gl_listLines.Count < this.GetSetDatabase.Count) //die Linien gibt es nur einmal für alle Werte
+                            {
+                                this._gl_listLines.Add(new BGraphLine(Pens.DarkGray, new PointF(0, this._scaler.CoordinateSystem.Y), (int)this._scaler.CoordinateSystem.Height));
+                            }
                         }
                     } 
                     else if (this.GetDictionaryPointList[ValueName].Count > this.GetSetDatabase.Count )
@@ -476,7 +479,10 @@ namespace Binder.CustomControls.Logic
                         for (int j = 0; j < recentCount; j++)
                         {
                             this._gl_dictionaryPointList[ValueName].RemoveAt(lastIndex);
-                            this._gl_listLines.RemoveAt(lastIndex);
+                            if (this._gl_listLines.Count > this.GetSetDatabase.Count)
+                            {
+                                this._gl_listLines.RemoveAt(lastIndex);
+                            }
                             lastIndex--;
                         }
                     }

@@ -40,6 +40,10 @@ namespace Binder.ZALRONORProgramEditorTime.Common
 
         protected override void ClearItems()
         {
+            foreach (T item in this)
+            {
+                item.PropertyChanged -= new PropertyChangedEventHandler(HandlePropertyChanged);
+            }
             base.ClearItems();
         }
 

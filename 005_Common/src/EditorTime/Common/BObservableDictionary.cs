@@ -103,15 +103,24 @@ namespace Binder.ZALRONORProgramEditorTime.Common
 
         void RemoveValue(TKey key)
         {
+            bool removed = false;
+
             for (int i = _data.Count - 1; i >= 0; i--)
             {
                 if (_data[i].Key.Equals(key))
                 {
+                    _data[i].PropertyChanged -= new PropertyChangedEventHandler(HandlePropertyChanged);
                     _data.RemoveAt(i);
+                    removed = true;
                 }
             }
 
             _keys.Remove(key);
+
+            if (removed)
+            {
+                OnCollectionChanged(EventArgs.Empty);
+            }
         }
 
         public bool ContainsKey(TKey key)

@@ -431,6 +431,8 @@ namespace Binder.CustomControls {
 
             Type realType = _database.GetType().GetGenericArguments()[0];
             PropertyInfo[] properties = realType.GetProperties();
+
+            this.doubleBufferedDataGrid1.Columns.Clear();
             
             List<DropDownMenuOption> selectedOptions;
 
@@ -838,62 +840,67 @@ namespace Binder.CustomControls {
             if(typeof(IBObservableCollection).IsAssignableFrom(Database.GetType()))
                 ((IBObservableCollection)Database).RaiseEvents = false;
 
-            TableMacroCommand = new MacroCommand();
-
-            if (Clipboard.GetDataObject() == null)
-                return;
-
-            DataGridViewCell firstCell;
-            DataGridViewCell cell;
-
-            firstCell = GetStartCell(this.doubleBufferedDataGrid1);
-
-            Dictionary<int, Dictionary<int, string>> clipboardValues = ClipBoardValues(Clipboard.GetText());
-
-            int iRow = firstCell.RowIndex;
-
-            //row used for Thrower
-            int tRow = firstCell.RowIndex;
-            int tCol;
-
-            foreach (int row in clipboardValues.Keys)
+            try
             {
-                tCol = firstCell.ColumnIndex;
+                TableMacroCommand = new MacroCommand();
 
-                if (insert) CallAddBinderRowCommand(iRow);
+                if (Clipboard.GetDataObject() == null)
+                    return;
 
-                foreach (int col in clipboardValues[row].Keys)
+                DataGridViewCell firstCell;
+                DataGridViewCell cell;
+
+                firstCell = GetStartCell(this.doubleBufferedDataGrid1);
+
+                Dictionary<int, Dictionary<int, string>> clipboardValues = ClipBoardValues(Clipboard.GetText());
+
+                int iRow = firstCell.RowIndex;
+
+                //row used for Thrower
+                int tRow = firstCell.RowIndex;
+                int tCol;
+
+                foreach (int row in clipboardValues.Keys)
                 {
-                    if (tCol <= this.doubleBufferedDataGrid1.Columns.Count - 1 && iRow <= this.doubleBufferedDataGrid1.Rows.Count - 1 && clipboardValues[row][col] != string.Empty)
-                    {
-                        cell = this.doubleBufferedDataGrid1[tCol, iRow];
+                    tCol = firstCell.ColumnIndex;
 
-                        cell.Value = clipboardValues[row][col];
+                    if (insert) CallAddBinderRowCommand(iRow);
+
+                    foreach (int col in clipboardValues[row].Keys)
+                    {
+                        if (tCol <= this.doubleBufferedDataGrid1.Columns.Count - 1 && iRow <= this.doubleBufferedDataGrid1.Rows.Count - 1 && clipboardValues[row][col] != string.Empty)
+                        {
+                            cell = this.doubleBufferedDataGrid1[tCol, iRow];
+
+                            cell.Value = clipboardValues[row][col];
 
                         
+                        }
+                        tCol++;
                     }
-                    tCol++;
+
+                    iRow++;
+
                 }
 
-                iRow++;
+                if (insert)
+                    ThrowCellLineInsertFromClipboard(tRow);
 
+                else
+                    ThrowCellLinePasteFromClipboard(tRow);
             }
-
-            if (insert)
-                ThrowCellLineInsertFromClipboard(tRow);
-
-            else
-                ThrowCellLinePasteFromClipboard(tRow);
-
-            if (typeof(IBObservableCollection).IsAssignableFrom(Database.GetType()))
+            finally
             {
-                ((IBObservableCollection)Database).RaiseEvents = true;
-                ((IBObservableCollection)Database).ResetBindings();
+                if (typeof(IBObservableCollection).IsAssignableFrom(Database.GetType()))
+                {
+                    ((IBObservableCollection)Database).RaiseEvents = true;
+                    ((IBObservableCollection)Database).ResetBindings();
+                }
+
+                _activePasting = false;
             }
 
             OnNewCommandCreated(EventArgs.Empty);
-
-            _activePasting = false;
         }
     
 
@@ -933,7 +940,7 @@ namespace Binder.CustomControls {
         {
             Dictionary<int, Dictionary<int, string>> copyValues = new Dictionary<int, Dictionary<int, string>>();
 
-            string[] lines = clipboardValue.Split('\n');
+            string[] lines = clipboardValue.TrimEnd('\r', '\n').Split('\n');
 
             for (int i = 0; i <= lines.Length - 1; i++)
             {

@@ -292,7 +292,7 @@ namespace Binder.CustomControls.Logic
                 YPixelPerIndex /= 2;
                 YUnitPerIndex /= 2;
             }
-            while (YPixelPerIndex < 22)
+            while (YPixelPerIndex > 0 && YPixelPerIndex < 22)
             {
                 YPixelPerIndex *= 2;
                 YUnitPerIndex *= 2;
@@ -324,7 +324,7 @@ namespace Binder.CustomControls.Logic
                 } 
                 #endregion Get a good divider
             }
-            while (XPixelPerIndex < 60)
+            while (XPixelPerIndex > 0 && XPixelPerIndex < 60)
             {
                 XPixelPerIndex *= 2;
                 SecondsPerIndex *= 2;
