@@ -842,62 +842,62 @@ namespace Binder.CustomControls {
 
             try
             {
-                TableMacroCommand = new MacroCommand();
+            TableMacroCommand = new MacroCommand();
 
-                if (Clipboard.GetDataObject() == null)
-                    return;
+            if (Clipboard.GetDataObject() == null)
+                return;
 
-                DataGridViewCell firstCell;
-                DataGridViewCell cell;
+            DataGridViewCell firstCell;
+            DataGridViewCell cell;
 
-                firstCell = GetStartCell(this.doubleBufferedDataGrid1);
+            firstCell = GetStartCell(this.doubleBufferedDataGrid1);
 
-                Dictionary<int, Dictionary<int, string>> clipboardValues = ClipBoardValues(Clipboard.GetText());
+            Dictionary<int, Dictionary<int, string>> clipboardValues = ClipBoardValues(Clipboard.GetText());
 
-                int iRow = firstCell.RowIndex;
+            int iRow = firstCell.RowIndex;
 
-                //row used for Thrower
-                int tRow = firstCell.RowIndex;
-                int tCol;
+            //row used for Thrower
+            int tRow = firstCell.RowIndex;
+            int tCol;
 
-                foreach (int row in clipboardValues.Keys)
+            foreach (int row in clipboardValues.Keys)
+            {
+                tCol = firstCell.ColumnIndex;
+
+                if (insert) CallAddBinderRowCommand(iRow);
+
+                foreach (int col in clipboardValues[row].Keys)
                 {
-                    tCol = firstCell.ColumnIndex;
-
-                    if (insert) CallAddBinderRowCommand(iRow);
-
-                    foreach (int col in clipboardValues[row].Keys)
+                    if (tCol <= this.doubleBufferedDataGrid1.Columns.Count - 1 && iRow <= this.doubleBufferedDataGrid1.Rows.Count - 1 && clipboardValues[row][col] != string.Empty)
                     {
-                        if (tCol <= this.doubleBufferedDataGrid1.Columns.Count - 1 && iRow <= this.doubleBufferedDataGrid1.Rows.Count - 1 && clipboardValues[row][col] != string.Empty)
-                        {
-                            cell = this.doubleBufferedDataGrid1[tCol, iRow];
+                        cell = this.doubleBufferedDataGrid1[tCol, iRow];
 
-                            cell.Value = clipboardValues[row][col];
+                        cell.Value = clipboardValues[row][col];
 
                         
-                        }
-                        tCol++;
                     }
-
-                    iRow++;
-
+                    tCol++;
                 }
 
-                if (insert)
-                    ThrowCellLineInsertFromClipboard(tRow);
+                iRow++;
 
-                else
-                    ThrowCellLinePasteFromClipboard(tRow);
+            }
+
+            if (insert)
+                ThrowCellLineInsertFromClipboard(tRow);
+
+            else
+                ThrowCellLinePasteFromClipboard(tRow);
             }
             finally
             {
-                if (typeof(IBObservableCollection).IsAssignableFrom(Database.GetType()))
-                {
-                    ((IBObservableCollection)Database).RaiseEvents = true;
-                    ((IBObservableCollection)Database).ResetBindings();
-                }
+            if (typeof(IBObservableCollection).IsAssignableFrom(Database.GetType()))
+            {
+                ((IBObservableCollection)Database).RaiseEvents = true;
+                ((IBObservableCollection)Database).ResetBindings();
+            }
 
-                _activePasting = false;
+            _activePasting = false;
             }
 
             OnNewCommandCreated(EventArgs.Empty);
