@@ -431,6 +431,8 @@ namespace Binder.CustomControls {
 
             Type realType = _database.GetType().GetGenericArguments()[0];
             PropertyInfo[] properties = realType.GetProperties();
+
+            this.doubleBufferedDataGrid1.Columns.Clear();
             
             List<DropDownMenuOption> selectedOptions;
 
@@ -838,6 +840,8 @@ namespace Binder.CustomControls {
             if(typeof(IBObservableCollection).IsAssignableFrom(Database.GetType()))
                 ((IBObservableCollection)Database).RaiseEvents = false;
 
+            try
+            {
             TableMacroCommand = new MacroCommand();
 
             if (Clipboard.GetDataObject() == null)
@@ -884,16 +888,19 @@ namespace Binder.CustomControls {
 
             else
                 ThrowCellLinePasteFromClipboard(tRow);
-
+            }
+            finally
+            {
             if (typeof(IBObservableCollection).IsAssignableFrom(Database.GetType()))
             {
                 ((IBObservableCollection)Database).RaiseEvents = true;
                 ((IBObservableCollection)Database).ResetBindings();
             }
 
-            OnNewCommandCreated(EventArgs.Empty);
-
             _activePasting = false;
+            }
+
+            OnNewCommandCreated(EventArgs.Empty);
         }
     
 
@@ -933,7 +940,7 @@ namespace Binder.CustomControls {
         {
             Dictionary<int, Dictionary<int, string>> copyValues = new Dictionary<int, Dictionary<int, string>>();
 
-            string[] lines = clipboardValue.Split('\n');
+            string[] lines = clipboardValue.TrimEnd('\r', '\n').Split('\n');
 
             for (int i = 0; i <= lines.Length - 1; i++)
             {
