@@ -70,7 +70,9 @@ namespace Binder.Arrays
                 return null;
             for (int iCnt = 0; iCnt < Strings.Length; iCnt++)
                 Strings[iCnt] = Strings[iCnt].Trim();
-            return Array.FindAll(Strings, str => str != "");
+            while (System.Array.IndexOf(Strings, "") >= 0)
+                Strings = FindExactStringInStringArrayAndRemove(Strings, "");
+            return Strings;
         }
 
         public static string[] FindExactStringInStringArrayAndRemove(string[] strArray, string strFindString)
