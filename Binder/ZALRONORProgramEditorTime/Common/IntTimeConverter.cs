@@ -23,7 +23,7 @@ namespace Binder.ZALRONORProgramEditorTime.Common
         {
             if (value is string)
             {
-                return UnmaskTimeAndSetElement(value);
+                return UnmaskTime(value);
             }
 
             return base.ConvertFrom(context, culture, value);
@@ -50,7 +50,7 @@ namespace Binder.ZALRONORProgramEditorTime.Common
             return hours.ToString("00") + ":" + minutes.ToString("00") + ":" + seconds.ToString("00");
         }
 
-        private int UnmaskTimeAndSetElement(object timeAsString)
+        private int UnmaskTime(object timeAsString)
         {
             int allSeconds = 0;
             

@@ -65,14 +65,14 @@ namespace Binder.ZALRONORProgramEditorTime.Common
             return ConvertCelsiusToKelvin((fahrenheit - 32) * (5.0f / 9.0f));
         }
 
-        private float ConvertCelsiusToKelvin(float kelvin)
+        private float ConvertCelsiusToKelvin(float celsius)
         {
-            return kelvin + 273.15f;
+            return celsius + 273.15f;
         }
 
-        private float ConvertKelvinToCelsius(float celsius)
+        private float ConvertKelvinToCelsius(float kelvin)
         {
-            return celsius - 273.15f;
+            return kelvin - 273.15f;
         }
     }
 }
