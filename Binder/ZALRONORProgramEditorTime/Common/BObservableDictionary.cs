@@ -65,9 +65,8 @@ namespace Binder.ZALRONORProgramEditorTime.Common
         void AddValuePair(TKey key, TVal value)
         {
             bool update = false;
-            var vals = _data;
 
-            foreach (var val in vals)
+            foreach (var val in _data)
             {
                 if (val.Key.Equals(key))
                 {
@@ -88,9 +87,7 @@ namespace Binder.ZALRONORProgramEditorTime.Common
 
         TVal GetValue(TKey key)
         {
-            var vals = _data;
-
-            foreach (var val in vals)
+            foreach (var val in _data)
             {
                 if (val.Key.Equals(key))
                 {
@@ -125,9 +122,7 @@ namespace Binder.ZALRONORProgramEditorTime.Common
 
         public bool ContainsKey(TKey key)
         {
-            var vals = _data;
-
-            foreach (var val in vals)
+            foreach (var val in _data)
             {
                 if (val.Key.Equals(key))
                 {

@@ -32,7 +32,7 @@ namespace Binder.ZALRONORProgramEditorTime.Common
                 temperature = (float)kelvin;
             }
 
-            return (float)Math.Round((double)temperature, 2);
+            return (float)Math.Round(temperature, 2);
         }
 
         public object ConvertFrom(object temperatureWithUsedUnit)
