@@ -192,9 +192,9 @@ namespace Binder.ZALRONORProgramEditorTime.DataAccess
 			return this.fileIO.TextFile2StringArray(filePath)[0];
 		}
 
-		public bool CheckIfFileExists(string folderPath)
+		public bool CheckIfFileExists(string filePath)
 		{
-			return( new BFileIO().CheckIfFileExists(folderPath));
+			return( new BFileIO().CheckIfFileExists(filePath));
 		}
 
 		#endregion

@@ -52,9 +52,9 @@ namespace Binder.ZALRONORProgramEditorTime.DataAccess
 				_serverAddress = strURLFTPStart + ipAddress;
 				this.Connect(WebRequestMethods.Ftp.DownloadFile, remoteFilePath, false);
 
-				Stream _responseStream = _response.GetResponseStream();
+				Stream responseStream = _response.GetResponseStream();
 				BFileIOLowLevel fileIOLL = new BFileIOLowLevel();
-				fileIOLL.StreamSave(_responseStream, localFilePath);
+				fileIOLL.StreamSave(responseStream, localFilePath);
 			}
 			catch (Exception exc)
 			{
@@ -76,20 +76,20 @@ namespace Binder.ZALRONORProgramEditorTime.DataAccess
 				_serverAddress = strURLFTPStart + ipAddress;
 				this.Connect(WebRequestMethods.Ftp.UploadFile, remoteFilePath, true);
 
-				Stream Stream = _request.GetRequestStream();
+				Stream requestStream = _request.GetRequestStream();
 
-				FileStream Stream2 = new FileStream(localFilePath, FileMode.Open, FileAccess.Read);
+				FileStream fileStream = new FileStream(localFilePath, FileMode.Open, FileAccess.Read);
 				byte[] data = new byte[bufferLength];
-				int readbytes = Stream2.Read(data, 0, bufferLength);
+				int readbytes = fileStream.Read(data, 0, bufferLength);
 
 				while (readbytes != 0)
 				{
-					Stream.Write(data, 0, readbytes);
-					readbytes = Stream2.Read(data, 0, bufferLength);
+					requestStream.Write(data, 0, readbytes);
+					readbytes = fileStream.Read(data, 0, bufferLength);
 				}
 
-				Stream2.Close();
-				Stream.Close();
+				fileStream.Close();
+				requestStream.Close();
 
 				FtpWebResponse response = (FtpWebResponse)_request.GetResponse();
 			}
@@ -153,17 +153,17 @@ namespace Binder.ZALRONORProgramEditorTime.DataAccess
 
 				this.Connect(WebRequestMethods.Ftp.UploadFile, remoteFilePathDestination, true);
 
-				Stream Stream = _request.GetRequestStream();
+				Stream requestStream = _request.GetRequestStream();
 
 				readbytes = responseStreamMem.Read(data, 0, bufferLength);
 
 				while (readbytes != 0)
 				{
-					Stream.Write(data, 0, readbytes);
+					requestStream.Write(data, 0, readbytes);
 					readbytes = responseStreamMem.Read(data, 0, bufferLength);
 				}
 
-				Stream.Close();
+				requestStream.Close();
 				responseStreamMem.Close();
 
 				return true;
