@@ -196,13 +196,13 @@ namespace Binder.ZALRONORProgramEditorTime.DTO
         /// Sets the default values for all new Segments. Should only need set once, but can be changed anytime.
         /// </summary>
         /// <param name="time">Default time.</param>
-        /// <param name="Section">Default reference segment.</param>
+        /// <param name="section">Default reference segment.</param>
         /// <param name="repeats">Default repeat.</param>
         /// <param name="mode">Default mode (ramp/step).</param>
-        public static void SetDefaultSharedValues(int time, int Section, int repeats, int mode)
+        public static void SetDefaultSharedValues(int time, int section, int repeats, int mode)
         {
             _defaultTime = time;
-            _defaultSection = Section;
+            _defaultSection = section;
             _defaultRepeats = repeats;
             _defaultMode = mode;
         }
