@@ -131,9 +131,9 @@ namespace Binder.ZALRONORProgramEditorTime.Logic
         /// </summary>
         private ChamberSpecificValues BuildSettings(string ModbusValue, string PathIni)
         {
-            string TextVals = optionsRepository.ReadMB2Setting(PathIni, ModbusValue, "MODBusWriteSP");
+            string modbusAddress = optionsRepository.ReadMB2Setting(PathIni, ModbusValue, "MODBusWriteSP");
 
-            string value = optionsRepository.ReadMB2Setting(PathIni, ModbusValue, "ValueTextEN");
+            string displayName = optionsRepository.ReadMB2Setting(PathIni, ModbusValue, "ValueTextEN");
 
             float StdValue;
             Single.TryParse(optionsRepository.ReadMB2Setting(PathIni, ModbusValue, "ValueDefault"), NumberStyles.Float, CultureInfo.InvariantCulture, out StdValue);
@@ -153,8 +153,8 @@ namespace Binder.ZALRONORProgramEditorTime.Logic
             
             ChamberSpecificValues result = new ChamberSpecificValues()
             {
-                ModbusAddress = TextVals,
-                DisplayName = value,
+                ModbusAddress = modbusAddress,
+                DisplayName = displayName,
                 StandardValue = StdValue,
                 LimitLow = tmpLowLimit,
                 LimitHigh = tmphighLimit,
