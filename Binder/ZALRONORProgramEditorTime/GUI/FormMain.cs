@@ -164,17 +164,17 @@ namespace Binder.ZALRONORProgramEditorTime.GUI
         /// <param name="folderPath">The selected folder path.</param>
         private void OpenProgram(string folderPath)
         {
-            List<string> LanList_bindernames = new List<string>();
+            List<string> canIDs = new List<string>();
 
-            foreach (string Binderkey in _dictionaryDiagramTableControls.Keys)
+            foreach (string canID in _dictionaryDiagramTableControls.Keys)
             {
-                LanList_bindernames.Add(Binderkey);
+                canIDs.Add(canID);
             }
             #region SplitContainer..
             _BinderRow.Clear();
             _BinderRow.RaiseEvents = false;
 
-            foreach (BinderRow row in _binderRowManager.Load(folderPath, LanList_bindernames, out gl_blTrack))
+            foreach (BinderRow row in _binderRowManager.Load(folderPath, canIDs, out gl_blTrack))
             {
                 _BinderRow.Add(row);
             }
@@ -198,11 +198,11 @@ namespace Binder.ZALRONORProgramEditorTime.GUI
         /// <param name="folderPath">The selected folder path.</param>
         private void AttachProgram(string folderPath)
         {
-            List<string> LanList_bindernames = new List<string>();
+            List<string> canIDs = new List<string>();
 
-            foreach (string Binderkey in _dictionaryDiagramTableControls.Keys)
+            foreach (string canID in _dictionaryDiagramTableControls.Keys)
             {
-                LanList_bindernames.Add(Binderkey);
+                canIDs.Add(canID);
             }
             #region SplitContainer..
 
@@ -210,7 +210,7 @@ namespace Binder.ZALRONORProgramEditorTime.GUI
 
             bool[][] blTrackRead = null;
 
-            foreach (BinderRow row in _binderRowManager.Load(folderPath, LanList_bindernames, out blTrackRead))
+            foreach (BinderRow row in _binderRowManager.Load(folderPath, canIDs, out blTrackRead))
             {
                 _BinderRow.Add(row);
             }
@@ -266,14 +266,14 @@ namespace Binder.ZALRONORProgramEditorTime.GUI
                         {
                             ActualProgramName = ProgramnamePrompt.ProgramName;
 
-                            List<string> LanList_bindernames = new List<string>();
+                            List<string> canIDs = new List<string>();
 
-                            foreach (string Binderkey in _dictionaryDiagramTableControls.Keys)
+                            foreach (string canID in _dictionaryDiagramTableControls.Keys)
                             {
-                                LanList_bindernames.Add(Binderkey);
+                                canIDs.Add(canID);
                             }
 
-                            _binderRowManager.Save(_BinderRow, folderBrowserDialog.SelectedPath, ActualProgramName, LanList_bindernames, gl_blTrack);
+                            _binderRowManager.Save(_BinderRow, folderBrowserDialog.SelectedPath, ActualProgramName, canIDs, gl_blTrack);
 
                             LastUsedPath = folderBrowserDialog.SelectedPath;
                             UnsavedChanges = false;
@@ -292,14 +292,14 @@ namespace Binder.ZALRONORProgramEditorTime.GUI
         /// </summary>
         private Boolean Save()
         {
-            List<string> LanList_bindernames = new List<string>();
+            List<string> canIDs = new List<string>();
 
-            foreach (string Binderkey in _dictionaryDiagramTableControls.Keys)
+            foreach (string canID in _dictionaryDiagramTableControls.Keys)
             {
-                LanList_bindernames.Add(Binderkey);
+                canIDs.Add(canID);
             }
 
-            _binderRowManager.Save(_BinderRow, LastUsedPath, ActualProgramName, LanList_bindernames, gl_blTrack);
+            _binderRowManager.Save(_BinderRow, LastUsedPath, ActualProgramName, canIDs, gl_blTrack);
 
             UnsavedChanges = false;
 
@@ -435,7 +435,7 @@ namespace Binder.ZALRONORProgramEditorTime.GUI
             diagramTable.VisibleChanged -= HandleVisibleChanged;
         }
 
-        private void OpenSelectMB2ChamberPromp()
+        private void OpenSelectMB2ChamberPrompt()
         {
             BMB2.stDORRIRIO stMB2Device = new BMB2().stMB2Init();
 
@@ -491,20 +491,20 @@ namespace Binder.ZALRONORProgramEditorTime.GUI
 
         private Boolean MB2SelectNewDeviceAndGetConfig(ref BMB2.stDORRIRIO stMB2Device)
         {
-            BMB2.stDORRIRIO stMB2SelectdInit = new BMB2().stMB2Init();
+            BMB2.stDORRIRIO stMB2SelectedInit = new BMB2().stMB2Init();
 
-            if (MB2SelectNewDevice(out stMB2SelectdInit) == true)
+            if (MB2SelectNewDevice(out stMB2SelectedInit) == true)
             {
                 return true;
             }
 
-            if (stMB2SelectdInit.blNewSelected == false)
+            if (stMB2SelectedInit.blNewSelected == false)
             {
                 return true;
             }
 
             //unverändertes stDORRIRIO auf die übergabe Variable
-            stMB2Device = stMB2SelectdInit;
+            stMB2Device = stMB2SelectedInit;
 
             if (new BMB2().ReadMODBusReadOutIniFile(ref stMB2Device))
             {
@@ -562,7 +562,7 @@ namespace Binder.ZALRONORProgramEditorTime.GUI
 
             statusStrip1.Refresh();
 
-            OpenSelectMB2ChamberPromp();
+            OpenSelectMB2ChamberPrompt();
         }
 
         #endregion
@@ -571,7 +571,7 @@ namespace Binder.ZALRONORProgramEditorTime.GUI
 
         private void HandleStartup(object sender, EventArgs e)
         {
-            OpenSelectMB2ChamberPromp();
+            OpenSelectMB2ChamberPrompt();
         }
 
         private void HandleClosing(object sender, FormClosingEventArgs e)
