@@ -330,7 +330,7 @@ namespace Binder.ZALRONORProgramEditorTime.GUI
 
             for (int i = 0; i < _optionsManager.NumberOfObjects; i++)
             {
-                if (i < 100)
+                if (i < ProgramStructure.MaximumSegments)
                 {
                     _BinderRow.Add(new BinderRow());
                 }
@@ -372,7 +372,7 @@ namespace Binder.ZALRONORProgramEditorTime.GUI
 
             diagramTable.TimespanInView = _optionsManager.HoursInView;
             diagramTable.Configuration.GraphColor = new Pen(GraphColor, 2);
-            diagramTable.MaximumRows = 100;
+            diagramTable.MaximumRows = ProgramStructure.MaximumSegments;
             diagramTable.RampModeStartValue = settings.StandardValue;
             diagramTable.Database = _BinderRow;
 
