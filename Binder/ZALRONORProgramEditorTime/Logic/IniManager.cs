@@ -87,7 +87,7 @@ namespace Binder.ZALRONORProgramEditorTime.Logic
                 iniRepository.WriteSetting(LocalPaths.ExecutionFolder, ZALRONORProgramEditorTimeIni, "Config", "NumberOfSegments", 10.ToString());
                 iniRepository.WriteSetting(LocalPaths.ExecutionFolder, ZALRONORProgramEditorTimeIni, "Config", "StdTimeInSeconds", 3600.ToString());
                 iniRepository.WriteSetting(LocalPaths.ExecutionFolder, ZALRONORProgramEditorTimeIni, "Config", "StdTimeSpanInView", 36000.ToString());
-                iniRepository.WriteSetting(LocalPaths.ExecutionFolder, ZALRONORProgramEditorTimeIni, "Config", "StdMode", 0.ToString());
+                iniRepository.WriteSetting(LocalPaths.ExecutionFolder, ZALRONORProgramEditorTimeIni, "Config", "StdMode", Common.Mode.Step.ToString());
 
                 foreach (PropertyInfo property in typeof(Units).GetProperties(BindingFlags.Static | BindingFlags.Public | BindingFlags.DeclaredOnly))
                 {
@@ -120,7 +120,7 @@ namespace Binder.ZALRONORProgramEditorTime.Logic
 
             if (!int.TryParse(iniRepository.ReadSetting(LocalPaths.ExecutionFolder, ZALRONORProgramEditorTimeIni, "Config", "StdMode"), out _mode))
             {
-                _mode = 0;
+                _mode = Common.Mode.Step;
             }
 
             if (!int.TryParse(iniRepository.ReadSetting(LocalPaths.ExecutionFolder, ZALRONORProgramEditorTimeIni, "Config", "StdTimeSpanInView"), out _stdTimeSpanInView))
