@@ -504,7 +504,7 @@ namespace Binder.CustomControls
             {
             if (e.Button == MouseButtons.Left)
                 {
-                var click = new PointF(e.X - (float)xIndexPanel.AutoScrollPosition.X, e.Y);
+                var click = new PointF(e.X - xIndexPanel.AutoScrollPosition.X, e.Y);
 
                 if (Diagram.GrabObject(click))
                     {

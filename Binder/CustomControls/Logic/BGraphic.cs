@@ -233,10 +233,10 @@ namespace Binder.CustomControls.Logic
                         {
                             switch (Convert.ToInt32(TypeConverterOf(this.ModeProperty).ConvertFrom(gemCommand.ResultValue)))
                             {
-                                case (int)Mode.Ramp://ramp
+                                case Mode.Ramp://ramp
                                     g.DrawLine(this.Configuration.GraphColor, l[i].Anchor, l[i + 1].Anchor);
                                     break;
-                                case (int)Mode.Step://step
+                                case Mode.Step://step
                                     PointF corner = new PointF(l[i+1].Anchor.X, l[i].Anchor.Y);
                                     g.DrawLine(this.Configuration.GraphColor, l[i].Anchor, corner);
                                     g.DrawLine(this.Configuration.GraphColor, corner, l[i + 1].Anchor);

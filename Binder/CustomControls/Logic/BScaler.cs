@@ -136,8 +136,7 @@ namespace Binder.CustomControls.Logic
             get { return CoordinateSystem.Height; }
             set
             {
-                RectangleF _corSys = CoordinateSystem;
-                if (_corSys.Height - 1 != value)
+                if (CoordinateSystem.Height - 1 != value)
                 {
                     CoordinateSystem = new RectangleF(
                         CoordinateSystem.X,
@@ -193,8 +192,7 @@ namespace Binder.CustomControls.Logic
         }
         public float ConvertTimeToSegmentLength(float time)
         {
-            float length = time * PixelPerSecond;
-            return length;
+            return time * PixelPerSecond;
         }
         public float ConvertYCoordinateToValue(float coordinate)
         {
@@ -205,8 +203,7 @@ namespace Binder.CustomControls.Logic
         public float ConvertValueToYCoordinate(float value)
         {
             float valueInYIndexes = (value - YIndexLowerBoarder) / PixelPerValue;
-            float coordinate = Base.Y - valueInYIndexes;
-            return coordinate;
+            return Base.Y - valueInYIndexes;
         } 
         #endregion Coordinate <-> Value
         #endregion Converter
