@@ -177,9 +177,9 @@ namespace Binder.CustomControls
                 ///Detach event handler from old Database
                 if (Database != null && typeof(IBObservableCollection).IsAssignableFrom(Database.GetType()))
                     {
-                    IBObservableCollection observableCollectionNew = (IBObservableCollection)Database;
-                    observableCollectionNew.BPropertyChanged -= FitToDatabaseProperty;
-                    observableCollectionNew.BCollectionChanged -= FitToDatabase;
+                    IBObservableCollection observableCollectionOld = (IBObservableCollection)Database;
+                    observableCollectionOld.BPropertyChanged -= FitToDatabaseProperty;
+                    observableCollectionOld.BCollectionChanged -= FitToDatabase;
                     }
                 Diagram.GetSetDatabase = value;
                 Refresh();

@@ -9,15 +9,15 @@ namespace Binder.CustomControls
 
         public int TimeSpanInView { get; set; }
         private IntTimeConverter _timeConverter = new IntTimeConverter();
-        public SetTimeInViewPrompt(int hoursInView)
+        public SetTimeInViewPrompt(int timeSpanInView)
             : base()
         {
             InitializeComponent();
-            this.TimeSpanInView = hoursInView;
+            this.TimeSpanInView = timeSpanInView;
             this.Shown += InitTextBox;
             this.buttonAccept.Click += AcceptButtonClicked;
             this.buttonCancel.Click += CancelButtonClicked;
-            this.maskedTextBox1.TextChanged += CheckIfAcceptAvaiable;
+            this.maskedTextBox1.TextChanged += CheckIfAcceptAvailable;
         }
 
         private void InitTextBox(object sender, EventArgs e)
@@ -27,7 +27,7 @@ namespace Binder.CustomControls
             
         }
 
-        private void CheckIfAcceptAvaiable(object sender, EventArgs e)
+        private void CheckIfAcceptAvailable(object sender, EventArgs e)
         {
             if (this.maskedTextBox1.MaskCompleted) { this.buttonAccept.Enabled = true; }
             else { this.buttonAccept.Enabled = false; }

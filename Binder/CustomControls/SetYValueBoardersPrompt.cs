@@ -18,8 +18,8 @@ namespace Binder.CustomControls
             this.textBoxUpper.Text = upperBoarder.ToString();
             this.buttonAccept.Click += AcceptButtonClicked;
             this.buttonCancel.Click += CancelButtonClicked;
-            this.textBoxLower.TextChanged += CheckIfAcceptAvaiable;
-            this.textBoxUpper.TextChanged += CheckIfAcceptAvaiable;
+            this.textBoxLower.TextChanged += CheckIfAcceptAvailable;
+            this.textBoxUpper.TextChanged += CheckIfAcceptAvailable;
         }
 
         private bool ReadBoarders(out float lower, out float upper)
@@ -28,7 +28,7 @@ namespace Binder.CustomControls
             return float.TryParse(this.textBoxLower.Text, out lower) && float.TryParse(this.textBoxUpper.Text, out upper) && lower < upper;
         }
 
-        private void CheckIfAcceptAvaiable(object sender, EventArgs e)
+        private void CheckIfAcceptAvailable(object sender, EventArgs e)
         {
             float lower, upper;
             this.buttonAccept.Enabled = ReadBoarders(out lower, out upper);

@@ -44,7 +44,7 @@ namespace Binder.CustomControls.Logic
         #endregion Index values
         #region Scales and distance to X,YUnit
         public float PixelPerSecond { get; private set; }
-        public float PixelPerValue { get; private set; }
+        public float ValuePerPixel { get; private set; }
 
         public float XPixelPerIndex { get; private set; }
         public float YPixelPerIndex { get; private set; }
@@ -197,13 +197,13 @@ namespace Binder.CustomControls.Logic
         public float ConvertYCoordinateToValue(float coordinate)
         {
             float yCoordinateOnScale = -1 * (coordinate - Base.Y);
-            float valueInYIndexes = yCoordinateOnScale * PixelPerValue;
+            float valueInYIndexes = yCoordinateOnScale * ValuePerPixel;
             return valueInYIndexes + YIndexLowerBoarder;
         }
         public float ConvertValueToYCoordinate(float value)
         {
-            float valueInYIndexes = (value - YIndexLowerBoarder) / PixelPerValue;
-            return Base.Y - valueInYIndexes;
+            float yCoordinateOnScale = (value - YIndexLowerBoarder) / ValuePerPixel;
+            return Base.Y - yCoordinateOnScale;
         } 
         #endregion Coordinate <-> Value
         #endregion Converter
@@ -268,7 +268,7 @@ namespace Binder.CustomControls.Logic
         #region Beginning
         private void FitYIndexesToBoarders()
         {
-            PixelPerValue = (YIndexUpperBoarder - YIndexLowerBoarder) / HeightOfView;
+            ValuePerPixel = (YIndexUpperBoarder - YIndexLowerBoarder) / HeightOfView;
             YUnitPerIndex = 10;
            
 
@@ -276,11 +276,11 @@ namespace Binder.CustomControls.Logic
             {
                 YPixelPerIndex =
                      ((float)ValueConverter.ConvertFrom(YUnitPerIndex) - (float)ValueConverter.ConvertFrom(0f))
-                    / (PixelPerValue);
+                    / (ValuePerPixel);
             }
             else
             {
-                YPixelPerIndex = (YUnitPerIndex) / (PixelPerValue);
+                YPixelPerIndex = (YUnitPerIndex) / (ValuePerPixel);
             }
 
             #region Starting fitting
@@ -339,11 +339,11 @@ namespace Binder.CustomControls.Logic
             return false;
         }
 
-        private bool YCoordinateIsOutOfSystem(float ConvertYCoordinateToValue)
+        private bool YCoordinateIsOutOfSystem(float value)
         {
-            if (ConvertYCoordinateToValue - YIndexLowerBoarder >
-                (CoordinateSystem.Height * PixelPerValue) ||
-                ConvertYCoordinateToValue < YIndexLowerBoarder)
+            if (value - YIndexLowerBoarder >
+                (CoordinateSystem.Height * ValuePerPixel) ||
+                value < YIndexLowerBoarder)
             {
                 return true;
             }
@@ -420,7 +420,7 @@ namespace Binder.CustomControls.Logic
                         Pens.Black,
                         new PointF(
                             44,
-                            Base.Y - YPixelPerIndex * l - (corr) / PixelPerValue),
+                            Base.Y - YPixelPerIndex * l - (corr) / ValuePerPixel),
                             YUnitPerIndex * l + indexLowerBoarder + (corr)));
 
                 l++;
