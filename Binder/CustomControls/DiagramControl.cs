@@ -11,8 +11,8 @@ namespace Binder.CustomControls
 {
     public class DiagramControl : UserControl
     {
-        private const int RampMode = 1;  // BinderRow.Mode: Step = 0, Ramp = 1
-        private const int StepMode = 0;
+        private const int RampMode = Mode.Ramp;
+        private const int StepMode = Mode.Step;
 
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.SplitContainer splitContainer1;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
 using Binder.ZALRONORProgramEditorTime.Common;
+using Binder.DORRIRIO.Time.DefaultValues;
 
 namespace Binder.CustomControls.Logic
 {
@@ -15,12 +16,12 @@ namespace Binder.CustomControls.Logic
         #endregion Indexes and orientation
         #region View
         private float _widthOfView; 
-        private int _timeSpanInView = 36000;
+        private int _timeSpanInView = BMB2TimeDefaultValues.ci32TimeSpanInView;
         #endregion View
         #region Scale and units
         private string _usedUnit = "";
         private float _yIndexLowerBoarder;
-        private float _yIndexUpperBoarder = 1000;
+        private float _yIndexUpperBoarder = BMB2TimeDefaultValues.cflYIndexUpperBoarder;
         private float _yIndexLowerLimit;
         private float _yIndexUpperLimit;
         #endregion Scale and units
