@@ -90,7 +90,7 @@ namespace Binder.CustomControls {
       get { return Diagram.DiagramScrollPosition; }
       set {
         Diagram.DiagramScrollPosition = value;
-        FirstDisplayedScrolingBinderRowIndex = Diagram.FirstVisibleObject;
+        FirstDisplayedScrollingBinderRowIndex = Diagram.FirstVisibleObject;
       }
     }
 
@@ -119,7 +119,7 @@ namespace Binder.CustomControls {
     /// </summary>
     /// <value>The index of the first displayed scrolling binder row.</value>
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-    public int FirstDisplayedScrolingBinderRowIndex { get { return Table.FirstDisplayedScrollingRowIndex; } set { Table.FirstDisplayedScrollingRowIndex = value; } }
+    public int FirstDisplayedScrollingBinderRowIndex { get { return Table.FirstDisplayedScrollingRowIndex; } set { Table.FirstDisplayedScrollingRowIndex = value; } }
 
     /// <summary>
     /// Gets or sets the Upper limit of y-Values.
