@@ -688,10 +688,10 @@ namespace Binder.CustomControls {
         }
 
         /// <summary>
-        /// Checks if add row is avaiable.
+        /// Checks if add row is available.
         /// </summary>
         /// <returns><c>true</c> if XXXX, <c>false</c> otherwise.</returns>
-        private bool CheckIfAddRowIsAvaiable()
+        private bool CheckIfAddRowIsAvailable()
         {
             if (this.doubleBufferedDataGrid1.SelectedCells.Count > 0 && Database.Count < MaximumRows)
             {
@@ -710,10 +710,10 @@ namespace Binder.CustomControls {
         }
 
         /// <summary>
-        /// Checks if delete is avaiable.
+        /// Checks if delete is available.
         /// </summary>
         /// <returns><c>true</c> if XXXX, <c>false</c> otherwise.</returns>
-        private bool CheckIfDeleteIsAvaiable()
+        private bool CheckIfDeleteIsAvailable()
         {
             if (this.doubleBufferedDataGrid1.SelectedCells.Count > 0)
                 return true;
@@ -722,10 +722,10 @@ namespace Binder.CustomControls {
         }
 
         /// <summary>
-        /// Checks if paste is avaiable.
+        /// Checks if paste is available.
         /// </summary>
         /// <returns><c>true</c> if XXXX, <c>false</c> otherwise.</returns>
-        private bool CheckIfPasteIsAvaiable()
+        private bool CheckIfPasteIsAvailable()
         {
            if (this.doubleBufferedDataGrid1.SelectedCells.Count > 0 && Clipboard.GetDataObject() != null)
                 return true;
@@ -1068,7 +1068,7 @@ namespace Binder.CustomControls {
                 addAboveToolStripMenuItem.Enabled = true;
                 belowToolStripMenuItem.Enabled = true;
                 
-                if (!CheckIfAddRowIsAvaiable())
+                if (!CheckIfAddRowIsAvailable())
                 {
                     addAboveToolStripMenuItem.Enabled = false;
                     belowToolStripMenuItem.Enabled = false;
