@@ -11,8 +11,8 @@ namespace Binder.CustomControls
 {
     public class DiagramControl : UserControl
     {
-        private const int RampMode = 1;  // BinderRow.Mode: Step = 0, Ramp = 1
-        private const int StepMode = 0;
+        private const int RampMode = Mode.Ramp;
+        private const int StepMode = Mode.Step;
 
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.SplitContainer splitContainer1;
@@ -177,9 +177,9 @@ namespace Binder.CustomControls
                 ///Detach event handler from old Database
                 if (Database != null && typeof(IBObservableCollection).IsAssignableFrom(Database.GetType()))
                     {
-                    IBObservableCollection observableCollectionNew = (IBObservableCollection)Database;
-                    observableCollectionNew.BPropertyChanged -= FitToDatabaseProperty;
-                    observableCollectionNew.BCollectionChanged -= FitToDatabase;
+                    IBObservableCollection observableCollectionOld = (IBObservableCollection)Database;
+                    observableCollectionOld.BPropertyChanged -= FitToDatabaseProperty;
+                    observableCollectionOld.BCollectionChanged -= FitToDatabase;
                     }
                 Diagram.GetSetDatabase = value;
                 Refresh();
@@ -504,7 +504,7 @@ namespace Binder.CustomControls
             {
             if (e.Button == MouseButtons.Left)
                 {
-                var click = new PointF(e.X - (float)xIndexPanel.AutoScrollPosition.X, e.Y);
+                var click = new PointF(e.X - xIndexPanel.AutoScrollPosition.X, e.Y);
 
                 if (Diagram.GrabObject(click))
                     {

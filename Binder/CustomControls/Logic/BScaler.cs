@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
 using Binder.ZALRONORProgramEditorTime.Common;
+using Binder.DORRIRIO.Time.DefaultValues;
 
 namespace Binder.CustomControls.Logic
 {
@@ -15,12 +16,12 @@ namespace Binder.CustomControls.Logic
         #endregion Indexes and orientation
         #region View
         private float _widthOfView; 
-        private int _timeSpanInView = 36000;
+        private int _timeSpanInView = BMB2TimeDefaultValues.ci32TimeSpanInView;
         #endregion View
         #region Scale and units
         private string _usedUnit = "";
         private float _yIndexLowerBoarder;
-        private float _yIndexUpperBoarder = 1000;
+        private float _yIndexUpperBoarder = BMB2TimeDefaultValues.cflYIndexUpperBoarder;
         private float _yIndexLowerLimit;
         private float _yIndexUpperLimit;
         #endregion Scale and units
@@ -44,7 +45,7 @@ namespace Binder.CustomControls.Logic
         #endregion Index values
         #region Scales and distance to X,YUnit
         public float PixelPerSecond { get; private set; }
-        public float PixelPerValue { get; private set; }
+        public float ValuePerPixel { get; private set; }
 
         public float XPixelPerIndex { get; private set; }
         public float YPixelPerIndex { get; private set; }
@@ -136,8 +137,7 @@ namespace Binder.CustomControls.Logic
             get { return CoordinateSystem.Height; }
             set
             {
-                RectangleF _corSys = CoordinateSystem;
-                if (_corSys.Height - 1 != value)
+                if (CoordinateSystem.Height - 1 != value)
                 {
                     CoordinateSystem = new RectangleF(
                         CoordinateSystem.X,
@@ -193,20 +193,18 @@ namespace Binder.CustomControls.Logic
         }
         public float ConvertTimeToSegmentLength(float time)
         {
-            float length = time * PixelPerSecond;
-            return length;
+            return time * PixelPerSecond;
         }
         public float ConvertYCoordinateToValue(float coordinate)
         {
             float yCoordinateOnScale = -1 * (coordinate - Base.Y);
-            float valueInYIndexes = yCoordinateOnScale * PixelPerValue;
+            float valueInYIndexes = yCoordinateOnScale * ValuePerPixel;
             return valueInYIndexes + YIndexLowerBoarder;
         }
         public float ConvertValueToYCoordinate(float value)
         {
-            float valueInYIndexes = (value - YIndexLowerBoarder) / PixelPerValue;
-            float coordinate = Base.Y - valueInYIndexes;
-            return coordinate;
+            float yCoordinateOnScale = (value - YIndexLowerBoarder) / ValuePerPixel;
+            return Base.Y - yCoordinateOnScale;
         } 
         #endregion Coordinate <-> Value
         #endregion Converter
@@ -271,7 +269,7 @@ namespace Binder.CustomControls.Logic
         #region Beginning
         private void FitYIndexesToBoarders()
         {
-            PixelPerValue = (YIndexUpperBoarder - YIndexLowerBoarder) / HeightOfView;
+            ValuePerPixel = (YIndexUpperBoarder - YIndexLowerBoarder) / HeightOfView;
             YUnitPerIndex = 10;
            
 
@@ -279,11 +277,11 @@ namespace Binder.CustomControls.Logic
             {
                 YPixelPerIndex =
                      ((float)ValueConverter.ConvertFrom(YUnitPerIndex) - (float)ValueConverter.ConvertFrom(0f))
-                    / (PixelPerValue);
+                    / (ValuePerPixel);
             }
             else
             {
-                YPixelPerIndex = (YUnitPerIndex) / (PixelPerValue);
+                YPixelPerIndex = (YUnitPerIndex) / (ValuePerPixel);
             }
 
             #region Starting fitting
@@ -342,11 +340,11 @@ namespace Binder.CustomControls.Logic
             return false;
         }
 
-        private bool YCoordinateIsOutOfSystem(float ConvertYCoordinateToValue)
+        private bool YCoordinateIsOutOfSystem(float value)
         {
-            if (ConvertYCoordinateToValue - YIndexLowerBoarder >
-                (CoordinateSystem.Height * PixelPerValue) ||
-                ConvertYCoordinateToValue < YIndexLowerBoarder)
+            if (value - YIndexLowerBoarder >
+                (CoordinateSystem.Height * ValuePerPixel) ||
+                value < YIndexLowerBoarder)
             {
                 return true;
             }
@@ -423,7 +421,7 @@ namespace Binder.CustomControls.Logic
                         Pens.Black,
                         new PointF(
                             44,
-                            Base.Y - YPixelPerIndex * l - (corr) / PixelPerValue),
+                            Base.Y - YPixelPerIndex * l - (corr) / ValuePerPixel),
                             YUnitPerIndex * l + indexLowerBoarder + (corr)));
 
                 l++;
