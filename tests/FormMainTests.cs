@@ -259,7 +259,7 @@ namespace MB2ProgramEditorTime.Tests
             Assert.Equal(new object[] { 313.15f, 85.5f, -1, 1, true }, new object[] { Rows[0].Value["0x1100"], Rows[1].Value["0x1102"], Rows[2].Repeats, Rows[2].Mode, Tracks[1][4] });
             Assert.StartsWith("Form test - ", form.Text);
             // the got program is a new one: no undo into the old rows, no silent Save over the old folder
-            Assert.Equal(new object[] { false, "" }, new object[] { Get<CommandManager>("_commandManager").UndoAvaiable(), Get<string>("LastUsedPath") });
+            Assert.Equal(new object[] { false, "" }, new object[] { Get<CommandManager>("_commandManager").UndoAvailable(), Get<string>("LastUsedPath") });
 
             ProgramNumber(4);
             Click("menuDeleteProgram_Click");

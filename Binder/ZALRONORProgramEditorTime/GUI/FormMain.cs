@@ -669,8 +669,8 @@ namespace Binder.ZALRONORProgramEditorTime.GUI
             if (contextMenu.Visible == true)
             {
                 //Disable undo/redo when no command is present
-                menuEditUndo.Enabled = _commandManager.UndoAvaiable();
-                menuEditRedo.Enabled = _commandManager.RedoAvaiable();
+                menuEditUndo.Enabled = _commandManager.UndoAvailable();
+                menuEditRedo.Enabled = _commandManager.RedoAvailable();
             }
             else
             {

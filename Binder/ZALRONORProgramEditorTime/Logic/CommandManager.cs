@@ -45,7 +45,7 @@ namespace Binder.ZALRONORProgramEditorTime.Logic
         /// <returns>der rückgängig gemachte Befehl, null wenn keiner da ist</returns>
         public UndoableCommand Undo()
         {
-            if (UndoAvaiable())
+            if (UndoAvailable())
             {
                 UndoableCommand cmd = ((UndoableCommand)undoCommandStack.Pop());
                 redoCommandStack.Push(cmd);
@@ -61,7 +61,7 @@ namespace Binder.ZALRONORProgramEditorTime.Logic
         /// <returns>der wiederholte Befehl, null wenn keiner da ist</returns>
         public UndoableCommand Redo()
         {
-            if (RedoAvaiable())
+            if (RedoAvailable())
             {
                 UndoableCommand cmd = ((UndoableCommand)redoCommandStack.Pop());
                 undoCommandStack.Push(cmd);
@@ -75,7 +75,7 @@ namespace Binder.ZALRONORProgramEditorTime.Logic
         /// Liefert true falls Undo möglich ist
         /// </summary>
         /// <returns>Undo abfrage</returns>
-        public bool UndoAvaiable()
+        public bool UndoAvailable()
         {
             if (undoCommandStack.Count > 0)
                 return true;
@@ -86,7 +86,7 @@ namespace Binder.ZALRONORProgramEditorTime.Logic
         /// Liefert true falls Redo möglich ist
         /// </summary>
         /// <returns>Redo abfrage</returns>
-        public bool RedoAvaiable()
+        public bool RedoAvailable()
         {
             if (redoCommandStack.Count > 0)
                 return true;
