@@ -12,12 +12,12 @@ namespace Binder.ZALRONORProgramEditorTime.GUI
         {
             InitializeComponent();
             this.textBox1.Text = suggestedName;
-            this.textBox1.TextChanged += CheckIfAcceptAvaiable;
+            this.textBox1.TextChanged += CheckIfAcceptAvailable;
             this.buttonAccept.Click += AcceptButtonClicked;
-            CheckIfAcceptAvaiable(this, EventArgs.Empty);
+            CheckIfAcceptAvailable(this, EventArgs.Empty);
         }
 
-        private void CheckIfAcceptAvaiable(object sender, EventArgs e)
+        private void CheckIfAcceptAvailable(object sender, EventArgs e)
         {
             this.buttonAccept.Enabled = !String.IsNullOrEmpty(this.textBox1.Text.Trim());
         }
