@@ -84,7 +84,7 @@ namespace MB2ProgramEditorTime.Tests
 
         static BMB2ProgIO.stMB2Prog Program(string name, int sections)
         {
-            BMB2ProgIO.stMB2Prog prog = new BMB2ProgIO.stMB2Prog { strProgName = name, stSection = new BMB2ProgIO().GetInitalSections(sections, 2) };
+            BMB2ProgIO.stMB2Prog prog = new BMB2ProgIO.stMB2Prog { strProgName = name, stSection = new BMB2ProgIO().GetInitialSections(sections, 2) };
             for (int i = 0; i < sections; i++)
             {
                 BMB2ProgIO.stMB2ProgSection s = prog.stSection[i];

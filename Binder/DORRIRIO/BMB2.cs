@@ -23,7 +23,7 @@ namespace Binder.DORRIRIO
 
         #region Constant Value
 
-        public const string strNotUnsed           = "not used";         ///< Not used lbText Box 
+        public const string strNotUsed           = "not used";         ///< Not used lbText Box 
         public const int i32TracksCount           = 3;                  ///< no Tracks in Controller
         public const int i32MainBoardSWMainVersionNo = 337;
         #endregion

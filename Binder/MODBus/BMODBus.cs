@@ -100,13 +100,13 @@ namespace Binder.MODBus
         /// </summary>
         /// <param name="strCOMPortName">String COM Port Name</param>
         /// <param name="btSlaveAddress">Byte Slave Address</param>
-        /// <param name="i32ModBusAdress">Integer (32 Bit) MODBUS Adress</param>
+        /// <param name="i32ModBusAddress">Integer (32 Bit) MODBUS Adress</param>
         /// <param name="enTypeValue">Enum: BValueTypes.enValueType. e.g BValueTypes.enValueType.TypeInt32</param>
         /// <param name="usCharacterCount_StringOnly">Only use for Strings</param>
-        public stMODBus ReadValue(string strCOMPortName, byte btSlaveAddress, Int32 i32ModBusAdress, Enum enTypeValue, ushort usCharacterCount_StringOnly)
+        public stMODBus ReadValue(string strCOMPortName, byte btSlaveAddress, Int32 i32ModBusAddress, Enum enTypeValue, ushort usCharacterCount_StringOnly)
         {
-            if (i32ModBusAdress < 0 || i32ModBusAdress > 0xffff) return new stMODBus();
-            return ReadValueLowLevel(strCOMPortName, btSlaveAddress, Convert.ToUInt16(i32ModBusAdress), enTypeValue, usCharacterCount_StringOnly);
+            if (i32ModBusAddress < 0 || i32ModBusAddress > 0xffff) return new stMODBus();
+            return ReadValueLowLevel(strCOMPortName, btSlaveAddress, Convert.ToUInt16(i32ModBusAddress), enTypeValue, usCharacterCount_StringOnly);
         }
 
         /// <summary>
@@ -114,12 +114,12 @@ namespace Binder.MODBus
         /// </summary>
         /// <param name="strCOMPortName">String COM Port Name</param>
         /// <param name="btSlaveAddress">Byte Slave Address</param>
-        /// <param name="usModBusAdress">USHORT MODBus Adress</param>
+        /// <param name="usModBusAddress">USHORT MODBus Adress</param>
         /// <param name="iTypeValue">Integer Type Value: i.e. from File Import</param>
         /// <param name="usCharacterCount_StringOnly">Only use for Strings</param>
-        public stMODBus ReadValue(string strCOMPortName, byte btSlaveAddress, UInt16 usModBusAdress, Int32 iTypeValue, ushort usCharacterCount_StringOnly)
+        public stMODBus ReadValue(string strCOMPortName, byte btSlaveAddress, UInt16 usModBusAddress, Int32 iTypeValue, ushort usCharacterCount_StringOnly)
         {
-            return ReadValueLowLevel(strCOMPortName, btSlaveAddress, usModBusAdress,
+            return ReadValueLowLevel(strCOMPortName, btSlaveAddress, usModBusAddress,
                 Convert2Enum(iTypeValue, BValueTypes.enValueType.TypeUnkown), usCharacterCount_StringOnly);
         }
 
@@ -128,12 +128,12 @@ namespace Binder.MODBus
         /// </summary>
         /// <param name="strCOMPortName">String COM Port Name</param>
         /// <param name="btSlaveAddress">Byte Slave Addresse</param>
-        /// <param name="usModBusAdress">Unsigned INT16 Mod BUS Adress</param>
+        /// <param name="usModBusAddress">Unsigned INT16 Mod BUS Adress</param>
         /// <param name="strTypeValue">STRING Type of Value (Enum: BValueTypes.enValueType); i.e. Const Int32</param>
-        public stMODBus ReadValue(string strCOMPortName, byte btSlaveAddress, UInt16 usModBusAdress, string strTypeValue)
+        public stMODBus ReadValue(string strCOMPortName, byte btSlaveAddress, UInt16 usModBusAddress, string strTypeValue)
         {
             Enum enWert = BEnums.GetEnumOfEnums(typeof(BValueTypes.enValueType), strTypeValue, BValueTypes.enValueType.TypeInt32, true);
-            return ReadValueLowLevel(strCOMPortName, btSlaveAddress, usModBusAdress, enWert, 0);
+            return ReadValueLowLevel(strCOMPortName, btSlaveAddress, usModBusAddress, enWert, 0);
         }
 
         /// <summary>
@@ -141,12 +141,12 @@ namespace Binder.MODBus
         /// </summary>
         /// <param name="strCOMPortName">String COM Port Name</param>
         /// <param name="btSlaveAddress">Byte Slave Address</param>
-        /// <param name="i32ModBusAdress">Integer (32 Bit) MODBUS Adress</param>
+        /// <param name="i32ModBusAddress">Integer (32 Bit) MODBUS Adress</param>
         /// <param name="enTypeValue">Enum: BValueTypes.enValueType. e.g BValueTypes.enValueType.TypeInt32</param>
-        public stMODBus ReadValue(string strCOMPortName, byte btSlaveAddress, Int32 i32ModBusAdress, Enum enTypeValue)
+        public stMODBus ReadValue(string strCOMPortName, byte btSlaveAddress, Int32 i32ModBusAddress, Enum enTypeValue)
         {
-            if (i32ModBusAdress < 0 || i32ModBusAdress > 0xffff) return new stMODBus();
-            return ReadValueLowLevel(strCOMPortName, btSlaveAddress, Convert.ToUInt16(i32ModBusAdress), enTypeValue, 0);
+            if (i32ModBusAddress < 0 || i32ModBusAddress > 0xffff) return new stMODBus();
+            return ReadValueLowLevel(strCOMPortName, btSlaveAddress, Convert.ToUInt16(i32ModBusAddress), enTypeValue, 0);
         }
 
         /// <summary>
@@ -154,11 +154,11 @@ namespace Binder.MODBus
         /// </summary>
         /// <param name="strCOMPortName">String COM Port Name</param>
         /// <param name="btSlaveAddress">Byte Slave Address</param>
-        /// <param name="usModBusAdress">USHORT MODBus Adress</param>
+        /// <param name="usModBusAddress">USHORT MODBus Adress</param>
         /// <param name="enTypeValue">Enum: BValueTypes.enValueType. e.g BValueTypes.enValueType.TypeInt32</param>
-        public stMODBus ReadValue(string strCOMPortName, byte btSlaveAddress, UInt16 usModBusAdress, Enum enTypeValue)
+        public stMODBus ReadValue(string strCOMPortName, byte btSlaveAddress, UInt16 usModBusAddress, Enum enTypeValue)
         {
-            return ReadValueLowLevel(strCOMPortName, btSlaveAddress, usModBusAdress, enTypeValue, 0);
+            return ReadValueLowLevel(strCOMPortName, btSlaveAddress, usModBusAddress, enTypeValue, 0);
         }
 
         /// <summary>
@@ -166,12 +166,12 @@ namespace Binder.MODBus
         /// </summary>
         /// <param name="strCOMPortName">String COM Port Name</param>
         /// <param name="btSlaveAddress">Byte Slave Address</param>
-        /// <param name="usModBusAdress">USHORT MODBus Adress</param>
+        /// <param name="usModBusAddress">USHORT MODBus Adress</param>
         /// <param name="enTypeValue">Enum: BValueTypes.enValueType. e.g BValueTypes.enValueType.TypeInt32</param>
         /// <param name="usCharacterCount_StringOnly">Only use for Strings</param>
-        public stMODBus ReadValue(string strCOMPortName, byte btSlaveAddress, UInt16 usModBusAdress, Enum enTypeValue, ushort usCharacterCount_StringOnly)
+        public stMODBus ReadValue(string strCOMPortName, byte btSlaveAddress, UInt16 usModBusAddress, Enum enTypeValue, ushort usCharacterCount_StringOnly)
         {
-            return ReadValueLowLevel(strCOMPortName, btSlaveAddress, usModBusAdress, enTypeValue, usCharacterCount_StringOnly);
+            return ReadValueLowLevel(strCOMPortName, btSlaveAddress, usModBusAddress, enTypeValue, usCharacterCount_StringOnly);
         }
 
         /// <summary>
@@ -179,10 +179,10 @@ namespace Binder.MODBus
         /// </summary>
         /// <param name="strCOMPortName">String COM Port Name</param>
         /// <param name="btSlaveAddress">Byte Slave Address</param>
-        /// <param name="usModBusAdress">USHORT MODBus Adress</param>
+        /// <param name="usModBusAddress">USHORT MODBus Adress</param>
         /// <param name="enTypeValue">Enum: BValueTypes.enValueType. e.g BValueTypes.enValueType.TypeInt32</param>
         /// <param name="usCharacterCount_StringOnly">Only use for Strings</param>
-        private stMODBus ReadValueLowLevel(string strCOMPortName, byte btSlaveAddress, UInt16 usModBusAdress, Enum enTypeValue, ushort usCharacterCount_StringOnly)
+        private stMODBus ReadValueLowLevel(string strCOMPortName, byte btSlaveAddress, UInt16 usModBusAddress, Enum enTypeValue, ushort usCharacterCount_StringOnly)
         {
             stMODBus stm = new stMODBus();
             try
@@ -191,27 +191,27 @@ namespace Binder.MODBus
                 {
                     case (int)BValueTypes.enValueType.TypeString:
                         {
-                            stm = new BMODBusRead().ReadString(strCOMPortName, btSlaveAddress, usModBusAdress, usCharacterCount_StringOnly);
+                            stm = new BMODBusRead().ReadString(strCOMPortName, btSlaveAddress, usModBusAddress, usCharacterCount_StringOnly);
                             if (stm.strErrorMessage != null) return stm;
                         }
                         break;
                     case (int)BValueTypes.enValueType.TypeInt8:
                         {
-                            stm = new BMODBusRead().Read8Bit(strCOMPortName, btSlaveAddress, usModBusAdress);
+                            stm = new BMODBusRead().Read8Bit(strCOMPortName, btSlaveAddress, usModBusAddress);
                             if (stm.strErrorMessage != null) return stm;
                             stm.strValue = SByte.Parse(stm.strValueHex, System.Globalization.NumberStyles.HexNumber).ToString();
                         }
                         break;
                     case (int)BValueTypes.enValueType.TypeUInt8:
                         {
-                            stm = new BMODBusRead().Read8Bit(strCOMPortName, btSlaveAddress, usModBusAdress);
+                            stm = new BMODBusRead().Read8Bit(strCOMPortName, btSlaveAddress, usModBusAddress);
                             if (stm.strErrorMessage != null) return stm;
                             stm.strValue = Byte.Parse(stm.strValueHex, System.Globalization.NumberStyles.HexNumber).ToString();
                         }
                         break;
                     case (int)BValueTypes.enValueType.TypeFloat32:
                         {
-                            stm = new BMODBusRead().ReadFloat32(strCOMPortName, btSlaveAddress, usModBusAdress);
+                            stm = new BMODBusRead().ReadFloat32(strCOMPortName, btSlaveAddress, usModBusAddress);
                             if (stm.strErrorMessage != null) return stm;
                             float fValue = BConverter.ConvertHexString2Float(stm.strValueHex);
                             stm.strValue = BConverter.ConvertFloat2DecimalPointString(fValue);
@@ -220,7 +220,7 @@ namespace Binder.MODBus
 
                     case (int)BValueTypes.enValueType.TypeFloat32LowHigh:
                         {
-                            stm = new BMODBusRead().ReadFloat32(strCOMPortName, btSlaveAddress, usModBusAdress);
+                            stm = new BMODBusRead().ReadFloat32(strCOMPortName, btSlaveAddress, usModBusAddress);
                             if (stm.strErrorMessage != null) return stm;
                             stm.strValueHex = stm.strValueHex.Substring(4) + stm.strValueHex.Substring(0, 4);   // Low-Word zuerst
                             float fValue = BConverter.ConvertHexString2Float(stm.strValueHex);
@@ -230,14 +230,14 @@ namespace Binder.MODBus
 
                     case (int)BValueTypes.enValueType.TypeInt32:
                         {
-                            stm = new BMODBusRead().Read32Bit(strCOMPortName, btSlaveAddress, usModBusAdress);
+                            stm = new BMODBusRead().Read32Bit(strCOMPortName, btSlaveAddress, usModBusAddress);
                             if (stm.strErrorMessage != null) return stm;
                             stm.strValue = Int32.Parse(stm.strValueHex, System.Globalization.NumberStyles.HexNumber).ToString();
                         }
                         break;
                     case (int)BValueTypes.enValueType.TypeUInt32:
                         {
-                            stm = new BMODBusRead().Read32Bit(strCOMPortName, btSlaveAddress, usModBusAdress);
+                            stm = new BMODBusRead().Read32Bit(strCOMPortName, btSlaveAddress, usModBusAddress);
                             if (stm.strErrorMessage != null) return stm;
                             stm.strValue = UInt32.Parse(stm.strValueHex, System.Globalization.NumberStyles.HexNumber).ToString();
                         }
@@ -245,7 +245,7 @@ namespace Binder.MODBus
                     case (int)BValueTypes.enValueType.TypeUInt32LowHigh:
                     case (int)BValueTypes.enValueType.TypeWordUInt32:
                         {
-                            stm = new BMODBusRead().Read32Bit(strCOMPortName, btSlaveAddress, usModBusAdress);
+                            stm = new BMODBusRead().Read32Bit(strCOMPortName, btSlaveAddress, usModBusAddress);
                             stm.strValueHex = ConvertTypeUInt32LowHighFromRead(stm.strValueHex);
                             if (stm.strErrorMessage != null) return stm;
                             stm.strValue = BConverter.ConvertHexString2UInt32(stm.strValueHex, 0).ToString();
@@ -254,7 +254,7 @@ namespace Binder.MODBus
                     case (int)BValueTypes.enValueType.TypeInt16:
                     case (int)BValueTypes.enValueType.TypeWordInt16:
                         {
-                            stm = new BMODBusRead().Read16Bit(strCOMPortName, btSlaveAddress, usModBusAdress);
+                            stm = new BMODBusRead().Read16Bit(strCOMPortName, btSlaveAddress, usModBusAddress);
                             if (stm.strErrorMessage != null) return stm;
                             stm.strValue = Int16.Parse(stm.strValueHex, System.Globalization.NumberStyles.HexNumber).ToString();
                         }
@@ -263,7 +263,7 @@ namespace Binder.MODBus
                     case (int)BValueTypes.enValueType.TypeUInt16:
                     case (int)BValueTypes.enValueType.TypeWordUInt16:
                         {
-                            stm = new BMODBusRead().Read16Bit(strCOMPortName, btSlaveAddress, usModBusAdress);
+                            stm = new BMODBusRead().Read16Bit(strCOMPortName, btSlaveAddress, usModBusAddress);
                             if (stm.strErrorMessage != null) return stm;
                             stm.strValue = UInt16.Parse(stm.strValueHex, System.Globalization.NumberStyles.HexNumber).ToString();
                         }
@@ -271,7 +271,7 @@ namespace Binder.MODBus
                     case (int)BValueTypes.enValueType.TypeCANIDUInt29:
                     case (int)BValueTypes.enValueType.TypeNodeIDUInt32:
                         {
-                            stm = new BMODBusRead().Read32Bit(strCOMPortName, btSlaveAddress, usModBusAdress);
+                            stm = new BMODBusRead().Read32Bit(strCOMPortName, btSlaveAddress, usModBusAddress);
                             if (stm.strErrorMessage != null) return stm;
                             stm.strValue = stm.strValueHex;
                         }
@@ -279,7 +279,7 @@ namespace Binder.MODBus
                     case (int)BValueTypes.enValueType.TypeHexUInt16:
                     case (int)BValueTypes.enValueType.TypeBinaryUInt16:
                         {
-                            stm = new BMODBusRead().Read16Bit(strCOMPortName, btSlaveAddress, usModBusAdress);
+                            stm = new BMODBusRead().Read16Bit(strCOMPortName, btSlaveAddress, usModBusAddress);
                             if (stm.strErrorMessage != null) return stm;
                             stm.strValue = stm.strValueHex;
                         }
@@ -288,7 +288,7 @@ namespace Binder.MODBus
                         // Return Int16 / 10 Float String
                     case (int)BValueTypes.enValueType.TypeInt16Div10:
                         {
-                            stm = new BMODBusRead().Read16Bit(strCOMPortName, btSlaveAddress, usModBusAdress);
+                            stm = new BMODBusRead().Read16Bit(strCOMPortName, btSlaveAddress, usModBusAddress);
                             if (stm.strErrorMessage != null) return stm;
 
                             
@@ -316,14 +316,14 @@ namespace Binder.MODBus
         /// </summary>
         /// <param name="strCOMPortName">String: COM Port Name</param>
         /// <param name="btSlaveAddress">Byte: Slave Address</param>
-        /// <param name="i32ModBusAdress">Int32: MOD Bus Adress as Int32</param>
+        /// <param name="i32ModBusAddress">Int32: MOD Bus Adress as Int32</param>
         /// <param name="iTypeValue">Int32: Type of Value. BValueTypes.enValueType Enum Value</param>
         /// <param name="strValue">String</param>
         /// <returns>stMODBus Structure</returns>
-        public stMODBus WriteValue(string strCOMPortName, byte btSlaveAddress, Int32 i32ModBusAdress, int iTypeValue, string strValue)
+        public stMODBus WriteValue(string strCOMPortName, byte btSlaveAddress, Int32 i32ModBusAddress, int iTypeValue, string strValue)
         {
-            if (i32ModBusAdress < 0 || i32ModBusAdress > 0xffff) return new stMODBus();
-            return WriteValueLowLevel(strCOMPortName, btSlaveAddress, Convert.ToUInt16(i32ModBusAdress),
+            if (i32ModBusAddress < 0 || i32ModBusAddress > 0xffff) return new stMODBus();
+            return WriteValueLowLevel(strCOMPortName, btSlaveAddress, Convert.ToUInt16(i32ModBusAddress),
                 Convert2Enum(iTypeValue, BValueTypes.enValueType.TypeUnkown), strValue);
         }
 
@@ -332,13 +332,13 @@ namespace Binder.MODBus
         /// </summary>
         /// <param name="strCOMPortName">String: COM Port Name</param>
         /// <param name="btSlaveAddress">Byte: Slave Address</param>
-        /// <param name="usModBusAdress">UInt16: MOD Bus Address as USHORT</param>
+        /// <param name="usModBusAddress">UInt16: MOD Bus Address as USHORT</param>
         /// <param name="iTypeValue">Int32: Type of Value. BValueTypes.enValueType Enum Value</param>
         /// <param name="strValue">String</param>
         /// <returns>stMODBus Structure</returns>
-        public stMODBus WriteValue(string strCOMPortName, byte btSlaveAddress, UInt16 usModBusAdress, int iTypeValue, string strValue)
+        public stMODBus WriteValue(string strCOMPortName, byte btSlaveAddress, UInt16 usModBusAddress, int iTypeValue, string strValue)
         {
-            return WriteValueLowLevel(strCOMPortName, btSlaveAddress, usModBusAdress,
+            return WriteValueLowLevel(strCOMPortName, btSlaveAddress, usModBusAddress,
                 Convert2Enum(iTypeValue, BValueTypes.enValueType.TypeUnkown), strValue);
         }
 
@@ -347,27 +347,27 @@ namespace Binder.MODBus
         /// </summary>
         /// <param name="strCOMPortName">String: COM Port Name</param>
         /// <param name="btSlaveAddress">Byte: Slave Address</param>
-        /// <param name="i32ModBusAdress">Int32: MOD Bus Adress as Int32</param>
+        /// <param name="i32ModBusAddress">Int32: MOD Bus Adress as Int32</param>
         /// <param name="enTypeValue">Enum: Const Bus Type, i.e BValueTypes.enValueType.TypeInt32</param>
         /// <param name="strValue">String</param>
         /// <returns>stMODBus Structure</returns>
-        public stMODBus WriteValue(string strCOMPortName, byte btSlaveAddress, Int32 i32ModBusAdress, Enum enTypeValue, string strValue)
+        public stMODBus WriteValue(string strCOMPortName, byte btSlaveAddress, Int32 i32ModBusAddress, Enum enTypeValue, string strValue)
         {
-            if (i32ModBusAdress < 0 || i32ModBusAdress > 0xffff) return new stMODBus();
-            return WriteValueLowLevel(strCOMPortName, btSlaveAddress, Convert.ToUInt16(i32ModBusAdress), enTypeValue, strValue);
+            if (i32ModBusAddress < 0 || i32ModBusAddress > 0xffff) return new stMODBus();
+            return WriteValueLowLevel(strCOMPortName, btSlaveAddress, Convert.ToUInt16(i32ModBusAddress), enTypeValue, strValue);
         }
         /// <summary>
         /// MOD Bus Write Value
         /// </summary>
         /// <param name="strCOMPortName">String: COM Port Name</param>
         /// <param name="btSlaveAddress">Byte: Slave Address</param>
-        /// <param name="usModBusAdress">UInt16: MOD Bus Address as USHORT</param>
+        /// <param name="usModBusAddress">UInt16: MOD Bus Address as USHORT</param>
         /// <param name="enTypeValue">Enum: Const Bus Type, i.e BValueTypes.enValueType.TypeInt32</param>
         /// <param name="strValue">String</param>
         /// <returns>stMODBus Structure</returns>
-        public stMODBus WriteValue(string strCOMPortName, byte btSlaveAddress, UInt16 usModBusAdress, Enum enTypeValue, string strValue)
+        public stMODBus WriteValue(string strCOMPortName, byte btSlaveAddress, UInt16 usModBusAddress, Enum enTypeValue, string strValue)
         {
-            return WriteValueLowLevel(strCOMPortName, btSlaveAddress, usModBusAdress, enTypeValue, strValue);
+            return WriteValueLowLevel(strCOMPortName, btSlaveAddress, usModBusAddress, enTypeValue, strValue);
         }
 
         /// <summary>
@@ -375,11 +375,11 @@ namespace Binder.MODBus
         /// </summary>
         /// <param name="strCOMPortName">String: COM Port Name</param>
         /// <param name="btSlaveAddress">Byte: Slave Address</param>
-        /// <param name="usModBusAdress">UInt16: MOD Bus Address as USHORT</param>
+        /// <param name="usModBusAddress">UInt16: MOD Bus Address as USHORT</param>
         /// <param name="enTypeValue">Enum: Const Bus Type, i.e BValueTypes.enValueType.TypeInt32</param>
         /// <param name="strValue">String</param>
         /// <returns>stMODBus Structure</returns>
-        private stMODBus WriteValueLowLevel(string strCOMPortName, byte btSlaveAddress, UInt16 usModBusAdress, Enum enTypeValue, string strValue)
+        private stMODBus WriteValueLowLevel(string strCOMPortName, byte btSlaveAddress, UInt16 usModBusAddress, Enum enTypeValue, string strValue)
         {
             stMODBus stm = new stMODBus();
 
@@ -402,30 +402,30 @@ namespace Binder.MODBus
                 {
                     case (int)BValueTypes.enValueType.TypeString:
                         {
-                            stm = new BMODBusWrite().WriteString(strCOMPortName, btSlaveAddress, usModBusAdress, BConverter.ConvertString2Bytes(strValue));
+                            stm = new BMODBusWrite().WriteString(strCOMPortName, btSlaveAddress, usModBusAddress, BConverter.ConvertString2Bytes(strValue));
                         }
                         break;
                     case (int)BValueTypes.enValueType.TypeInt8:
                         {
-                            stm = new BMODBusWrite().Write8Bit(strCOMPortName, btSlaveAddress, usModBusAdress, (BitConverter.GetBytes((Int16)Convert.ToSByte(strValue)))[0]);
+                            stm = new BMODBusWrite().Write8Bit(strCOMPortName, btSlaveAddress, usModBusAddress, (BitConverter.GetBytes((Int16)Convert.ToSByte(strValue)))[0]);
                         }
                         break;
                     case (int)BValueTypes.enValueType.TypeUInt8:
                         {
-                            stm = new BMODBusWrite().Write8Bit(strCOMPortName, btSlaveAddress, usModBusAdress, (BitConverter.GetBytes((Int16)Convert.ToByte(strValue)))[0]);
+                            stm = new BMODBusWrite().Write8Bit(strCOMPortName, btSlaveAddress, usModBusAddress, (BitConverter.GetBytes((Int16)Convert.ToByte(strValue)))[0]);
                         }
                         break;
 
                     case (int)BValueTypes.enValueType.TypeInt16:
                     case (int)BValueTypes.enValueType.TypeWordInt16:
                         {
-                            stm = new BMODBusWrite().Write16Bit(strCOMPortName, btSlaveAddress, usModBusAdress, BitConverter.GetBytes(Convert.ToInt16(strValue)));
+                            stm = new BMODBusWrite().Write16Bit(strCOMPortName, btSlaveAddress, usModBusAddress, BitConverter.GetBytes(Convert.ToInt16(strValue)));
                         }
                         break;
                     case (int)BValueTypes.enValueType.TypeUInt16:
                     case (int)BValueTypes.enValueType.TypeWordUInt16:
                         {
-                            stm = new BMODBusWrite().Write16Bit(strCOMPortName, btSlaveAddress, usModBusAdress, BitConverter.GetBytes(Convert.ToUInt16(strValue)));
+                            stm = new BMODBusWrite().Write16Bit(strCOMPortName, btSlaveAddress, usModBusAddress, BitConverter.GetBytes(Convert.ToUInt16(strValue)));
                         }
                         break;
 
@@ -433,45 +433,45 @@ namespace Binder.MODBus
                     case (int)BValueTypes.enValueType.TypeInt16Div10:
                         {
                             float fWert = BConverter.ConvertFloatString2Single(strValue) * 10.0f;
-                            stm = new BMODBusWrite().Write16Bit(strCOMPortName, btSlaveAddress, usModBusAdress,
+                            stm = new BMODBusWrite().Write16Bit(strCOMPortName, btSlaveAddress, usModBusAddress,
                                 BitConverter.GetBytes(Convert.ToInt16(fWert)));
                         }
                         break;
                     case (int)BValueTypes.enValueType.TypeInt32:
                         {
-                            stm = new BMODBusWrite().Write32Bit(strCOMPortName, btSlaveAddress, usModBusAdress, BitConverter.GetBytes(Convert.ToInt32(strValue)));
+                            stm = new BMODBusWrite().Write32Bit(strCOMPortName, btSlaveAddress, usModBusAddress, BitConverter.GetBytes(Convert.ToInt32(strValue)));
                         }
                         break;
                     case (int)BValueTypes.enValueType.TypeUInt32:
                         {
-                            stm = new BMODBusWrite().Write32Bit(strCOMPortName, btSlaveAddress, usModBusAdress, BitConverter.GetBytes(Convert.ToUInt32(strValue)));
+                            stm = new BMODBusWrite().Write32Bit(strCOMPortName, btSlaveAddress, usModBusAddress, BitConverter.GetBytes(Convert.ToUInt32(strValue)));
                         }
                         break;
                     case (int)BValueTypes.enValueType.TypeUInt32LowHigh:
                     case (int)BValueTypes.enValueType.TypeWordUInt32:
                         {
-                            stm = new BMODBusWrite().Write32Bit(strCOMPortName, btSlaveAddress, usModBusAdress, ConvertTypeUInt32LowHigh2Write(strValue));
+                            stm = new BMODBusWrite().Write32Bit(strCOMPortName, btSlaveAddress, usModBusAddress, ConvertTypeUInt32LowHigh2Write(strValue));
                         }
                         break;
                     case (int)BValueTypes.enValueType.TypeFloat32:
                         {
-                            stm = new BMODBusWrite().WriteFloat32(strCOMPortName, btSlaveAddress, usModBusAdress, BConverter.ConvertFloatString2Single(strValue));
+                            stm = new BMODBusWrite().WriteFloat32(strCOMPortName, btSlaveAddress, usModBusAddress, BConverter.ConvertFloatString2Single(strValue));
                         }
                         break;
                     case (int)BValueTypes.enValueType.TypeFloat32LowHigh:
                         {
-                            stm = new BMODBusWrite().WriteFloat32LowHigh(strCOMPortName, btSlaveAddress, usModBusAdress, BConverter.ConvertFloatString2Single(strValue));
+                            stm = new BMODBusWrite().WriteFloat32LowHigh(strCOMPortName, btSlaveAddress, usModBusAddress, BConverter.ConvertFloatString2Single(strValue));
                         }
                         break;
                     case (int)BValueTypes.enValueType.TypeCANIDUInt29:
                     case (int)BValueTypes.enValueType.TypeNodeIDUInt32:
                         {
-                            stm = new BMODBusWrite().Write32Bit(strCOMPortName, btSlaveAddress, usModBusAdress, BitConverter.GetBytes(BConverter.ConvertHexString2UInt32(strValue, 0)));
+                            stm = new BMODBusWrite().Write32Bit(strCOMPortName, btSlaveAddress, usModBusAddress, BitConverter.GetBytes(BConverter.ConvertHexString2UInt32(strValue, 0)));
                         }
                         break;
                     case (int)BValueTypes.enValueType.TypeHexUInt16:
                     case (int)BValueTypes.enValueType.TypeBinaryUInt16:
-                        stm = new BMODBusWrite().Write16Bit(strCOMPortName, btSlaveAddress, usModBusAdress, BitConverter.GetBytes(BConverter.ConvertHexString2UInt16(strValue, 0)));
+                        stm = new BMODBusWrite().Write16Bit(strCOMPortName, btSlaveAddress, usModBusAddress, BitConverter.GetBytes(BConverter.ConvertHexString2UInt16(strValue, 0)));
 
                         break;
                     default:

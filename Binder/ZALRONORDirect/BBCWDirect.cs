@@ -187,7 +187,7 @@ namespace Binder.ZALRONORDirect
                 {
                     string strCANIDInfoRAW = null;
 
-                    if (cls.GetCANIDIDConfigStringRAW(strCOMPort, strValue[x], out strCANIDInfoRAW, out strError) == true)
+                    if (cls.GetCANIDConfigStringRAW(strCOMPort, strValue[x], out strCANIDInfoRAW, out strError) == true)
                         break;
                     
                     Int32 iStartInfo = strCANIDInfoRAW.IndexOf(":Befehl");

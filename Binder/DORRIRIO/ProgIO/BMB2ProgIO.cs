@@ -59,7 +59,7 @@ namespace Binder.DORRIRIO.ProgIO
             return stSection;
         }
 
-        public BMB2ProgIO.stMB2ProgSection[] GetInitalSections(int i32SectionCount,int i32ParameterCount)
+        public BMB2ProgIO.stMB2ProgSection[] GetInitialSections(int i32SectionCount,int i32ParameterCount)
         {
             if (i32SectionCount < 1) return null;
             BMB2ProgIO.stMB2ProgSection[] stMB2ProgSection = new BMB2ProgIO.stMB2ProgSection[i32SectionCount];

@@ -133,14 +133,14 @@ namespace Binder.DORRIRIO.Week
         //090  -  0.0  - Sonntag      - 14:36:03 -   0  - 000
         //No               Value       Day          H:M:S     Act.     T1|T2|T3
         public static readonly string[] strFileHeaderLine = new string[] { "No.", "Value", "Day", "H:M:S", "Activity", "1|2|3" };
-        public static readonly int[] iColumnProportinalWide = new int[] { 10, 20, 20, 20, 15, 5, 5, 5 };
+        public static readonly int[] iColumnProportionalWide = new int[] { 10, 20, 20, 20, 15, 5, 5, 5 };
         private const string strAddNewLine = "Add new ...";
         public const string strProgNameDefault = "WeekProgram";
         public const string strFileExtensionProgWeek = "wpg";
         public const string strFileProgName = "ProgName.txt";
         public const string strFileInfoText = "InfoText.txt";
         public const string strUnkownInfoText = "No User Info Text";
-        public const int iParamterMaxCount = 100;
+        public const int iParameterMaxCount = 100;
         public static string GetAddNewLineString { get { return strAddNewLine; } }
         public const int i32NoInfo = -1;
         public const int iNoProgNumber = -1;

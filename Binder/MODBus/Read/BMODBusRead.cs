@@ -35,57 +35,57 @@ namespace Binder.MODBus.Read
         /// Lies 8 Bits (Teilregisterwert) zurück
         /// </summary>
         /// <param name="usSlaveAddress"></param>
-        /// <param name="usModBusAdress"></param>
+        /// <param name="usModBusAddress"></param>
         /// <returns></returns>
         public BMODBus.stMODBus Read8Bit(
             string strCOMPortName,
             byte btSlaveAddress,
-            ushort usModBusAdress)
+            ushort usModBusAddress)
         {
             return new BMODBusTelegram().Read(
                 strCOMPortName,
                 BMODBusTelegram.enTelegramType.ReadNWords03,
                 BValueTypes.enValueType.TypeInt8,
                 btSlaveAddress,
-                usModBusAdress,
+                usModBusAddress,
                 1);
         }
         /// <summary>
         /// Lies 16 Bits (Registerwert) zurück
         /// </summary>
         /// <param name="usSlaveAddress"></param>
-        /// <param name="usModBusAdress"></param>
+        /// <param name="usModBusAddress"></param>
         /// <returns></returns>
         public BMODBus.stMODBus Read16Bit(
             string strCOMPortName,
             byte btSlaveAddress,
-            ushort usModBusAdress)
+            ushort usModBusAddress)
         {
             return new BMODBusTelegram().Read(
                 strCOMPortName,
                 BMODBusTelegram.enTelegramType.ReadNWords03,
                 BValueTypes.enValueType.TypeInt16,
                 btSlaveAddress,
-                usModBusAdress,
+                usModBusAddress,
                 1);
         }
         /// <summary>
         /// Lies 32 Bits ( 2 Registerwert) zurück
         /// </summary>
         /// <param name="usSlaveAddress"></param>
-        /// <param name="usModBusAdress"></param>
+        /// <param name="usModBusAddress"></param>
         /// <returns></returns>
         public BMODBus.stMODBus Read32Bit(
             string strCOMPortName,
             byte btSlaveAddress,
-            ushort usModBusAdress)
+            ushort usModBusAddress)
         {
             return new BMODBusTelegram().Read(
                 strCOMPortName,
                 BMODBusTelegram.enTelegramType.ReadNWords03,
                 BValueTypes.enValueType.TypeInt32,
                 btSlaveAddress,
-                usModBusAdress,
+                usModBusAddress,
                 2);
         }
         /// <summary>
@@ -93,19 +93,19 @@ namespace Binder.MODBus.Read
         /// slave address, function code(3),register address,CRC-16(CRC):CRC-Low,CRC-High
         /// </summary>
         /// <param name="usSlaveAddress"></param>
-        /// <param name="usModBusAdress"></param>
+        /// <param name="usModBusAddress"></param>
         /// <returns></returns>
         public BMODBus.stMODBus ReadFloat32(
             string strCOMPortName,
             byte btSlaveAddress,
-            ushort usModBusAdress)
+            ushort usModBusAddress)
         {
             return new BMODBusTelegram().Read(
                 strCOMPortName,
                 BMODBusTelegram.enTelegramType.ReadNWords03,
                 BValueTypes.enValueType.TypeFloat32,
                 btSlaveAddress,
-                usModBusAdress,
+                usModBusAddress,
                 2);
         }
         /// <summary>
@@ -113,13 +113,13 @@ namespace Binder.MODBus.Read
         /// slave address, function code(3),register address,CRC-16(CRC):CRC-Low,CRC-High
         /// </summary>
         /// <param name="usSlaveAddress"></param>
-        /// <param name="usModBusAdress"></param>
+        /// <param name="usModBusAddress"></param>
         /// <param name="usCharacterCount"></param>
         /// <returns></returns>
         public BMODBus.stMODBus ReadString(
             string strCOMPortName,
             byte btSlaveAddress,
-            ushort usModBusAdress,
+            ushort usModBusAddress,
             ushort usCharacterCount)
         {
             BMODBus.stMODBus stModbus = new BMODBusTelegram().Read(
@@ -127,7 +127,7 @@ namespace Binder.MODBus.Read
                 BMODBusTelegram.enTelegramType.ReadNWords03,
                 BValueTypes.enValueType.TypeString,
                 btSlaveAddress,
-                usModBusAdress,
+                usModBusAddress,
                 (ushort)Math.Ceiling(usCharacterCount / 2F));
             if (string.IsNullOrEmpty(stModbus.strValueHex))
                 return stModbus;

@@ -23,7 +23,7 @@ namespace Binder.MODBus.Telegram
         /// </param>
         public BMODBus.stMODBus Read(string strCOMPortName, Enum enTypeTelegram, Enum enTypeValue, byte btSlaveAddress, ushort usModBusAddress, ushort usCount)
         {
-            BMODBus.stMODBus si = ReadTelgrammBuild(enTypeTelegram, enTypeValue, btSlaveAddress,usModBusAddress, usCount);            
+            BMODBus.stMODBus si = ReadTelegramBuild(enTypeTelegram, enTypeValue, btSlaveAddress,usModBusAddress, usCount);            
 
             if (si.strErrorMessage != null)
                 return si;
@@ -164,7 +164,7 @@ namespace Binder.MODBus.Telegram
             si.strErrorMessage = "Value convert to string failed: Incorrect Byte Numbers received";
             return true;            
         }
-        private BMODBus.stMODBus ReadTelgrammBuild(Enum enTypeTelegram, Enum enTypeValue, byte btSlaveAddress, ushort usModBusAdress, ushort usCount)
+        private BMODBus.stMODBus ReadTelegramBuild(Enum enTypeTelegram, Enum enTypeValue, byte btSlaveAddress, ushort usModBusAddress, ushort usCount)
         {
             BMODBus.stMODBus si = new BMODBus.stMODBus();                     
 
@@ -180,8 +180,8 @@ namespace Binder.MODBus.Telegram
                     byte[] btSend03 = new byte[8];
                     btSend03[0] = btSlaveAddress;
                     btSend03[1] = 3; //read
-                    btSend03[2] = BitConverter.GetBytes(usModBusAdress)[1];
-                    btSend03[3] = BitConverter.GetBytes(usModBusAdress)[0];
+                    btSend03[2] = BitConverter.GetBytes(usModBusAddress)[1];
+                    btSend03[3] = BitConverter.GetBytes(usModBusAddress)[0];
                     btSend03[4] = BitConverter.GetBytes(usCount)[1];
                     btSend03[5] = BitConverter.GetBytes(usCount)[0];
 
@@ -194,8 +194,8 @@ namespace Binder.MODBus.Telegram
                     byte[] btSend04 = new byte[8];
                     btSend04[0] = btSlaveAddress;
                     btSend04[1] = 4; //read
-                    btSend04[2] = BitConverter.GetBytes(usModBusAdress)[1];
-                    btSend04[3] = BitConverter.GetBytes(usModBusAdress)[0];
+                    btSend04[2] = BitConverter.GetBytes(usModBusAddress)[1];
+                    btSend04[3] = BitConverter.GetBytes(usModBusAddress)[0];
                     btSend04[4] = BitConverter.GetBytes(usCount)[1];
                     btSend04[5] = BitConverter.GetBytes(usCount)[0];
 
@@ -209,8 +209,8 @@ namespace Binder.MODBus.Telegram
                     byte[] btSend01 = new byte[8];
                     btSend01[0] = btSlaveAddress;
                     btSend01[1] = 1; //read
-                    btSend01[2] = BitConverter.GetBytes(usModBusAdress)[1];
-                    btSend01[3] = BitConverter.GetBytes(usModBusAdress)[0];
+                    btSend01[2] = BitConverter.GetBytes(usModBusAddress)[1];
+                    btSend01[3] = BitConverter.GetBytes(usModBusAddress)[0];
                     btSend01[4] = BitConverter.GetBytes(usCount)[1];
                     btSend01[5] = BitConverter.GetBytes(usCount)[0];
 
@@ -222,9 +222,9 @@ namespace Binder.MODBus.Telegram
             }
             return si;
         }
-        public BMODBus.stMODBus Write(string strCOMPortName, Enum enTypeTelegram, Enum enTypeValue, byte btSlaveAddress, ushort usModBusAdress, byte[] btValue)
+        public BMODBus.stMODBus Write(string strCOMPortName, Enum enTypeTelegram, Enum enTypeValue, byte btSlaveAddress, ushort usModBusAddress, byte[] btValue)
         {
-            BMODBus.stMODBus si = WriteTelegramBuild(enTypeTelegram, enTypeValue, btSlaveAddress, usModBusAdress, btValue);
+            BMODBus.stMODBus si = WriteTelegramBuild(enTypeTelegram, enTypeValue, btSlaveAddress, usModBusAddress, btValue);
 
             if (btValue != null && btValue.Length > 255)
                 si.strErrorMessage = "Strings with more than 255 characters can not be written over MOD Bus";
@@ -289,7 +289,7 @@ namespace Binder.MODBus.Telegram
             return si;
         }
 
-        private BMODBus.stMODBus WriteTelegramBuild(Enum enTypeTelegram, Enum enTypeValue, byte btSlaveAddress, ushort usModBusAdress, byte[] btValue)
+        private BMODBus.stMODBus WriteTelegramBuild(Enum enTypeTelegram, Enum enTypeValue, byte btSlaveAddress, ushort usModBusAddress, byte[] btValue)
         {
             BMODBus.stMODBus si = new BMODBus.stMODBus();
 
@@ -324,8 +324,8 @@ namespace Binder.MODBus.Telegram
                     si.btSend = new byte[si.btTelegramReadFrameBytes + btValue.Length];
                     si.btSend[0] = btSlaveAddress;
                     si.btSend[1] = Convert.ToByte(enTelegramType.WriteNWords);
-                    si.btSend[2] = BitConverter.GetBytes(usModBusAdress)[1];
-                    si.btSend[3] = BitConverter.GetBytes(usModBusAdress)[0];
+                    si.btSend[2] = BitConverter.GetBytes(usModBusAddress)[1];
+                    si.btSend[3] = BitConverter.GetBytes(usModBusAddress)[0];
                     si.btSend[4] = BitConverter.GetBytes(usElements)[1];
                     si.btSend[5] = BitConverter.GetBytes(usElements)[0];
                     si.btSend[6] = Convert.ToByte(usElements * 2);
@@ -343,8 +343,8 @@ namespace Binder.MODBus.Telegram
                     si.btSend = new byte[si.btTelegramReadFrameBytes + btValue.Length];
                     si.btSend[0] = btSlaveAddress;
                     si.btSend[1] = Convert.ToByte(enTelegramType.WriteOneWord);
-                    si.btSend[2] = BitConverter.GetBytes(usModBusAdress)[1];
-                    si.btSend[3] = BitConverter.GetBytes(usModBusAdress)[0];
+                    si.btSend[2] = BitConverter.GetBytes(usModBusAddress)[1];
+                    si.btSend[3] = BitConverter.GetBytes(usModBusAddress)[0];
                     for (Int32 x = 0; x < btValue.Length; x++)
                     {
                         si.btSend[x + 4] = btValue[x];

@@ -34,7 +34,7 @@ namespace Binder.MODBus.Write
         public BMODBus.stMODBus Write8Bit(
             string strCOMPortName,
             byte btSlaveAddress,
-            ushort usModBusAdress,
+            ushort usModBusAddress,
             byte btValue)
         {
             return new BMODBusTelegram().Write(
@@ -42,7 +42,7 @@ namespace Binder.MODBus.Write
                 BMODBusTelegram.enTelegramType.WriteOneWord,
                 BValueTypes.enValueType.TypeInt8,
                 btSlaveAddress,
-                usModBusAdress,
+                usModBusAddress,
                 new byte[] { 0, btValue });
         }
         /// <summary>
@@ -51,7 +51,7 @@ namespace Binder.MODBus.Write
         public BMODBus.stMODBus Write16Bit(
             string strCOMPortName,
             byte btSlaveAddress,
-            ushort usModBusAdress,
+            ushort usModBusAddress,
             byte[] btValue)
         {
             return new BMODBusTelegram().Write(
@@ -59,7 +59,7 @@ namespace Binder.MODBus.Write
                 BMODBusTelegram.enTelegramType.WriteOneWord,
                 BValueTypes.enValueType.TypeInt16,
                 btSlaveAddress,
-                usModBusAdress,
+                usModBusAddress,
                 Reverse(btValue));
         }
         /// <summary>
@@ -68,7 +68,7 @@ namespace Binder.MODBus.Write
         public BMODBus.stMODBus Write32Bit(
             string strCOMPortName,
             byte btSlaveAddress,
-            ushort usModBusAdress,
+            ushort usModBusAddress,
             byte[] btValue)
         {
             return new BMODBusTelegram().Write(
@@ -76,7 +76,7 @@ namespace Binder.MODBus.Write
                 BMODBusTelegram.enTelegramType.WriteNWords,
                 BValueTypes.enValueType.TypeInt32,
                 btSlaveAddress,
-                usModBusAdress,
+                usModBusAddress,
                 Reverse(btValue));
         }
         /// <summary>
@@ -85,7 +85,7 @@ namespace Binder.MODBus.Write
         public BMODBus.stMODBus WriteFloat32(
             string strCOMPortName,
             byte btSlaveAddress,
-            ushort usModBusAdress,
+            ushort usModBusAddress,
             float fValue)
         {
             return new BMODBusTelegram().Write(
@@ -93,7 +93,7 @@ namespace Binder.MODBus.Write
                 BMODBusTelegram.enTelegramType.WriteNWords,
                 BValueTypes.enValueType.TypeFloat32,
                 btSlaveAddress,
-                usModBusAdress,
+                usModBusAddress,
                 BitConverter.GetBytes(fValue));
         }
         /// <summary>
@@ -102,7 +102,7 @@ namespace Binder.MODBus.Write
         public BMODBus.stMODBus WriteFloat32LowHigh(
             string strCOMPortName,
             byte btSlaveAddress,
-            ushort usModBusAdress,
+            ushort usModBusAddress,
             float fValue)
         {
             byte[] bt = BitConverter.GetBytes(fValue);
@@ -111,7 +111,7 @@ namespace Binder.MODBus.Write
                 BMODBusTelegram.enTelegramType.WriteNWords,
                 BValueTypes.enValueType.TypeFloat32LowHigh,
                 btSlaveAddress,
-                usModBusAdress,
+                usModBusAddress,
                 new byte[] { bt[2], bt[3], bt[0], bt[1] });
         }
         /// <summary>
@@ -120,7 +120,7 @@ namespace Binder.MODBus.Write
         public BMODBus.stMODBus WriteString(
             string strCOMPortName,
             byte btSlaveAddress,
-            ushort usModBusAdress,
+            ushort usModBusAddress,
             byte[] btString)
         {
             return new BMODBusTelegram().Write(
@@ -128,7 +128,7 @@ namespace Binder.MODBus.Write
                 BMODBusTelegram.enTelegramType.WriteNWords,
                 BValueTypes.enValueType.TypeString,
                 btSlaveAddress,
-                usModBusAdress,
+                usModBusAddress,
                 btString);
         }
 

@@ -35,9 +35,9 @@ namespace Binder.TCPIP.DORRIRIO
         /// <returns></returns>
         public bool CheckIfDORRIRIO(string strCOMPort, byte btSlaveAddress)
         {
-            ushort usMODBusAdress = 0; //SerialNo
+            ushort usMODBusAddress = 0; //SerialNo
             BMODBus bmodbus = new BMODBus();
-            BMODBus.stMODBus stmodbus = bmodbus.ReadValue(strCOMPort, btSlaveAddress, usMODBusAdress, ValueTypes.BValueTypes.enValueType.TypeUInt32); //SerialNo
+            BMODBus.stMODBus stmodbus = bmodbus.ReadValue(strCOMPort, btSlaveAddress, usMODBusAddress, ValueTypes.BValueTypes.enValueType.TypeUInt32); //SerialNo
             if (string.IsNullOrEmpty(stmodbus.strValue))
                 return false;
             
@@ -87,7 +87,7 @@ namespace Binder.TCPIP.DORRIRIO
                 for (int i = 0; i < i32Ports.Length; i++)
                 {
                     BTCPIPUDPLowLevel bUDP = new BTCPIPUDPLowLevel();
-                    System.Threading.Thread[] threads = bUDP.UDPSendBroatcastAndReceiveAnswer(
+                    System.Threading.Thread[] threads = bUDP.UDPSendBroadcastAndReceiveAnswer(
                         i32Ports[i],
                         BConverter.ConvertHexString2Bytes(strData[i],
                         false));
@@ -108,7 +108,7 @@ namespace Binder.TCPIP.DORRIRIO
                     }
                     if (bUDP.GetErrorString == null)
                     {
-                        string[] strResult = bUDP.GetReceiceStrings;
+                        string[] strResult = bUDP.GetReceiveStrings;
                         if (strResult != null)
                             for (int a = 0; a < strResult.Length; a++)
                                 if (Queue.Contains(strResult[a]) == false)

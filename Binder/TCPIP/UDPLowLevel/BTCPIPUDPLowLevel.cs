@@ -22,7 +22,7 @@ namespace Binder.TCPIP.UDPLowLevel
             get { return (strErrorGlobal); }
         }
 
-        public string[] GetReceiceStrings
+        public string[] GetReceiveStrings
         {
             get
             {
@@ -31,12 +31,12 @@ namespace Binder.TCPIP.UDPLowLevel
             }
         }
 
-        public Thread[] UDPSendBroatcastAndReceiveAnswer(int i32Port, string strSend)
+        public Thread[] UDPSendBroadcastAndReceiveAnswer(int i32Port, string strSend)
         {
             return (SendAndListen(i32Port, Encoding.ASCII.GetBytes(strSend)));
         }
 
-        public Thread[] UDPSendBroatcastAndReceiveAnswer(int i32Port, byte[] btSend)
+        public Thread[] UDPSendBroadcastAndReceiveAnswer(int i32Port, byte[] btSend)
         {
             return (SendAndListen(i32Port, btSend));
         }

@@ -65,7 +65,7 @@ namespace Binder.TCPIP.WuT
                 {
                     BTCPIPUDPLowLevel btcpipUDPLowLevel = new BTCPIPUDPLowLevel();
 
-                    Thread[] threadsUDP = btcpipUDPLowLevel.UDPSendBroatcastAndReceiveAnswer(i32UDPPorts[i32XAn],
+                    Thread[] threadsUDP = btcpipUDPLowLevel.UDPSendBroadcastAndReceiveAnswer(i32UDPPorts[i32XAn],
                         BConverter.ConvertHexString2Bytes(strSendData[i32XAn], false));
                     Thread.Sleep(i32SleepMilliseconds[i32XAn]);
 
@@ -83,7 +83,7 @@ namespace Binder.TCPIP.WuT
                     }
                     if (btcpipUDPLowLevel.GetErrorString == null)
                     {
-                        string[] strReceived = btcpipUDPLowLevel.GetReceiceStrings;
+                        string[] strReceived = btcpipUDPLowLevel.GetReceiveStrings;
                         if(strReceived != null)
                         {
                             for(int i32XRec = 0;i32XRec < strReceived.Length;i32XRec ++)

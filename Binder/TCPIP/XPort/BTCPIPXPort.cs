@@ -50,7 +50,7 @@ namespace Binder.TCPIP.XPort {
 			try {
 				for(int i = 0; i < i32Port.Length; i++) {
 					BTCPIPUDPLowLevel cUDPLowLevel = new BTCPIPUDPLowLevel();
-					System.Threading.Thread[] thrListener = cUDPLowLevel.UDPSendBroatcastAndReceiveAnswer
+					System.Threading.Thread[] thrListener = cUDPLowLevel.UDPSendBroadcastAndReceiveAnswer
 					(i32Port[i], Converter.BConverter.ConvertHexString2Bytes(str2Send[i], false));
 					System.Threading.Thread.Sleep(i32SleepInMilliSec[i]);
 
@@ -69,11 +69,11 @@ namespace Binder.TCPIP.XPort {
 					//Add result to queUDPanswers
 					if(cUDPLowLevel.GetErrorString == null) {
 						//everything ok, found Ip Address
-						string[] strReceiceStrings = cUDPLowLevel.GetReceiceStrings;
-						if(strReceiceStrings != null) {
-							for(int iii = 0; iii < strReceiceStrings.Length; iii++) {
-								if(!queUDPanswers.Contains(strReceiceStrings[iii]))
-									queUDPanswers.Enqueue(strReceiceStrings[iii]);
+						string[] strReceiveStrings = cUDPLowLevel.GetReceiveStrings;
+						if(strReceiveStrings != null) {
+							for(int iii = 0; iii < strReceiveStrings.Length; iii++) {
+								if(!queUDPanswers.Contains(strReceiveStrings[iii]))
+									queUDPanswers.Enqueue(strReceiveStrings[iii]);
 							}
 						}
 					}

@@ -103,7 +103,7 @@ namespace Binder.ZALRONORDirect.TCPIP
             return BValueTypes.enValueType.TypeInt32;
         }
 
-        public bool GetCANIDIDConfigStringRAW(string strCOMPort, string strCANIDHex, out string strReceive, out string strErrorMessage)
+        public bool GetCANIDConfigStringRAW(string strCOMPort, string strCANIDHex, out string strReceive, out string strErrorMessage)
         {
             strReceive = null;
             strErrorMessage = null;
@@ -116,7 +116,7 @@ namespace Binder.ZALRONORDirect.TCPIP
         {
             BBCWDirect.stCANIDInfo stCANIDInfoGet = BBCWDirect.stCANIDInfoNew();
             string strReceiveGet = null;
-            if (GetCANIDIDConfigStringRAW(strCOMPort, strCANIDHex, out strReceiveGet, out stCANIDInfoGet.strErrorMessage)) return stCANIDInfoGet;
+            if (GetCANIDConfigStringRAW(strCOMPort, strCANIDHex, out strReceiveGet, out stCANIDInfoGet.strErrorMessage)) return stCANIDInfoGet;
 
             string[] strSplit = BArrays.StringRemoveNullsInArray(BConverter.ConvertCRLFString2StringArray(strReceiveGet.Trim()), true, true);
 
@@ -293,7 +293,7 @@ namespace Binder.ZALRONORDirect.TCPIP
                 for (int i32 = 0; i32 < i32Ports.Length; i32++)
                 {
                     BTCPIPUDPLowLevel classBTCPIP2APTCOM3 = new BTCPIPUDPLowLevel();
-                    Thread[] StartSearch2 = classBTCPIP2APTCOM3.UDPSendBroatcastAndReceiveAnswer(i32Ports[i32], strCommands[i32] + "\r\n");
+                    Thread[] StartSearch2 = classBTCPIP2APTCOM3.UDPSendBroadcastAndReceiveAnswer(i32Ports[i32], strCommands[i32] + "\r\n");
                     // wait for finish
                     Thread.Sleep(iWait[i32]);
                     // kill
@@ -309,7 +309,7 @@ namespace Binder.ZALRONORDirect.TCPIP
                     //Storing
                     if (classBTCPIP2APTCOM3.GetErrorString == null)
                     {
-                        string[] strReceive = classBTCPIP2APTCOM3.GetReceiceStrings;
+                        string[] strReceive = classBTCPIP2APTCOM3.GetReceiveStrings;
                         if (strReceive != null)
                         {
                             for (int i32x = 0; i32x < strReceive.Length; i32x++)

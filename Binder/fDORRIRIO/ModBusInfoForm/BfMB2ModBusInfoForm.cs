@@ -77,7 +77,7 @@ namespace Binder.fDORRIRIO.ModBusInfoForm
             ProgIOThreadObject = null;
         }
 
-        private void From_Close()
+        private void Form_Close()
         {
             // static event: unbind, else a later window's reader reports into this closed one
             BMB2ReadConfigOpenForm.EventMessage -= new BMB2ReadConfigOpenForm.MessageEventDelegate(ListBox_EventMessage_MB2ReadConfigShowWindow);
@@ -220,7 +220,7 @@ namespace Binder.fDORRIRIO.ModBusInfoForm
                 return;
             }
 
-            From_Close();                                                       // End all of that
+            Form_Close();                                                       // End all of that
             return;
         }
 

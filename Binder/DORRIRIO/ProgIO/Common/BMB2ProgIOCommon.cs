@@ -93,8 +93,8 @@ namespace Binder.DORRIRIO.ProgIO.Common
         public bool ReadErrorCode(string strCOMPort, byte usSlaveAddress, int i32MODBusAddress, out UInt16 ui16ErrorCode)
         {
             ui16ErrorCode = 0;
-            int i32MODBusAddresErrorCode = new BMB2MODBusAddress().GetAddress(BMB2MODBusAddress.enMODBusAddress.Errorcode);
-            BMODBus.stMODBus AnswerRead = new BMODBus().ReadValue(strCOMPort, usSlaveAddress, i32MODBusAddresErrorCode, ValueTypes.BValueTypes.enValueType.TypeWordUInt16);
+            int i32MODBusAddressErrorCode = new BMB2MODBusAddress().GetAddress(BMB2MODBusAddress.enMODBusAddress.Errorcode);
+            BMODBus.stMODBus AnswerRead = new BMODBus().ReadValue(strCOMPort, usSlaveAddress, i32MODBusAddressErrorCode, ValueTypes.BValueTypes.enValueType.TypeWordUInt16);
             ui16ErrorCode = BConverter.ConvertString2UInt16(AnswerRead.strValue, ui16ErrorCode);
             if (ui16ErrorCode != 0)
             {

@@ -69,7 +69,7 @@ namespace Binder.DORRIRIO.ProgIO.Get
                     return (true);
                 stMB2ProgInfo.strProgName = strValue.TrimEnd('\0', ' ');
                 stMB2ProgInfo.ui16ProgStepsCountGet = ui16Count;
-                stMB2ProgInfo.stSection = new BMB2ProgIO().GetInitalSections(ui16Count, i32ParameterCount);
+                stMB2ProgInfo.stSection = new BMB2ProgIO().GetInitialSections(ui16Count, i32ParameterCount);
 
                 for (int i = 0; i < ui16Count; i++)
                 {

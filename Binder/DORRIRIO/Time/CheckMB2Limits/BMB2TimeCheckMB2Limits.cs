@@ -10,10 +10,10 @@ namespace Binder.DORRIRIO.Time.CheckMB2Limits
         {
             if (String.Equals(strColumnName, BMB2TimeDefaultValues.enTableColumnIndex.Time.ToString()))
             {
-                int i32Odl = 0, i32New = 0;
+                int i32Old = 0, i32New = 0;
                 try
                 {
-                    i32Odl = Convert.ToInt32(ValueNew);
+                    i32Old = Convert.ToInt32(ValueNew);
                     i32New = Convert.ToInt32(ValueNew);
                 }
                 catch (Exception exc)
@@ -22,8 +22,8 @@ namespace Binder.DORRIRIO.Time.CheckMB2Limits
                     return ValueNew;
                 }
 
-                if (i32Odl < 1) i32New = 1;
-                if (i32Odl >= 360000) i32New = 359999;
+                if (i32Old < 1) i32New = 1;
+                if (i32Old >= 360000) i32New = 359999;
 
                 object objNew = new object();
                 try

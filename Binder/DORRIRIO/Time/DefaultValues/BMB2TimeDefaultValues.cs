@@ -3,7 +3,7 @@ namespace Binder.DORRIRIO.Time.DefaultValues
     public class BMB2TimeDefaultValues
     {
         public const string cstrZALRONORProgramEditorTimeIni = "MB2ProgramEditorTime";
-        public const int ci32NmberOfObjects = 10;
+        public const int ci32NumberOfObjects = 10;
         public const int ci32StandardTimeInSeconds = 3600;
         public const int ci32Mode = 0;
 
@@ -37,10 +37,10 @@ namespace Binder.DORRIRIO.Time.DefaultValues
 
         public const int ci32TimeSpanInView = 36000;
         public const float cflWidthOfView = 0.0F;
-        public const float cflYIndexLowerBoarder = 0.0F;
-        public const float cflYIndexUpperBoarder = 1000.0F;
+        public const float cflYIndexLowerBorder = 0.0F;
+        public const float cflYIndexUpperBorder = 1000.0F;
         public const float cflYIndexLowerLimit = 0.0F;
-        public const float cfYIndexUpperLimit = 0.0F;
+        public const float cflYIndexUpperLimit = 0.0F;
 
         public const int ci32TimeSpanMax = 360000; // 100 Stunden
         public const int ci32TimeSpanMin = 1;       // 1 Sekunde
