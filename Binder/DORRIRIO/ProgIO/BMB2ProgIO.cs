@@ -67,13 +67,13 @@ namespace Binder.DORRIRIO.ProgIO
             return stMB2ProgSection;
         }
 
-        public bool DeleteProgram(string strCOMPort, byte usSlaveAddress, int i32No)
+        public bool DeleteProgram(string strCOMPort, byte btSlaveAddress, int i32No)
         {
             BMB2ProgIOCommon.EventMessage += new BMB2ProgIOCommon.MessageEventDelegate(ThrowEventMessage_BMB2ProgIOSend);
-            if (!new BMB2ProgIOCommon().WriteProgNumber(strCOMPort, usSlaveAddress, i32No, false))
+            if (!new BMB2ProgIOCommon().WriteProgNumber(strCOMPort, btSlaveAddress, i32No, false))
             {
                 ushort ui16Result;
-                if (!new BMB2ProgIOCommon().CommandSetAndWaitForExecutionDone(strCOMPort, usSlaveAddress, i32No, Convert.ToUInt32(BMB2ProgIO.enControlWordValues.ProgDelete), out ui16Result))
+                if (!new BMB2ProgIOCommon().CommandSetAndWaitForExecutionDone(strCOMPort, btSlaveAddress, i32No, Convert.ToUInt32(BMB2ProgIO.enControlWordValues.ProgDelete), out ui16Result))
                 {
                     BMB2ProgIOCommon.EventMessage -= new BMB2ProgIOCommon.MessageEventDelegate(ThrowEventMessage_BMB2ProgIOSend);
                     return false;
@@ -84,21 +84,21 @@ namespace Binder.DORRIRIO.ProgIO
             return true;
         }
 
-        public bool SendProgram(string strCOMPort, byte usSlaveAddress, int i32No, BMB2ProgIO.stMB2Prog stMB2Prog2Send)
+        public bool SendProgram(string strCOMPort, byte btSlaveAddress, int i32No, BMB2ProgIO.stMB2Prog stMB2Prog2Send)
         {
             bool blResult = false;
-            DeleteProgram(strCOMPort, usSlaveAddress, i32No);
+            DeleteProgram(strCOMPort, btSlaveAddress, i32No);
             BMB2ProgIOSend.EventMessage += new BMB2ProgIOSend.MessageEventDelegate(ThrowEventMessage_BMB2ProgIOSend);
-            blResult = new BMB2ProgIOSend().SendProgram(strCOMPort, usSlaveAddress, i32No, stMB2Prog2Send);
+            blResult = new BMB2ProgIOSend().SendProgram(strCOMPort, btSlaveAddress, i32No, stMB2Prog2Send);
             BMB2ProgIOSend.EventMessage -= new BMB2ProgIOSend.MessageEventDelegate(ThrowEventMessage_BMB2ProgIOSend);
             return blResult;
         }
 
-        public bool GetProgram(string strCOMPort, byte usSlaveAddress, int i32No, out BMB2ProgIO.stMB2Prog stMB2ProgInfo, int i32ParameterCount)
+        public bool GetProgram(string strCOMPort, byte btSlaveAddress, int i32No, out BMB2ProgIO.stMB2Prog stMB2ProgInfo, int i32ParameterCount)
         {
             bool blResult = false;
             BMB2ProgIOGet.EventMessage += new BMB2ProgIOGet.MessageEventDelegate(ThrowEventMessage_BMB2ProgIOGet);
-            blResult = new BMB2ProgIOGet().GetProgram(strCOMPort, usSlaveAddress, i32No, out stMB2ProgInfo, i32ParameterCount);
+            blResult = new BMB2ProgIOGet().GetProgram(strCOMPort, btSlaveAddress, i32No, out stMB2ProgInfo, i32ParameterCount);
             BMB2ProgIOGet.EventMessage -= new BMB2ProgIOGet.MessageEventDelegate(ThrowEventMessage_BMB2ProgIOGet);
             return blResult;
         }

@@ -34,7 +34,7 @@ namespace Binder.MODBus.Read
         /// <summary>
         /// Lies 8 Bits (Teilregisterwert) zurück
         /// </summary>
-        /// <param name="usSlaveAddress"></param>
+        /// <param name="btSlaveAddress"></param>
         /// <param name="usModBusAddress"></param>
         /// <returns></returns>
         public BMODBus.stMODBus Read8Bit(
@@ -53,7 +53,7 @@ namespace Binder.MODBus.Read
         /// <summary>
         /// Lies 16 Bits (Registerwert) zurück
         /// </summary>
-        /// <param name="usSlaveAddress"></param>
+        /// <param name="btSlaveAddress"></param>
         /// <param name="usModBusAddress"></param>
         /// <returns></returns>
         public BMODBus.stMODBus Read16Bit(
@@ -72,7 +72,7 @@ namespace Binder.MODBus.Read
         /// <summary>
         /// Lies 32 Bits ( 2 Registerwert) zurück
         /// </summary>
-        /// <param name="usSlaveAddress"></param>
+        /// <param name="btSlaveAddress"></param>
         /// <param name="usModBusAddress"></param>
         /// <returns></returns>
         public BMODBus.stMODBus Read32Bit(
@@ -92,7 +92,7 @@ namespace Binder.MODBus.Read
         /// MODBus Polnummer 3 Code:
         /// slave address, function code(3),register address,CRC-16(CRC):CRC-Low,CRC-High
         /// </summary>
-        /// <param name="usSlaveAddress"></param>
+        /// <param name="btSlaveAddress"></param>
         /// <param name="usModBusAddress"></param>
         /// <returns></returns>
         public BMODBus.stMODBus ReadFloat32(
@@ -112,7 +112,7 @@ namespace Binder.MODBus.Read
         /// MODBus Polnummer 3 Code:
         /// slave address, function code(3),register address,CRC-16(CRC):CRC-Low,CRC-High
         /// </summary>
-        /// <param name="usSlaveAddress"></param>
+        /// <param name="btSlaveAddress"></param>
         /// <param name="usModBusAddress"></param>
         /// <param name="usCharacterCount"></param>
         /// <returns></returns>

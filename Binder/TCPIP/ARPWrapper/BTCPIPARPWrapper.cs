@@ -35,8 +35,8 @@ namespace Binder.TCPIP.ARPWrapper
 
                 IPAddress ipIPAddress = IPAddress.Parse(str.ToString());
 
-                byte[] macUnsignedEightByteInteger = new byte[6];
-                uint macUnsignedEightByteIntegerLength = (uint)macUnsignedEightByteInteger.Length;
+                byte[] btMACAddress = new byte[6];
+                uint ui32MACAddressLength = (uint)btMACAddress.Length;
 
                 byte[] arrayIpAddressInBytesInNetworkOrder = ipIPAddress.GetAddressBytes();
 
@@ -53,13 +53,13 @@ namespace Binder.TCPIP.ARPWrapper
                         ipIPAddressInBytes <<= 8;
                 }
 
-                if (SendARP(ipIPAddressInBytes, 0, macUnsignedEightByteInteger, ref macUnsignedEightByteIntegerLength) != 0)
+                if (SendARP(ipIPAddressInBytes, 0, btMACAddress, ref ui32MACAddressLength) != 0)
                     return null;
 
-                if (macUnsignedEightByteInteger == null) return null;
-                if (macUnsignedEightByteIntegerLength == 0) return null;
+                if (btMACAddress == null) return null;
+                if (ui32MACAddressLength == 0) return null;
 
-                return BitConverter.ToString(macUnsignedEightByteInteger, 0, macUnsignedEightByteInteger.Length);
+                return BitConverter.ToString(btMACAddress, 0, btMACAddress.Length);
             }
             catch
             {

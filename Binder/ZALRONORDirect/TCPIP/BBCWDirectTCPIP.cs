@@ -292,24 +292,24 @@ namespace Binder.ZALRONORDirect.TCPIP
             {
                 for (int i32 = 0; i32 < i32Ports.Length; i32++)
                 {
-                    BTCPIPUDPLowLevel classBTCPIP2APTCOM3 = new BTCPIPUDPLowLevel();
-                    Thread[] StartSearch2 = classBTCPIP2APTCOM3.UDPSendBroadcastAndReceiveAnswer(i32Ports[i32], strCommands[i32] + "\r\n");
+                    BTCPIPUDPLowLevel cUDPLowLevel = new BTCPIPUDPLowLevel();
+                    Thread[] thrListener = cUDPLowLevel.UDPSendBroadcastAndReceiveAnswer(i32Ports[i32], strCommands[i32] + "\r\n");
                     // wait for finish
                     Thread.Sleep(iWait[i32]);
                     // kill
-                    for (int i32p = 0; i32p < StartSearch2.Length; i32p++)
+                    for (int i32p = 0; i32p < thrListener.Length; i32p++)
                     {
                         for (int i = 0; i < 1000; i++)
                         {
-                            classBTCPIP2APTCOM3.SetStopListener(i32p);
-                            if (!StartSearch2[i32p].IsAlive) break;
+                            cUDPLowLevel.SetStopListener(i32p);
+                            if (!thrListener[i32p].IsAlive) break;
                             Thread.Sleep(10);
                         }
                     }
                     //Storing
-                    if (classBTCPIP2APTCOM3.GetErrorString == null)
+                    if (cUDPLowLevel.GetErrorString == null)
                     {
-                        string[] strReceive = classBTCPIP2APTCOM3.GetReceiveStrings;
+                        string[] strReceive = cUDPLowLevel.GetReceiveStrings;
                         if (strReceive != null)
                         {
                             for (int i32x = 0; i32x < strReceive.Length; i32x++)
@@ -319,8 +319,8 @@ namespace Binder.ZALRONORDirect.TCPIP
                         }
                     }
 
-                    StartSearch2 = null;
-                    classBTCPIP2APTCOM3 = null;
+                    thrListener = null;
+                    cUDPLowLevel = null;
                 }
             }
             catch { }

@@ -27,17 +27,17 @@ namespace Binder.DORRIRIO.ProgIO.Common
             Week,
             TimeSingleFile
         }
-        BMODBus bm = new BMODBus();
+        BMODBus cMODBus = new BMODBus();
 
 
         /// <summary>
         /// Read/Write Program
         /// </summary>
         /// <param name="strCOMPort"></param>
-        /// <param name="usSlaveAddress"></param>
+        /// <param name="btSlaveAddress"></param>
         /// <param name="i32No"></param>
         /// <param name="blRead">false:Write</param>
-        public bool WriteProgNumber(string strCOMPort, byte usSlaveAddress, int i32No,bool blRead)
+        public bool WriteProgNumber(string strCOMPort, byte btSlaveAddress, int i32No,bool blRead)
         {
             if (blRead)
                 ThrowEventMessage("Prepare Reading Program " + (i32No+1).ToString ());
@@ -45,8 +45,8 @@ namespace Binder.DORRIRIO.ProgIO.Common
                 ThrowEventMessage("Prepare Writing Program " + (i32No+1).ToString());
             int i32MODBusAddress = new BMB2MODBusAddress().GetAddress(BMB2MODBusAddress.enMODBusAddress.ProgramNo);
 
-            BMODBus.stMODBus Answer = new BMODBus().WriteValue(strCOMPort, usSlaveAddress, i32MODBusAddress, ValueTypes.BValueTypes.enValueType.TypeWordUInt16, i32No.ToString());
-            BMODBus.stMODBus AnswerRead = bm.ReadValue(strCOMPort, usSlaveAddress, i32MODBusAddress, ValueTypes.BValueTypes.enValueType.TypeWordUInt16);
+            BMODBus.stMODBus Answer = new BMODBus().WriteValue(strCOMPort, btSlaveAddress, i32MODBusAddress, ValueTypes.BValueTypes.enValueType.TypeWordUInt16, i32No.ToString());
+            BMODBus.stMODBus AnswerRead = cMODBus.ReadValue(strCOMPort, btSlaveAddress, i32MODBusAddress, ValueTypes.BValueTypes.enValueType.TypeWordUInt16);
             if (string.IsNullOrEmpty(Answer.strErrorMessage) == false)
             {
                 ThrowEventMessage(Answer.strErrorMessage);
@@ -54,14 +54,14 @@ namespace Binder.DORRIRIO.ProgIO.Common
             }
             return false;
         }
-        public bool CommandSetAndWaitForExecutionDone(string strCOMPort, byte usSlaveAddress, int i32No,UInt32 ui32ControlValue,out UInt16 ui16ErrorCode)
+        public bool CommandSetAndWaitForExecutionDone(string strCOMPort, byte btSlaveAddress, int i32No,UInt32 ui32ControlValue,out UInt16 ui16ErrorCode)
         { 
             ThrowEventMessage("Sending Command ");
             int i32MODBusAddress = new BMB2MODBusAddress().GetAddress(BMB2MODBusAddress.enMODBusAddress.ControlWord);
             ui32ControlValue |= Convert.ToUInt32(BMB2ProgIO.enControlWordValues.CommandSet);
-            BMODBus.stMODBus Answer = bm.WriteValue(strCOMPort, usSlaveAddress, i32MODBusAddress, ValueTypes.BValueTypes.enValueType.TypeUInt32LowHigh, ui32ControlValue.ToString());
+            BMODBus.stMODBus Answer = cMODBus.WriteValue(strCOMPort, btSlaveAddress, i32MODBusAddress, ValueTypes.BValueTypes.enValueType.TypeUInt32LowHigh, ui32ControlValue.ToString());
             ui16ErrorCode = 0;
-            if (ReadErrorCode(strCOMPort, usSlaveAddress, i32MODBusAddress, out ui16ErrorCode))
+            if (ReadErrorCode(strCOMPort, btSlaveAddress, i32MODBusAddress, out ui16ErrorCode))
             {
                 if(ui16ErrorCode!=0)
                     return true;
@@ -69,7 +69,7 @@ namespace Binder.DORRIRIO.ProgIO.Common
             bool blWaitForEndOfExecution = false;
             for (int i = 0; i < 50; i++)//50*10ms=5s
             {
-                BMODBus.stMODBus AnswerRead = bm.ReadValue(strCOMPort, usSlaveAddress, i32MODBusAddress, ValueTypes.BValueTypes.enValueType.TypeUInt32LowHigh);
+                BMODBus.stMODBus AnswerRead = cMODBus.ReadValue(strCOMPort, btSlaveAddress, i32MODBusAddress, ValueTypes.BValueTypes.enValueType.TypeUInt32LowHigh);
                 UInt32 ui32ControlRead = BConverter.ConvertString2UInt32(AnswerRead.strValue, UInt32.MaxValue);
                 if (ui32ControlRead == (ui32ControlValue & 0x7F))//High Bit kann ignoriert werden, da nur von "Remote Set" kommend. Das geht über share nur über Via GPRS in Zukunft.
                 {
@@ -90,15 +90,15 @@ namespace Binder.DORRIRIO.ProgIO.Common
             else
                 return false;
         }
-        public bool ReadErrorCode(string strCOMPort, byte usSlaveAddress, int i32MODBusAddress, out UInt16 ui16ErrorCode)
+        public bool ReadErrorCode(string strCOMPort, byte btSlaveAddress, int i32MODBusAddress, out UInt16 ui16ErrorCode)
         {
             ui16ErrorCode = 0;
             int i32MODBusAddressErrorCode = new BMB2MODBusAddress().GetAddress(BMB2MODBusAddress.enMODBusAddress.Errorcode);
-            BMODBus.stMODBus AnswerRead = new BMODBus().ReadValue(strCOMPort, usSlaveAddress, i32MODBusAddressErrorCode, ValueTypes.BValueTypes.enValueType.TypeWordUInt16);
+            BMODBus.stMODBus AnswerRead = new BMODBus().ReadValue(strCOMPort, btSlaveAddress, i32MODBusAddressErrorCode, ValueTypes.BValueTypes.enValueType.TypeWordUInt16);
             ui16ErrorCode = BConverter.ConvertString2UInt16(AnswerRead.strValue, ui16ErrorCode);
             if (ui16ErrorCode != 0)
             {
-                new BLogFile().LogEventsDirect2File("COM Port = " + strCOMPort + " , Slave Address = " + BConverter.Convert2String(usSlaveAddress) + ".  MODBus Address = " + BConverter.ConvertUInt32ToHexString(Convert.ToUInt16(i32MODBusAddress)) + "MODBus Error Code = " + BConverter.ConvertUInt32ToHexString(ui16ErrorCode));
+                new BLogFile().LogEventsDirect2File("COM Port = " + strCOMPort + " , Slave Address = " + BConverter.Convert2String(btSlaveAddress) + ".  MODBus Address = " + BConverter.ConvertUInt32ToHexString(Convert.ToUInt16(i32MODBusAddress)) + "MODBus Error Code = " + BConverter.ConvertUInt32ToHexString(ui16ErrorCode));
                 return true;
             }
             return false;

@@ -43,7 +43,7 @@ namespace Binder.DORRIRIO.ProgIO.Get
         /// <summary>
         /// Get a program; true on error
         /// </summary>
-        public bool GetProgram(string strCOMPort, byte usSlaveAddress, int i32No, out BMB2ProgIO.stMB2Prog stMB2ProgInfo, int i32ParameterCount)
+        public bool GetProgram(string strCOMPort, byte btSlaveAddress, int i32No, out BMB2ProgIO.stMB2Prog stMB2ProgInfo, int i32ParameterCount)
         {
             stMB2ProgInfo = new BMB2ProgIO.stMB2Prog();
             stMB2ProgInfo.i32ProgNo = i32No;
@@ -53,19 +53,19 @@ namespace Binder.DORRIRIO.ProgIO.Get
             try
             {
                 UInt16 ui16ErrorCode;
-                if (new BMB2ProgIOCommon().WriteProgNumber(strCOMPort, usSlaveAddress, i32No, true))
+                if (new BMB2ProgIOCommon().WriteProgNumber(strCOMPort, btSlaveAddress, i32No, true))
                     return (SetError(ref stMB2ProgInfo, "Selecting program " + (i32No + 1).ToString() + " failed."));
-                if (new BMB2ProgIOCommon().CommandSetAndWaitForExecutionDone(strCOMPort, usSlaveAddress, i32No, Convert.ToUInt32(BMB2ProgIO.enControlWordValues.ProgStartRead), out ui16ErrorCode))
+                if (new BMB2ProgIOCommon().CommandSetAndWaitForExecutionDone(strCOMPort, btSlaveAddress, i32No, Convert.ToUInt32(BMB2ProgIO.enControlWordValues.ProgStartRead), out ui16ErrorCode))
                     return (SetError(ref stMB2ProgInfo, ui16ErrorCode != 0 ? ProgramEmpty(0, i32No) : "Reading program " + (i32No + 1).ToString() + " failed."));
 
                 string strValue;
-                if (Read(strCOMPort, usSlaveAddress, BMB2MODBusAddress.enMODBusAddress.SectionCount, 0, BValueTypes.enValueType.TypeWordUInt16, out strValue, ref stMB2ProgInfo))
+                if (Read(strCOMPort, btSlaveAddress, BMB2MODBusAddress.enMODBusAddress.SectionCount, 0, BValueTypes.enValueType.TypeWordUInt16, out strValue, ref stMB2ProgInfo))
                     return (true);
                 ushort ui16Count = BConverter.ConvertString2UInt16(strValue, 0);
                 if (ui16Count == 0 || ui16Count > BMB2ProgIO.ui16MaxProgstepsMax)
                     return (SetError(ref stMB2ProgInfo, ProgramEmpty(0, i32No)));
 
-                if (Read(strCOMPort, usSlaveAddress, BMB2MODBusAddress.enMODBusAddress.ProgName, 0, BValueTypes.enValueType.TypeString, out strValue, ref stMB2ProgInfo))
+                if (Read(strCOMPort, btSlaveAddress, BMB2MODBusAddress.enMODBusAddress.ProgName, 0, BValueTypes.enValueType.TypeString, out strValue, ref stMB2ProgInfo))
                     return (true);
                 stMB2ProgInfo.strProgName = strValue.TrimEnd('\0', ' ');
                 stMB2ProgInfo.ui16ProgStepsCountGet = ui16Count;
@@ -77,29 +77,29 @@ namespace Binder.DORRIRIO.ProgIO.Get
                     int i32Offset = i * i32SectionAddressDistance;
                     for (int p = 0; p < i32ParameterCount; p++)
                     {
-                        if (Read(strCOMPort, usSlaveAddress, BMB2MODBusAddress.enMODBusAddress.Section1_SP1, i32Offset + 2 * p, BValueTypes.enValueType.TypeFloat32, out strValue, ref stMB2ProgInfo)) return (true);
+                        if (Read(strCOMPort, btSlaveAddress, BMB2MODBusAddress.enMODBusAddress.Section1_SP1, i32Offset + 2 * p, BValueTypes.enValueType.TypeFloat32, out strValue, ref stMB2ProgInfo)) return (true);
                         stMB2ProgInfo.stSection[i].flSetPoint[p] = BConverter.ConvertFloatString2Single(strValue, 0);
-                        if (Read(strCOMPort, usSlaveAddress, BMB2MODBusAddress.enMODBusAddress.Section1_TolMin1, i32Offset + 2 * p, BValueTypes.enValueType.TypeFloat32, out strValue, ref stMB2ProgInfo)) return (true);
+                        if (Read(strCOMPort, btSlaveAddress, BMB2MODBusAddress.enMODBusAddress.Section1_TolMin1, i32Offset + 2 * p, BValueTypes.enValueType.TypeFloat32, out strValue, ref stMB2ProgInfo)) return (true);
                         stMB2ProgInfo.stSection[i].flTolMin[p] = BConverter.ConvertFloatString2Single(strValue, 0);
-                        if (Read(strCOMPort, usSlaveAddress, BMB2MODBusAddress.enMODBusAddress.Section1_TolMax1, i32Offset + 2 * p, BValueTypes.enValueType.TypeFloat32, out strValue, ref stMB2ProgInfo)) return (true);
+                        if (Read(strCOMPort, btSlaveAddress, BMB2MODBusAddress.enMODBusAddress.Section1_TolMax1, i32Offset + 2 * p, BValueTypes.enValueType.TypeFloat32, out strValue, ref stMB2ProgInfo)) return (true);
                         stMB2ProgInfo.stSection[i].flTolMax[p] = BConverter.ConvertFloatString2Single(strValue, 0);
                     }
-                    if (Read(strCOMPort, usSlaveAddress, BMB2MODBusAddress.enMODBusAddress.Section1_SectionTime, i32Offset, BValueTypes.enValueType.TypeUInt32, out strValue, ref stMB2ProgInfo)) return (true);
+                    if (Read(strCOMPort, btSlaveAddress, BMB2MODBusAddress.enMODBusAddress.Section1_SectionTime, i32Offset, BValueTypes.enValueType.TypeUInt32, out strValue, ref stMB2ProgInfo)) return (true);
                     stMB2ProgInfo.stSection[i].dt32SectionTime = new DateTime().AddSeconds(BConverter.ConvertString2UInt32(strValue, 0));
 
-                    if (Read(strCOMPort, usSlaveAddress, BMB2MODBusAddress.enMODBusAddress.Section1_ControlTrack, i32Offset, BValueTypes.enValueType.TypeWordUInt16, out strValue, ref stMB2ProgInfo)) return (true);
+                    if (Read(strCOMPort, btSlaveAddress, BMB2MODBusAddress.enMODBusAddress.Section1_ControlTrack, i32Offset, BValueTypes.enValueType.TypeWordUInt16, out strValue, ref stMB2ProgInfo)) return (true);
                     ushort ui16Tracks = BConverter.ConvertString2UInt16(strValue, 0);
                     for (int t = 0; t < BMB2ProgIO.i32TracksCount; t++)
                         stMB2ProgInfo.stSection[i].blTracks[t] = ((ui16Tracks >> t) & 1) == 1;
 
-                    if (Read(strCOMPort, usSlaveAddress, BMB2MODBusAddress.enMODBusAddress.Section1_RepeatCycleAndTargetSectionNo, i32Offset, BValueTypes.enValueType.TypeWordUInt16, out strValue, ref stMB2ProgInfo)) return (true);
+                    if (Read(strCOMPort, btSlaveAddress, BMB2MODBusAddress.enMODBusAddress.Section1_RepeatCycleAndTargetSectionNo, i32Offset, BValueTypes.enValueType.TypeWordUInt16, out strValue, ref stMB2ProgInfo)) return (true);
                     ushort ui16Repeat = BConverter.ConvertString2UInt16(strValue, 0);
                     stMB2ProgInfo.stSection[i].ui8RepeatCycles = (byte)(ui16Repeat >> 8);
                     stMB2ProgInfo.stSection[i].ui8TargetSection = (byte)(ui16Repeat & 0xFF);
 
-                    if (Read(strCOMPort, usSlaveAddress, BMB2MODBusAddress.enMODBusAddress.Section1_WeekDay, i32Offset, BValueTypes.enValueType.TypeUInt32, out strValue, ref stMB2ProgInfo)) return (true);
+                    if (Read(strCOMPort, btSlaveAddress, BMB2MODBusAddress.enMODBusAddress.Section1_WeekDay, i32Offset, BValueTypes.enValueType.TypeUInt32, out strValue, ref stMB2ProgInfo)) return (true);
                     stMB2ProgInfo.stSection[i].ui32WeekDay = BConverter.ConvertString2UInt32(strValue, 0);
-                    if (Read(strCOMPort, usSlaveAddress, BMB2MODBusAddress.enMODBusAddress.Section1_Jump, i32Offset, BValueTypes.enValueType.TypeUInt32, out strValue, ref stMB2ProgInfo)) return (true);
+                    if (Read(strCOMPort, btSlaveAddress, BMB2MODBusAddress.enMODBusAddress.Section1_Jump, i32Offset, BValueTypes.enValueType.TypeUInt32, out strValue, ref stMB2ProgInfo)) return (true);
                     stMB2ProgInfo.stSection[i].ui32Jump = BConverter.ConvertString2UInt32(strValue, 0);
                 }
                 ThrowEventMessage("Program " + (i32No + 1).ToString() + " read.");
@@ -111,12 +111,12 @@ namespace Binder.DORRIRIO.ProgIO.Get
             }
         }
 
-        private bool Read(string strCOMPort, byte usSlaveAddress, BMB2MODBusAddress.enMODBusAddress enAddress, int i32Offset, BValueTypes.enValueType enType, out string strValue, ref BMB2ProgIO.stMB2Prog stMB2ProgInfo)
+        private bool Read(string strCOMPort, byte btSlaveAddress, BMB2MODBusAddress.enMODBusAddress enAddress, int i32Offset, BValueTypes.enValueType enType, out string strValue, ref BMB2ProgIO.stMB2Prog stMB2ProgInfo)
         {
             int i32Address = new BMB2MODBusAddress().GetAddress(enAddress);
             BMODBus.stMODBus stAnswer = (enType == BValueTypes.enValueType.TypeString)
-                ? new BMODBus().ReadValue(strCOMPort, usSlaveAddress, Convert.ToUInt16(i32Address), enType, (ushort)BMB2ProgIO.i32ProgNameCharacterCount)
-                : new BMODBus().ReadValue(strCOMPort, usSlaveAddress, i32Address + i32Offset, enType);
+                ? new BMODBus().ReadValue(strCOMPort, btSlaveAddress, Convert.ToUInt16(i32Address), enType, (ushort)BMB2ProgIO.i32ProgNameCharacterCount)
+                : new BMODBus().ReadValue(strCOMPort, btSlaveAddress, i32Address + i32Offset, enType);
             strValue = stAnswer.strValue ?? "";
             if (i32Address < 0 || String.IsNullOrEmpty(stAnswer.strErrorMessage) == false || stAnswer.strValue == null)
                 return (SetError(ref stMB2ProgInfo, enAddress.ToString() + ": " + (i32Address < 0 ? "no MODBus address" : stAnswer.strErrorMessage)));

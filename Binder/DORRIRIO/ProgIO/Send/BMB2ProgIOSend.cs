@@ -31,7 +31,7 @@ namespace Binder.DORRIRIO.ProgIO.Send
         /// <summary>
         /// Send a program; true on error
         /// </summary>
-        public bool SendProgram(string strCOMPort, byte usSlaveAddress, int i32No, BMB2ProgIO.stMB2Prog stMB2Prog2Send)
+        public bool SendProgram(string strCOMPort, byte btSlaveAddress, int i32No, BMB2ProgIO.stMB2Prog stMB2Prog2Send)
         {
             if (stMB2Prog2Send.stSection == null || stMB2Prog2Send.stSection.Length == 0)
             {
@@ -41,13 +41,13 @@ namespace Binder.DORRIRIO.ProgIO.Send
             BMB2ProgIOCommon.EventMessage += new BMB2ProgIOCommon.MessageEventDelegate(ThrowEventMessage);
             try
             {
-                if (new BMB2ProgIOCommon().WriteProgNumber(strCOMPort, usSlaveAddress, i32No, false))
+                if (new BMB2ProgIOCommon().WriteProgNumber(strCOMPort, btSlaveAddress, i32No, false))
                     return (true);
 
                 string strName = (stMB2Prog2Send.strProgName ?? "");
                 strName = strName.Substring(0, Math.Min(strName.Length, BMB2ProgIO.i32ProgNameCharacterCount)).PadRight(BMB2ProgIO.i32ProgNameCharacterCount, '\0');
-                if (Write(strCOMPort, usSlaveAddress, BMB2MODBusAddress.enMODBusAddress.ProgName, 0, BValueTypes.enValueType.TypeString, strName)
-                    || Write(strCOMPort, usSlaveAddress, BMB2MODBusAddress.enMODBusAddress.SectionCount, 0, BValueTypes.enValueType.TypeWordUInt16, stMB2Prog2Send.stSection.Length.ToString()))
+                if (Write(strCOMPort, btSlaveAddress, BMB2MODBusAddress.enMODBusAddress.ProgName, 0, BValueTypes.enValueType.TypeString, strName)
+                    || Write(strCOMPort, btSlaveAddress, BMB2MODBusAddress.enMODBusAddress.SectionCount, 0, BValueTypes.enValueType.TypeWordUInt16, stMB2Prog2Send.stSection.Length.ToString()))
                     return (true);
 
                 for (int i = 0; i < stMB2Prog2Send.stSection.Length; i++)
@@ -56,9 +56,9 @@ namespace Binder.DORRIRIO.ProgIO.Send
                     BMB2ProgIO.stMB2ProgSection st = stMB2Prog2Send.stSection[i];
                     int i32Offset = i * BMB2ProgIOGet.i32SectionAddressDistance;
                     for (int p = 0; st.flSetPoint != null && p < st.flSetPoint.Length; p++)
-                        if (Write(strCOMPort, usSlaveAddress, BMB2MODBusAddress.enMODBusAddress.Section1_SP1, i32Offset + 2 * p, BValueTypes.enValueType.TypeFloat32, BConverter.ConvertFloat2DecimalPointString(st.flSetPoint[p]))
-                            || Write(strCOMPort, usSlaveAddress, BMB2MODBusAddress.enMODBusAddress.Section1_TolMin1, i32Offset + 2 * p, BValueTypes.enValueType.TypeFloat32, BConverter.ConvertFloat2DecimalPointString(st.flTolMin[p]))
-                            || Write(strCOMPort, usSlaveAddress, BMB2MODBusAddress.enMODBusAddress.Section1_TolMax1, i32Offset + 2 * p, BValueTypes.enValueType.TypeFloat32, BConverter.ConvertFloat2DecimalPointString(st.flTolMax[p])))
+                        if (Write(strCOMPort, btSlaveAddress, BMB2MODBusAddress.enMODBusAddress.Section1_SP1, i32Offset + 2 * p, BValueTypes.enValueType.TypeFloat32, BConverter.ConvertFloat2DecimalPointString(st.flSetPoint[p]))
+                            || Write(strCOMPort, btSlaveAddress, BMB2MODBusAddress.enMODBusAddress.Section1_TolMin1, i32Offset + 2 * p, BValueTypes.enValueType.TypeFloat32, BConverter.ConvertFloat2DecimalPointString(st.flTolMin[p]))
+                            || Write(strCOMPort, btSlaveAddress, BMB2MODBusAddress.enMODBusAddress.Section1_TolMax1, i32Offset + 2 * p, BValueTypes.enValueType.TypeFloat32, BConverter.ConvertFloat2DecimalPointString(st.flTolMax[p])))
                             return (true);
 
                     int i32Tracks = 0;
@@ -66,16 +66,16 @@ namespace Binder.DORRIRIO.ProgIO.Send
                         if (st.blTracks[t]) i32Tracks |= 1 << t;
                     uint ui32Seconds = (uint)BConverter.ConvertDateTimeTicks2Sec(st.dt32SectionTime.Ticks);
 
-                    if (Write(strCOMPort, usSlaveAddress, BMB2MODBusAddress.enMODBusAddress.Section1_SectionTime, i32Offset, BValueTypes.enValueType.TypeUInt32, ui32Seconds.ToString())
-                        || Write(strCOMPort, usSlaveAddress, BMB2MODBusAddress.enMODBusAddress.Section1_ControlTrack, i32Offset, BValueTypes.enValueType.TypeWordUInt16, i32Tracks.ToString())
-                        || Write(strCOMPort, usSlaveAddress, BMB2MODBusAddress.enMODBusAddress.Section1_RepeatCycleAndTargetSectionNo, i32Offset, BValueTypes.enValueType.TypeWordUInt16, ((st.ui8RepeatCycles << 8) | st.ui8TargetSection).ToString())
-                        || Write(strCOMPort, usSlaveAddress, BMB2MODBusAddress.enMODBusAddress.Section1_WeekDay, i32Offset, BValueTypes.enValueType.TypeUInt32, st.ui32WeekDay.ToString())
-                        || Write(strCOMPort, usSlaveAddress, BMB2MODBusAddress.enMODBusAddress.Section1_Jump, i32Offset, BValueTypes.enValueType.TypeUInt32, st.ui32Jump.ToString()))
+                    if (Write(strCOMPort, btSlaveAddress, BMB2MODBusAddress.enMODBusAddress.Section1_SectionTime, i32Offset, BValueTypes.enValueType.TypeUInt32, ui32Seconds.ToString())
+                        || Write(strCOMPort, btSlaveAddress, BMB2MODBusAddress.enMODBusAddress.Section1_ControlTrack, i32Offset, BValueTypes.enValueType.TypeWordUInt16, i32Tracks.ToString())
+                        || Write(strCOMPort, btSlaveAddress, BMB2MODBusAddress.enMODBusAddress.Section1_RepeatCycleAndTargetSectionNo, i32Offset, BValueTypes.enValueType.TypeWordUInt16, ((st.ui8RepeatCycles << 8) | st.ui8TargetSection).ToString())
+                        || Write(strCOMPort, btSlaveAddress, BMB2MODBusAddress.enMODBusAddress.Section1_WeekDay, i32Offset, BValueTypes.enValueType.TypeUInt32, st.ui32WeekDay.ToString())
+                        || Write(strCOMPort, btSlaveAddress, BMB2MODBusAddress.enMODBusAddress.Section1_Jump, i32Offset, BValueTypes.enValueType.TypeUInt32, st.ui32Jump.ToString()))
                         return (true);
                 }
 
                 UInt16 ui16ErrorCode;
-                if (new BMB2ProgIOCommon().CommandSetAndWaitForExecutionDone(strCOMPort, usSlaveAddress, i32No, Convert.ToUInt32(BMB2ProgIO.enControlWordValues.ProgStartWrite), out ui16ErrorCode))
+                if (new BMB2ProgIOCommon().CommandSetAndWaitForExecutionDone(strCOMPort, btSlaveAddress, i32No, Convert.ToUInt32(BMB2ProgIO.enControlWordValues.ProgStartWrite), out ui16ErrorCode))
                 {
                     ThrowEventMessage("Writing program " + (i32No + 1).ToString() + " failed.");
                     return (true);
@@ -89,10 +89,10 @@ namespace Binder.DORRIRIO.ProgIO.Send
             }
         }
 
-        private bool Write(string strCOMPort, byte usSlaveAddress, BMB2MODBusAddress.enMODBusAddress enAddress, int i32Offset, BValueTypes.enValueType enType, string strValue)
+        private bool Write(string strCOMPort, byte btSlaveAddress, BMB2MODBusAddress.enMODBusAddress enAddress, int i32Offset, BValueTypes.enValueType enType, string strValue)
         {
             int i32Address = new BMB2MODBusAddress().GetAddress(enAddress);
-            BMODBus.stMODBus stAnswer = new BMODBus().WriteValue(strCOMPort, usSlaveAddress, i32Address + i32Offset, enType, strValue);
+            BMODBus.stMODBus stAnswer = new BMODBus().WriteValue(strCOMPort, btSlaveAddress, i32Address + i32Offset, enType, strValue);
             if (i32Address >= 0 && String.IsNullOrEmpty(stAnswer.strErrorMessage))
                 return (false);
             ThrowEventMessage(enAddress.ToString() + ": " + (i32Address < 0 ? "no MODBus address" : stAnswer.strErrorMessage));

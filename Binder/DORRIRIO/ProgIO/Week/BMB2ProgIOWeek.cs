@@ -77,10 +77,10 @@ namespace Binder.DORRIRIO.ProgIO.Week
         /// Send ProgIO to APTCOM3 Cotroller
         /// </summary>
         /// <param name="strCOMPort">COM-Port</param>
-        /// <param name="usSlaveAddress">MODBus-SalveAdresse</param>
+        /// <param name="btSlaveAddress">MODBus-SalveAdresse</param>
         /// <param name="i32No">Program Number</param>
         /// <param name="stMB2Prog2Send">Program Info</param>
-        private bool ProgramSendWeek(string strCOMPort, byte usSlaveAddress, int i32No, BMB2ProgIO.stMB2Prog stMB2Prog2Send, string strPathConfigIni)
+        private bool ProgramSendWeek(string strCOMPort, byte btSlaveAddress, int i32No, BMB2ProgIO.stMB2Prog stMB2Prog2Send, string strPathConfigIni)
         {
             bool blReturn = false;
 
@@ -96,7 +96,7 @@ namespace Binder.DORRIRIO.ProgIO.Week
             BMB2ProgIO.EventMessage += new BMB2ProgIO.MessageEventDelegate(ThrowEventMessage);
             blReturn = new BMB2ProgIO().SendProgram
                             (strCOMPort
-                            , usSlaveAddress
+                            , btSlaveAddress
                             , i32No
                             , stMB2Prog2Send
                             );
@@ -125,10 +125,10 @@ namespace Binder.DORRIRIO.ProgIO.Week
         /// Get ProgIO from APTCOM3 Cotroller
         /// </summary>
         /// <param name="strCOMPort">COM-Port</param>
-        /// <param name="usSlaveAddress">MODBus-SalveAdresse</param>
+        /// <param name="btSlaveAddress">MODBus-SalveAdresse</param>
         /// <param name="i32No">Program Number</param>
         /// <param name="stMB2ProgInfoGet">Return Program Info</param>
-        private bool ProgramGetWeek(string strCOMPort, byte usSlaveAddress, int i32No, out BMB2ProgIO.stMB2Prog stMB2ProgInfoGet, string strPathConfigIni)
+        private bool ProgramGetWeek(string strCOMPort, byte btSlaveAddress, int i32No, out BMB2ProgIO.stMB2Prog stMB2ProgInfoGet, string strPathConfigIni)
         {
             bool blReturn = false;
             stMB2ProgInfoGet = new BMB2ProgIO.stMB2Prog();
@@ -145,7 +145,7 @@ namespace Binder.DORRIRIO.ProgIO.Week
             BMB2ProgIO.EventMessage += new BMB2ProgIO.MessageEventDelegate(ThrowEventMessage);
             blReturn = new BMB2ProgIO().GetProgram(
                     strCOMPort
-                    , usSlaveAddress
+                    , btSlaveAddress
                     , i32No
                     , out stMB2ProgInfoGet
                     , i32ParCnt);

@@ -24,7 +24,7 @@ namespace Binder.DORRIRIO.ReadConfig.FileIO
 
         public int GetParameterCountFromIni(string strPathConfigIni)
         {
-            int i32 = 0;
+            int i32ParameterCount = 0;
             for (int i = 0; i < 6; i++)
             {
                 string strIniKeyProg = BMB2.enIniKeyProg.AV + i.ToString();
@@ -33,9 +33,9 @@ namespace Binder.DORRIRIO.ReadConfig.FileIO
                 {
                     break;
                 }
-                i32++;
+                i32ParameterCount++;
             }
-            return i32;
+            return i32ParameterCount;
         }
 
         private const string strFileType = ".ini";

@@ -104,10 +104,10 @@ namespace Binder.DORRIRIO.ReadConfig.OpenForm
         #region Ini einlsesn in Thread
         private void ReadAPTCOM3ConfigAndSaveToFileThread(object ob)
         {
-            BMB2.stDORRIRIO smb = (BMB2.stDORRIRIO)ob;
+            BMB2.stDORRIRIO stMB2Device = (BMB2.stDORRIRIO)ob;
 
             #region Read Config APTCOM from Controller
-            string strRead = ReadAPTCOM3Config(smb.strCOMPort, smb.btMODBusSlaveAddress);
+            string strRead = ReadAPTCOM3Config(stMB2Device.strCOMPort, stMB2Device.btMODBusSlaveAddress);
             
             if (String.IsNullOrEmpty(strRead))
             {
@@ -119,7 +119,7 @@ namespace Binder.DORRIRIO.ReadConfig.OpenForm
             #endregion Read Config APTCOM from Controller
 
             #region Write file
-            strPathConfig = new BMB2ReadConfigFileIO().WriteToConfigFile(strRead, smb.strCOMPort);
+            strPathConfig = new BMB2ReadConfigFileIO().WriteToConfigFile(strRead, stMB2Device.strCOMPort);
             #endregion Write file
 
             blDone = true;
