@@ -292,7 +292,7 @@ namespace Binder.MODBus
                             if (stm.strErrorMessage != null) return stm;
 
                             
-                            float fWert = ((Int16)Int16.Parse(stm.strValueHex, System.Globalization.NumberStyles.HexNumber)) / 10.0f;
+                            float fWert = Int16.Parse(stm.strValueHex, System.Globalization.NumberStyles.HexNumber) / 10.0f;
                             stm.strValue = BConverter.ConvertFloat2DecimalPointString(fWert);
                         }
                         break;
@@ -494,8 +494,8 @@ namespace Binder.MODBus
         private string ConvertTypeUInt32LowHighFromRead(string strValueHex)
         {
             UInt32 ui32Word = BConverter.ConvertHexString2UInt32(strValueHex, 0);
-            UInt32 ui32LowHigh = (ui32Word & (UInt32)0x0000ffff) << 16;
-            ui32LowHigh |= ((ui32Word & (UInt32)0xffff0000) >> 16);
+            UInt32 ui32LowHigh = (ui32Word & 0x0000ffff) << 16;
+            ui32LowHigh |= ((ui32Word & 0xffff0000) >> 16);
 
             return BConverter.ConvertUInt32ToHexString(ui32LowHigh);
         }
@@ -505,8 +505,8 @@ namespace Binder.MODBus
             try
             {
                 UInt32 ui32Word = BConverter.ConvertString2UInt32(strValue, 0);
-                UInt32 ui32LowHigh = (ui32Word & (UInt32)0x0000ffff) << 16; 
-                ui32LowHigh |= ((ui32Word & (UInt32)0xffff0000) >> 16);
+                UInt32 ui32LowHigh = (ui32Word & 0x0000ffff) << 16; 
+                ui32LowHigh |= ((ui32Word & 0xffff0000) >> 16);
 
                 return BitConverter.GetBytes(ui32LowHigh);
 

@@ -361,7 +361,7 @@ namespace Binder.MODBus.Telegram
 
         private bool CheckMODBusErrorCodes(byte[] btReceive, ref string strErrorMessage)
         {
-            if (((int)btReceive[1] & 0x80) == 0)
+            if ((btReceive[1] & 0x80) == 0)
                 return false;
 
             strErrorMessage = "MOD Bus Error Code: " + btReceive[2].ToString("D1") + " ";

@@ -67,7 +67,6 @@ namespace Binder.DORRIRIO.ReadConfig.FileIO
             if (!new BFileIO().CheckIfFileExists(strPathConfigIni)) return null;
 
             string[] strMODBusAddressWriteSP = new string[i32ParameterCount];
-            BIniLowLevel cIniLowLevel = new BIniLowLevel();
 
             string strSection=BMB2.enIniSection.TimeProgram.ToString();
             if(blWeekProgram)

@@ -152,7 +152,7 @@ namespace Binder.DORRIRIO.ReadConfig.OpenForm
                                         btMODBusSlaveAddress,
                                         ui16MODBusAddress,
                                         BValueTypes.enValueType.TypeString,
-                                        BConverter.ConvertInt32ToUInt16(Convert.ToInt32(i32MODBusAddressOffset * 2), 0)).strValue;
+                                        BConverter.ConvertInt32ToUInt16(i32MODBusAddressOffset * 2, 0)).strValue;
                 
                 #region statusData
                 if (!String.IsNullOrEmpty(strStatus))
