@@ -60,7 +60,7 @@ namespace Binder.ZALRONORDirect
 
         public static stCANIDInfo stCANIDInfoNew()
         {
-            return new BBCWDirect.stCANIDInfo() { i32CANID = -1 };
+            return new BBCWDirect.stCANIDInfo() { i32CANID = iNoCANID };
         }
         public static stCANIDInfo[] stCANIDInfoNew(Int32 iCount)
         {

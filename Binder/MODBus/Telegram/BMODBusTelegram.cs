@@ -336,7 +336,7 @@ namespace Binder.MODBus.Telegram
                     }
 
                     break;
-                case 0x06:
+                case (int)enTelegramType.WriteOneWord:
                     si.btTelegramReadFrameBytes = 6;
                     si.iEstimatedBytes2Read = 8;
 

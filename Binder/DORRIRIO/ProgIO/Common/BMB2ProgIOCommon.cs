@@ -79,7 +79,7 @@ namespace Binder.DORRIRIO.ProgIO.Common
                 else
                 {
                     ThrowEventMessage("Waiting for controller to be ready to read/write Program " + i);
-                    Thread.Sleep(10);
+                    Thread.Sleep(BMB2ProgIO.i32WaitForProgramPerCheckInMilliSec);
                 }
             }
             if (blWaitForEndOfExecution == false)

@@ -25,7 +25,7 @@ namespace Binder.DORRIRIO.ReadConfig.FileIO
         public int GetParameterCountFromIni(string strPathConfigIni)
         {
             int i32ParameterCount = 0;
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < ProgIO.BMB2ProgIO.i32SetPointCountMax; i++)
             {
                 string strIniKeyProg = BMB2.enIniKeyProg.AV + i.ToString();
                 string strValue=BConverter.ConvertString<string>(new BIniLowLevel().ReadValue(strPathConfigIni,BMB2.enIniSection.WeekProgram.ToString(), strIniKeyProg),"");

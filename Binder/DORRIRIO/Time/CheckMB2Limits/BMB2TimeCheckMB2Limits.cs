@@ -22,8 +22,8 @@ namespace Binder.DORRIRIO.Time.CheckMB2Limits
                     return ValueNew;
                 }
 
-                if (i32Old < 1) i32New = 1;
-                if (i32Old >= 360000) i32New = 359999;
+                if (i32Old < BMB2TimeDefaultValues.ci32TimeSpanMin) i32New = BMB2TimeDefaultValues.ci32TimeSpanMin;
+                if (i32Old >= BMB2TimeDefaultValues.ci32TimeSpanMax) i32New = 359999;
 
                 object objNew = new object();
                 try
