@@ -60,7 +60,7 @@ namespace Binder.ZALRONORDirect
 
         public static stCANIDInfo stCANIDInfoNew()
         {
-            return new BBCWDirect.stCANIDInfo() { i32CANID = -1 };
+            return new BBCWDirect.stCANIDInfo() { i32CANID = iNoCANID };
         }
         public static stCANIDInfo[] stCANIDInfoNew(Int32 iCount)
         {
@@ -187,7 +187,7 @@ namespace Binder.ZALRONORDirect
                 {
                     string strCANIDInfoRAW = null;
 
-                    if (cls.GetCANIDIDConfigStringRAW(strCOMPort, strValue[x], out strCANIDInfoRAW, out strError) == true)
+                    if (cls.GetCANIDConfigStringRAW(strCOMPort, strValue[x], out strCANIDInfoRAW, out strError) == true)
                         break;
                     
                     Int32 iStartInfo = strCANIDInfoRAW.IndexOf(":Befehl");

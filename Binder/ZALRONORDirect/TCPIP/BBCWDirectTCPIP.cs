@@ -103,7 +103,7 @@ namespace Binder.ZALRONORDirect.TCPIP
             return BValueTypes.enValueType.TypeInt32;
         }
 
-        public bool GetCANIDIDConfigStringRAW(string strCOMPort, string strCANIDHex, out string strReceive, out string strErrorMessage)
+        public bool GetCANIDConfigStringRAW(string strCOMPort, string strCANIDHex, out string strReceive, out string strErrorMessage)
         {
             strReceive = null;
             strErrorMessage = null;
@@ -116,7 +116,7 @@ namespace Binder.ZALRONORDirect.TCPIP
         {
             BBCWDirect.stCANIDInfo stCANIDInfoGet = BBCWDirect.stCANIDInfoNew();
             string strReceiveGet = null;
-            if (GetCANIDIDConfigStringRAW(strCOMPort, strCANIDHex, out strReceiveGet, out stCANIDInfoGet.strErrorMessage)) return stCANIDInfoGet;
+            if (GetCANIDConfigStringRAW(strCOMPort, strCANIDHex, out strReceiveGet, out stCANIDInfoGet.strErrorMessage)) return stCANIDInfoGet;
 
             string[] strSplit = BArrays.StringRemoveNullsInArray(BConverter.ConvertCRLFString2StringArray(strReceiveGet.Trim()), true, true);
 
@@ -292,24 +292,24 @@ namespace Binder.ZALRONORDirect.TCPIP
             {
                 for (int i32 = 0; i32 < i32Ports.Length; i32++)
                 {
-                    BTCPIPUDPLowLevel classBTCPIP2APTCOM3 = new BTCPIPUDPLowLevel();
-                    Thread[] StartSearch2 = classBTCPIP2APTCOM3.UDPSendBroatcastAndReceiveAnswer(i32Ports[i32], strCommands[i32] + "\r\n");
+                    BTCPIPUDPLowLevel cUDPLowLevel = new BTCPIPUDPLowLevel();
+                    Thread[] thrListener = cUDPLowLevel.UDPSendBroadcastAndReceiveAnswer(i32Ports[i32], strCommands[i32] + "\r\n");
                     // wait for finish
                     Thread.Sleep(iWait[i32]);
                     // kill
-                    for (int i32p = 0; i32p < StartSearch2.Length; i32p++)
+                    for (int i32p = 0; i32p < thrListener.Length; i32p++)
                     {
                         for (int i = 0; i < 1000; i++)
                         {
-                            classBTCPIP2APTCOM3.SetStopListener(i32p);
-                            if (!StartSearch2[i32p].IsAlive) break;
+                            cUDPLowLevel.SetStopListener(i32p);
+                            if (!thrListener[i32p].IsAlive) break;
                             Thread.Sleep(10);
                         }
                     }
                     //Storing
-                    if (classBTCPIP2APTCOM3.GetErrorString == null)
+                    if (cUDPLowLevel.GetErrorString == null)
                     {
-                        string[] strReceive = classBTCPIP2APTCOM3.GetReceiceStrings;
+                        string[] strReceive = cUDPLowLevel.GetReceiveStrings;
                         if (strReceive != null)
                         {
                             for (int i32x = 0; i32x < strReceive.Length; i32x++)
@@ -319,8 +319,8 @@ namespace Binder.ZALRONORDirect.TCPIP
                         }
                     }
 
-                    StartSearch2 = null;
-                    classBTCPIP2APTCOM3 = null;
+                    thrListener = null;
+                    cUDPLowLevel = null;
                 }
             }
             catch { }

@@ -24,8 +24,8 @@ namespace Binder.DORRIRIO.ReadConfig.FileIO
 
         public int GetParameterCountFromIni(string strPathConfigIni)
         {
-            int i32 = 0;
-            for (int i = 0; i < 6; i++)
+            int i32ParameterCount = 0;
+            for (int i = 0; i < ProgIO.BMB2ProgIO.i32SetPointCountMax; i++)
             {
                 string strIniKeyProg = BMB2.enIniKeyProg.AV + i.ToString();
                 string strValue=BConverter.ConvertString<string>(new BIniLowLevel().ReadValue(strPathConfigIni,BMB2.enIniSection.WeekProgram.ToString(), strIniKeyProg),"");
@@ -33,9 +33,9 @@ namespace Binder.DORRIRIO.ReadConfig.FileIO
                 {
                     break;
                 }
-                i32++;
+                i32ParameterCount++;
             }
-            return i32;
+            return i32ParameterCount;
         }
 
         private const string strFileType = ".ini";
@@ -67,7 +67,6 @@ namespace Binder.DORRIRIO.ReadConfig.FileIO
             if (!new BFileIO().CheckIfFileExists(strPathConfigIni)) return null;
 
             string[] strMODBusAddressWriteSP = new string[i32ParameterCount];
-            BIniLowLevel cIniLowLevel = new BIniLowLevel();
 
             string strSection=BMB2.enIniSection.TimeProgram.ToString();
             if(blWeekProgram)
