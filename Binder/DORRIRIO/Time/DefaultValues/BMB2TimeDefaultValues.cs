@@ -37,8 +37,8 @@ namespace Binder.DORRIRIO.Time.DefaultValues
 
         public const int ci32TimeSpanInView = 36000;
         public const float cflWidthOfView = 0.0F;
-        public const float cflYIndexLowerBorder = 0.0F;
-        public const float cflYIndexUpperBorder = 1000.0F;
+        public const float cflYIndexLowerBoarder = 0.0F;
+        public const float cflYIndexUpperBoarder = 1000.0F;
         public const float cflYIndexLowerLimit = 0.0F;
         public const float cflYIndexUpperLimit = 0.0F;
 
