@@ -118,8 +118,8 @@ namespace MB2ProgramEditorTime.Tests
             BFileIO io = new BFileIO();
             using (new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None))    // the file is locked
             {
-                Assert.True(io.CopyDirectory(src, dst, "", true, BFileIO.enHandleExistingDestinationFiles.Overwirte));
-                Assert.True(io.CopyDirectory(Path.Combine(src, "sub"), dst, null, false, BFileIO.enHandleExistingDestinationFiles.Overwirte));
+                Assert.True(io.CopyDirectory(src, dst, "", true, BFileIO.enHandleExistingDestinationFiles.Overwrite));
+                Assert.True(io.CopyDirectory(Path.Combine(src, "sub"), dst, null, false, BFileIO.enHandleExistingDestinationFiles.Overwrite));
             }
             Directory.Delete(src, true);
             Directory.Delete(dst, true);

@@ -64,7 +64,7 @@ namespace Binder.CMDBox
         }
 
         #region event handling
-        private void ThrowEvenEventCMDBoxStdOutput(string str)
+        private void ThrowEventCMDBoxStdOutput(string str)
         {
             if (EventCMDBoxStdOutput != null)
                 EventCMDBoxStdOutput(str);
@@ -75,9 +75,9 @@ namespace Binder.CMDBox
         public bool CMDExecute(stCMDBox st, string[] strCMDExitError, string[] strCMDExitOK, bool blMultiStart)
         {
             BBCMDBoxLowLevel bLL = new BBCMDBoxLowLevel();
-            bLL.EventCMDBoxStdOutput += new BBCMDBoxLowLevel.CMDBoxStdOutput (ThrowEvenEventCMDBoxStdOutput); 
+            bLL.EventCMDBoxStdOutput += new BBCMDBoxLowLevel.CMDBoxStdOutput (ThrowEventCMDBoxStdOutput); 
             bool blE = bLL.CMDExecute(st, strCMDExitError, strCMDExitOK, blMultiStart);
-            bLL.EventCMDBoxStdOutput -= new BBCMDBoxLowLevel.CMDBoxStdOutput(ThrowEvenEventCMDBoxStdOutput); 
+            bLL.EventCMDBoxStdOutput -= new BBCMDBoxLowLevel.CMDBoxStdOutput(ThrowEventCMDBoxStdOutput); 
             return (blE);
         }
 

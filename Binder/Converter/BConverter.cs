@@ -591,7 +591,7 @@ namespace Binder.Converter
         /////// </summary>
         /////// <param name="blArray">The bl array.</param>
         /////// <returns>System.UInt16.</returns>
-        public static UInt16 ConvertBoolArrayToUIn16(bool[] blArray)
+        public static UInt16 ConvertBoolArrayToUInt16(bool[] blArray)
         {
             return (Binder.Converter.Binary.BConverterBinary.ConvertBoolArrayToUInt16(blArray));
         }
@@ -615,7 +615,7 @@ namespace Binder.Converter
         /////// <returns>System.String.</returns>
         public static string ConvertBoolArrayTo16BitBinaryString(bool[] blArray)
         {
-            UInt16 ui16Value = ConvertBoolArrayToUIn16(blArray);
+            UInt16 ui16Value = ConvertBoolArrayToUInt16(blArray);
             return (ConvertUInt16ToBinaryString(ui16Value));
         }
 

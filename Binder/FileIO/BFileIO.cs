@@ -29,7 +29,7 @@ namespace Binder.FileIO
         public static readonly string strPathSeperator = Path.DirectorySeparatorChar.ToString();   // \ on Windows, / under Mono
         public const string strCRLF = "\r\n";
         public const char chTAB = '\t';
-        public static string strEndOffFile = "End Of File";
+        public static string strEndOfFile = "End Of File";
 
         /// <summary>
         /// File handling enum to define the action to be taken when the destination file exists.
@@ -37,7 +37,7 @@ namespace Binder.FileIO
         public enum enHandleExistingDestinationFiles : short
         {
             Unchange = 0,
-            Overwirte = 1,
+            Overwrite = 1,
             OverwriteIfSourceIsNewer = 2
         }
 
@@ -830,7 +830,7 @@ namespace Binder.FileIO
         }
 
         // Declared Here
-        private struct stCopyDirctory
+        private struct stCopyDirectory
         {
             public string sourceFolder;
             public string strSearchPattern_NullForAll;
@@ -904,7 +904,7 @@ namespace Binder.FileIO
 
         private bool CopyDirectoryStart(string sourceFolder, string strSearchPattern_NullForAll, string destFolder, bool blIncludeSubFolders, short shHandleExistingFiles, string[] strExcludeExtension)
         {
-            stCopyDirctory st = new stCopyDirctory();
+            stCopyDirectory st = new stCopyDirectory();
             st.sourceFolder = sourceFolder;
             st.strSearchPattern_NullForAll = strSearchPattern_NullForAll;
             st.destFolder = destFolder;
@@ -921,7 +921,7 @@ namespace Binder.FileIO
         private void CopyDirectoryThread(Object ob)
         {
             blErrorCopyDirectory = false;
-            stCopyDirctory st = (stCopyDirctory)ob;
+            stCopyDirectory st = (stCopyDirectory)ob;
             string strError = null;
             if (string.IsNullOrEmpty(st.sourceFolder))
             {
@@ -959,7 +959,7 @@ namespace Binder.FileIO
             }
         }
 
-        private bool CopyFolder(stCopyDirctory st)
+        private bool CopyFolder(stCopyDirectory st)
         {
             if ((Directory.Exists(st.sourceFolder)) == false)
             {
@@ -977,7 +977,7 @@ namespace Binder.FileIO
                 {
                     for (int i = 0; i < strFoldersList.Length; i++)
                     {
-                        stCopyDirctory stLoop = new stCopyDirctory();
+                        stCopyDirectory stLoop = new stCopyDirectory();
 
                         stLoop.sourceFolder = strFoldersList[i];
                         stLoop.strSearchPattern_NullForAll = st.strSearchPattern_NullForAll;
@@ -1075,7 +1075,7 @@ namespace Binder.FileIO
                 switch (shHandleExistingFiles)
                 {
                     // ********** OVERWRITE (Standard) **********
-                    case (short)enHandleExistingDestinationFiles.Overwirte:
+                    case (short)enHandleExistingDestinationFiles.Overwrite:
                         {
                             break; // Do continue on overwrite. Overwrite is handled at the end.
                         }

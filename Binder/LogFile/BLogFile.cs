@@ -38,7 +38,7 @@ namespace Binder.LogFile
         #region Nested structures
 
         private enum enQueueValue : short { FilePath = 0, TimeStamp, Text };
-        public enum enHandleExistingDestinationFiles : short { Unchange = 0, Overwirte, OverwriteIfSourceIsNewer };
+        public enum enHandleExistingDestinationFiles : short { Unchange = 0, Overwrite, OverwriteIfSourceIsNewer };
         public enum enFileExeption : short { None = 0, Used, NoFile, Other };
 
         #endregion

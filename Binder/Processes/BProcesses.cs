@@ -19,12 +19,12 @@ namespace Binder.Processes
 			if (EventMessage != null) EventMessage(strMessage);
 		}
 
-        private bool blStopWaitingToBeTerminatied = false;
-        public bool SetStopWaitingFForProcessToBeClose
+        private bool blStopWaitingToBeTerminated = false;
+        public bool SetStopWaitingForProcessToBeClose
         {
             set
             {
-                blStopWaitingToBeTerminatied = value;
+                blStopWaitingToBeTerminated = value;
             }
         }
         public Process ExeStart(string strPath, string strArguments)
@@ -49,8 +49,8 @@ namespace Binder.Processes
         /// <param name="blWaitToBeKilled">if true method will wait endless for process to finish</param>
         public bool FindAndKillProcess(string strProcessName,bool blWaitToBeKilled)
         {
-            blStopWaitingToBeTerminatied = false;
-            while (!blStopWaitingToBeTerminatied)
+            blStopWaitingToBeTerminated = false;
+            while (!blStopWaitingToBeTerminated)
             {
                 try
                 {
@@ -71,7 +71,7 @@ namespace Binder.Processes
                     new BLogFile().LogEvents(ex);
                 }
                 //wait for process to finish yes/no?
-                if (!blWaitToBeKilled || blStopWaitingToBeTerminatied) return false;
+                if (!blWaitToBeKilled || blStopWaitingToBeTerminated) return false;
                 Thread.Sleep(10);
             }
             return false;

@@ -102,7 +102,7 @@ namespace Binder.ValueTypes
                 return (strValueTypeCANIDH[iNo]);
         }
 
-        public static int GetValueTypeCANIDLenght
+        public static int GetValueTypeCANIDLength
         {
             get
             {

@@ -28,7 +28,7 @@ namespace Binder.COMPort.LowLevel
         public const int i32ReadTimeOutMilliSecDefaultValue = 500;
 
         private stCOMPortSettings stSetting;
-        private SerialPort spReceiceOnly;
+        private SerialPort spReceiveOnly;
         #endregion //vars and const
 
         #region events
@@ -51,16 +51,16 @@ namespace Binder.COMPort.LowLevel
             if (EventTimeOutLeftMs != null) EventTimeOutLeftMs(ob, iTimeOutLeftMs);
         }
 
-        public delegate void MessageEvenBytesReceivedDelegate(byte[] btReceive
+        public delegate void MessageEventBytesReceivedDelegate(byte[] btReceive
             , string strReceiveTelegramHex, string strReceiveTelegram, string strErrorMessage);
 
         /// <summary>
         /// Event for reveived Bytes
         /// </summary>
-        public event MessageEvenBytesReceivedDelegate EventBytesReceived;
+        public event MessageEventBytesReceivedDelegate EventBytesReceived;
 
         // ReSharper disable UnusedParameter.Local
-        private void ThrowEvenBytesReceived(byte[] btReceive, string strReceiveTelegramHex, string strReceiveTelegram, string strErrorMessage)
+        private void ThrowEventBytesReceived(byte[] btReceive, string strReceiveTelegramHex, string strReceiveTelegram, string strErrorMessage)
         // ReSharper restore UnusedParameter.Local
         {
             if (EventBytesReceived != null) EventBytesReceived(btReceive, strReceiveTelegramHex, strReceiveTelegram, strErrorMessage);
@@ -100,7 +100,7 @@ namespace Binder.COMPort.LowLevel
                     strPathLogCOM = BCommonStaticConstant.GetExePath + Path.DirectorySeparatorChar + @"COMLog",
                     strEndOfTelegramMarkerSend_EmptyOrNullForNotUsed = null,
                     strEndOfTelegramMarkerReceive_EmptyOrNullForNotUsed = null,
-                    blEnfOfTelegramMarkerRemoveFromReceivedTelegram = false,
+                    blEndOfTelegramMarkerRemoveFromReceivedTelegram = false,
                     i16EstimatedBytes2Read = iEstimatedBytesToReadDefaultValueMax
                 };
             }
@@ -126,10 +126,10 @@ namespace Binder.COMPort.LowLevel
             set { stSetting.i16EstimatedBytes2Read = value; }
         }
 
-        public bool GetSetblEnfOfTelegramMarkerRemoveFromReceivedTelegram
+        public bool GetSetblEndOfTelegramMarkerRemoveFromReceivedTelegram
         {
-            get { return stSetting.blEnfOfTelegramMarkerRemoveFromReceivedTelegram; }
-            set { stSetting.blEnfOfTelegramMarkerRemoveFromReceivedTelegram = value; }
+            get { return stSetting.blEndOfTelegramMarkerRemoveFromReceivedTelegram; }
+            set { stSetting.blEndOfTelegramMarkerRemoveFromReceivedTelegram = value; }
         }
         public string GetSetEndOfTelegramMarkerSend
         {
@@ -243,7 +243,7 @@ namespace Binder.COMPort.LowLevel
             public int iSystemIOPortsHandshake;
             public string strEndOfTelegramMarkerSend_EmptyOrNullForNotUsed;
             public string strEndOfTelegramMarkerReceive_EmptyOrNullForNotUsed;
-            public bool blEnfOfTelegramMarkerRemoveFromReceivedTelegram;
+            public bool blEndOfTelegramMarkerRemoveFromReceivedTelegram;
             public bool blLogCOM;
             public string strPathLogCOM;
             public short i16EstimatedBytes2Read;
@@ -280,30 +280,30 @@ namespace Binder.COMPort.LowLevel
         #region Receive Only Device Port V. 3.0
 
 
-        private void spReceiceOnly_DataReceived(object ob, SerialDataReceivedEventArgs sea)
+        private void spReceiveOnly_DataReceived(object ob, SerialDataReceivedEventArgs sea)
         {
             bool blError = false;
             string strErrorMessage = null;
             string strTelegramHex = null;
             string strTelegram = null;
             byte[] btTelegram = null;
-            blError = ReadBytes(ref spReceiceOnly
+            blError = ReadBytes(ref spReceiveOnly
                 , out btTelegram, out strTelegramHex, out strTelegram, out strErrorMessage, false);
 
-            ThrowEvenBytesReceived(btTelegram, strTelegramHex, strTelegram, strErrorMessage);
+            ThrowEventBytesReceived(btTelegram, strTelegramHex, strTelegram, strErrorMessage);
         }
 
         /// <summary>
         /// check if Com-Port is open
         /// </summary>
-        public bool ReceiceOnlyComPortIsOpen
+        public bool ReceiveOnlyComPortIsOpen
         {
             get
             {
                 try
                 {
-                    if (spReceiceOnly == null) return false;
-                    return spReceiceOnly.IsOpen;
+                    if (spReceiveOnly == null) return false;
+                    return spReceiveOnly.IsOpen;
                 }
                 catch
                 {
@@ -312,24 +312,24 @@ namespace Binder.COMPort.LowLevel
             }
         }
 
-        public bool ReceiveOnlySendByts(byte[] btSend, out string strErrorMessage)
+        public bool ReceiveOnlySendBytes(byte[] btSend, out string strErrorMessage)
         {
-            return SendBytes(ref spReceiceOnly, btSend, out strErrorMessage);
+            return SendBytes(ref spReceiveOnly, btSend, out strErrorMessage);
         }
 
-        public byte[] ReceiceOnlyGetBytes
+        public byte[] ReceiveOnlyGetBytes
         {
             get
             {
                 try
                 {
-                    if (spReceiceOnly == null) return null;
+                    if (spReceiveOnly == null) return null;
                     bool blError;
                     string strErrorMessage;
                     string strTelegramHex;
                     string strTelegram;
                     byte[] btTelegram;
-                    blError = ReadBytes(ref spReceiceOnly
+                    blError = ReadBytes(ref spReceiveOnly
                         , out btTelegram, out strTelegramHex, out strTelegram, out strErrorMessage, false);
                     return btTelegram;
                 }
@@ -342,14 +342,14 @@ namespace Binder.COMPort.LowLevel
         /// <summary>
         /// return unread Bytes count (Cache + Device
         /// </summary>
-        public int ReceiceOnlyGetBytesCount
+        public int ReceiveOnlyGetBytesCount
         {
             get
             {
                 try
                 {
-                    if (spReceiceOnly == null) return -1;
-                    return spReceiceOnly.BytesToRead;
+                    if (spReceiveOnly == null) return -1;
+                    return spReceiveOnly.BytesToRead;
                 }
                 catch
                 {
@@ -358,23 +358,23 @@ namespace Binder.COMPort.LowLevel
             }
         }
 
-        public bool ReceiceOnlyCOMPortInit(string strCOMPortName, out string strErrorMessage,
-            bool blEnventTriggertReceive)
+        public bool ReceiveOnlyCOMPortInit(string strCOMPortName, out string strErrorMessage,
+            bool blEventTriggeredReceive)
         {
             strErrorMessage = null;
-            if (spReceiceOnly != null) ReceiceOnlyCOMPortClose();
+            if (spReceiveOnly != null) ReceiveOnlyCOMPortClose();
 
-            spReceiceOnly = SerialPortOpen(stSetting, strCOMPortName, out strErrorMessage);
+            spReceiveOnly = SerialPortOpen(stSetting, strCOMPortName, out strErrorMessage);
 
-            if (blEnventTriggertReceive && spReceiceOnly != null)
-                spReceiceOnly.DataReceived += spReceiceOnly_DataReceived;
+            if (blEventTriggeredReceive && spReceiveOnly != null)
+                spReceiveOnly.DataReceived += spReceiveOnly_DataReceived;
 
             return !String.IsNullOrEmpty(strErrorMessage);
         }
 
-        public void ReceiceOnlyCOMPortClose()
+        public void ReceiveOnlyCOMPortClose()
         {
-            if (spReceiceOnly == null)
+            if (spReceiveOnly == null)
             {
                 return;
             }
@@ -382,11 +382,11 @@ namespace Binder.COMPort.LowLevel
             try
             {
                 //Set DataReceived Event = NULL
-                spReceiceOnly.DataReceived -= spReceiceOnly_DataReceived;
+                spReceiveOnly.DataReceived -= spReceiveOnly_DataReceived;
                 //close COm-Port
-                spReceiceOnly.Close();
-                spReceiceOnly.Dispose();
-                spReceiceOnly = null;
+                spReceiveOnly.Close();
+                spReceiveOnly.Dispose();
+                spReceiveOnly = null;
             }
             catch
             {
@@ -873,7 +873,7 @@ namespace Binder.COMPort.LowLevel
         /// <returns></returns>
         private string EndOfTelegramMarkerRemove(string strReceiveTelegramHex)
         {
-            if (!stSetting.blEnfOfTelegramMarkerRemoveFromReceivedTelegram)
+            if (!stSetting.blEndOfTelegramMarkerRemoveFromReceivedTelegram)
                 return strReceiveTelegramHex;
             string strHexEndOfMarker = GetEndMarkerStringInHex;
             if (string.IsNullOrEmpty(strReceiveTelegramHex)

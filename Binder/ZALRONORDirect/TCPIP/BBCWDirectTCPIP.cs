@@ -85,7 +85,7 @@ namespace Binder.ZALRONORDirect.TCPIP
                 strVarTyp = strVarTyp.ToLower();
 
                 // make a test with the string array of BValueTypes.GetCANIDValueTypeString
-                for (int i = 0; i < BValueTypes.GetValueTypeCANIDLenght; i++)
+                for (int i = 0; i < BValueTypes.GetValueTypeCANIDLength; i++)
                 {
                     if (strVarTyp == BValueTypes.GetCANIDValueTypeString(i).ToLower())
                         return (Enum)Enum.Parse(typeof(BValueTypes.enValueType), Enum.GetNames(typeof(BValueTypes.enValueType))[i]);
