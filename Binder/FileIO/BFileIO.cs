@@ -1175,8 +1175,8 @@ namespace Binder.FileIO
             }
 
             // if the directory does not exist we create it
-            string strError = new BFileIOLowLevel().CreateDirectory(Path.GetDirectoryName(strFilePathAll), false);
-            if (string.IsNullOrEmpty(strError)) return null;
+            string strDirName = new BFileIOLowLevel().CreateDirectory(Path.GetDirectoryName(strFilePathAll), false);
+            if (string.IsNullOrEmpty(strDirName)) return null;
 
 
             // if the file does not exist we create it otherwsie we jump immediately out

@@ -181,9 +181,9 @@ namespace Binder.Converter.Strings
                 if (Value is float || Value is double || Value is decimal)
                 {
                     decimal dec = Convert.ToDecimal(Value);
-                    NumberFormatInfo dateFormat1 = new CultureInfo("", false).NumberFormat;
-                    dateFormat1.NumberDecimalDigits = i32NumberDecimalDigitsFloatingPoint;
-                    string str = dec.ToString("N", dateFormat1);
+                    NumberFormatInfo numberFormat = new CultureInfo("", false).NumberFormat;
+                    numberFormat.NumberDecimalDigits = i32NumberDecimalDigitsFloatingPoint;
+                    string str = dec.ToString("N", numberFormat);
                     if (String.IsNullOrEmpty(str)) return strDefault;
                     return str;
                 }

@@ -319,7 +319,7 @@ namespace Binder.XML.LowLevel
 
             if (!File.Exists(strXMLFilePath)) { if (!blFileMissingErrorShow) ThrowEventMessage(strFileMissing + strXMLFilePath); new BLogFile().LogEvents("BXML.LowLevel.cs: Read String : File Missing = " + strXMLFilePath); return null; }
 
-            bool blErr = true;
+            bool blOK = true;
             string[] strarrOut = new string[strXMLPath.Length];
             BFileIOLowLevel fio = null;
             FileStream fs = null;
@@ -355,10 +355,10 @@ namespace Binder.XML.LowLevel
             catch (Exception ex)
             {
                 new BLogFile().LogEvents(ex);
-                blErr = false;
+                blOK = false;
             }
             if (fs != null)fs.Close();
-            if (!blErr) return null;
+            if (!blOK) return null;
             return strarrOut;
         }
     }

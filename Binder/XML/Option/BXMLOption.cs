@@ -89,12 +89,12 @@ namespace Binder.XML.Option
         /// <param name="strPathXMLFile"></param>
         private void CreateOptionFile(string strPathXMLFile)
         {
-            FileStream fsDocumentCWEquipmentControl = null;
+            FileStream fsOptionFile = null;
             StreamWriter sw = null;
             try
             {
-                fsDocumentCWEquipmentControl = new FileStream(strPathXMLFile, FileMode.CreateNew, FileAccess.ReadWrite, FileShare.None);
-                sw = new StreamWriter(fsDocumentCWEquipmentControl, Encoding.UTF8);
+                fsOptionFile = new FileStream(strPathXMLFile, FileMode.CreateNew, FileAccess.ReadWrite, FileShare.None);
+                sw = new StreamWriter(fsOptionFile, Encoding.UTF8);
                 //Standart-XML-Document für eine neue Datei
                 StringBuilder sb = new StringBuilder();
                 sb = sb.Append("<?xml version=\"1.0\" encoding=\"utf-8\" ?>" + "\r\n\r\n");
@@ -116,8 +116,8 @@ namespace Binder.XML.Option
             }
             if (sw != null)
                 sw.Close();
-            if (fsDocumentCWEquipmentControl != null)
-                fsDocumentCWEquipmentControl.Close();
+            if (fsOptionFile != null)
+                fsOptionFile.Close();
         }
         public TValue GetValue<TValue>(Enum enValueName)
         {
