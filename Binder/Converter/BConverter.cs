@@ -233,7 +233,7 @@ namespace Binder.Converter
                 UInt32 ui32Exp = (UInt32)(Math.Pow(10, x * 3));
                 try
                 {
-                    ui32RetValue += ((UInt32)Convert.ToUInt32(straSplit[x]) * ui32Exp);
+                    ui32RetValue += (Convert.ToUInt32(straSplit[x]) * ui32Exp);
                 }
                 catch
                 {

@@ -443,7 +443,7 @@ namespace Binder.LogFile
 
                         if (i16ExceptionAction == (short)enFileExeption.Used)
                         {
-                            eException = (System.Exception)e;
+                            eException = e;
                             System.Threading.Thread.Sleep(iFileThreadSleepBetweenRetriesMS);
                             if (fs != null)
                                 fs.Close();
@@ -452,7 +452,7 @@ namespace Binder.LogFile
                         }
                         else
                         {
-                            eException = (System.Exception)e;
+                            eException = e;
                             break;
                         }
                     }

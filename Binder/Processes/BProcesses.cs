@@ -33,8 +33,7 @@ namespace Binder.Processes
             {
 				//some logging for the word ... 
             	ThrowEventMessage("Start Exe");
-                Process processX = Process.Start(strPath, strArguments);
-                return processX;
+                return Process.Start(strPath, strArguments);
             }
             catch (Exception ex)
             {

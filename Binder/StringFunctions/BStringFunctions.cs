@@ -10,7 +10,7 @@ namespace Binder.StringFunctions
             if (str == null)
                 return "null";
             else if (str == String.Empty)
-                return String.Empty.ToString();
+                return String.Empty;
 
             return str;
         }
@@ -44,8 +44,7 @@ namespace Binder.StringFunctions
 
             try
             {
-                string strNew = str.Replace("\0", "");
-                return strNew;
+                return str.Replace("\0", "");
             }
             catch
             {

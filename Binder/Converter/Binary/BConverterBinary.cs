@@ -46,7 +46,7 @@ namespace Binder.Converter.Binary
             UInt32 ui32Temp = 1;
             for (int iLoop = 0; iLoop < blAr.Length; iLoop++)
             {
-                UInt32 ui32Res = (UInt32)(ui32Value & (ui32Temp));       // Bitweises AND          
+                UInt32 ui32Res = (ui32Value & (ui32Temp));       // Bitweises AND          
                 blAr[iLoop] = (ui32Res > 0) ? true : false;
                 ui32Temp <<= 1;
             }
@@ -74,7 +74,7 @@ namespace Binder.Converter.Binary
             {
                 try
                 {
-                    ui16Res += Convert.ToUInt16(Convert.ToUInt16(blArray[iLoop]) * Math.Pow(2, (double)iLoop));
+                    ui16Res += Convert.ToUInt16(Convert.ToUInt16(blArray[iLoop]) * Math.Pow(2, iLoop));
                 }
                 catch
                 {
@@ -102,7 +102,7 @@ namespace Binder.Converter.Binary
             {
                 try
                 {
-                    ui32Res += Convert.ToUInt32(Convert.ToUInt32(blArray[iLoop]) * Math.Pow(2, (double)iLoop));
+                    ui32Res += Convert.ToUInt32(Convert.ToUInt32(blArray[iLoop]) * Math.Pow(2, iLoop));
                 }
                 catch
                 {
@@ -189,7 +189,7 @@ namespace Binder.Converter.Binary
 
                 if (strBinValue.Substring(strBinValue.Length - (iLoop + 1), 1) != "0")
                     if (strBinValue.Substring(strBinValue.Length - (iLoop + 1), 1) == "1")
-                        ui32Value = (uint)(ui32Value + Math.Pow(2, (double)iLoop));
+                        ui32Value = (uint)(ui32Value + Math.Pow(2, iLoop));
                     else return true;
             }
 
@@ -225,7 +225,7 @@ namespace Binder.Converter.Binary
 
                 if (strBinValue.Substring(strBinValue.Length - (iLoop + 1), 1) != "0")
                     if (strBinValue.Substring(strBinValue.Length - (iLoop + 1), 1) == "1")
-                        ui16Value = (UInt16)(ui16Value + (UInt16)Math.Pow(2, (double)iLoop));
+                        ui16Value = (UInt16)(ui16Value + (UInt16)Math.Pow(2, iLoop));
                     else return true;
             }
 

@@ -204,7 +204,6 @@ namespace Binder.Converter.Bytes
         public static string ConvertBytes2HexString(byte[] bt,bool blStringInHighToLowByteOrder)
         {
            
-            StringBuilder sb = new StringBuilder();
             if (blStringInHighToLowByteOrder)
                 Array.Reverse(bt);
             return BitConverter.ToString(bt, 0, bt.Length).Replace("-", string.Empty);

@@ -22,8 +22,7 @@ namespace Binder.Converter.FloatingPoint
             try
             {
                 byte[] arr1 = BitConverter.GetBytes(flValue);
-                UInt32 u32 = BitConverter.ToUInt32(arr1, 0);
-                return u32;
+                return BitConverter.ToUInt32(arr1, 0);
             }
             catch ( Exception e)
             {
@@ -61,7 +60,7 @@ namespace Binder.Converter.FloatingPoint
 
             if (iDigit_Minus1IfNotUsed >= 0)
             {
-                float flValue2Add = (float)Math.Pow(10, (Double)((iDigit_Minus1IfNotUsed + 1) * -1));
+                float flValue2Add = (float)Math.Pow(10, (iDigit_Minus1IfNotUsed + 1) * -1);
 
                 if (float.IsNaN(flValue2Add))
                     return string.Empty;

@@ -110,18 +110,17 @@ using Binder.LogFile;
 
                         if (strValue == "true")
                         {
-                            return (uint)1;
+                            return 1;
                         }
                         else if (strValue == "false")
                         {
-                            return (uint)0;
+                            return 0;
                         }
                     }
 
                     try
                     {
-                        uint ui2 = UInt32.Parse(strValue, System.Globalization.NumberStyles.HexNumber);
-                        return ui2;
+                        return UInt32.Parse(strValue, System.Globalization.NumberStyles.HexNumber);
                     }
                     catch (Exception e)
                     {
@@ -192,8 +191,7 @@ using Binder.LogFile;
 
                     try
                     {
-                        int i32ret = Int32.Parse(strHexValue, System.Globalization.NumberStyles.AllowHexSpecifier, System.Globalization.CultureInfo.InvariantCulture);
-                        return i32ret;
+                        return Int32.Parse(strHexValue, System.Globalization.NumberStyles.AllowHexSpecifier, System.Globalization.CultureInfo.InvariantCulture);
                     }
                     catch
                     {
@@ -219,8 +217,7 @@ using Binder.LogFile;
 
                     try
                     {
-                        UInt32 ret = UInt32.Parse(strHexValue, System.Globalization.NumberStyles.AllowHexSpecifier, System.Globalization.CultureInfo.InvariantCulture);
-                        return ret;
+                        return UInt32.Parse(strHexValue, System.Globalization.NumberStyles.AllowHexSpecifier, System.Globalization.CultureInfo.InvariantCulture);
                     }
                     catch
                     {
@@ -243,8 +240,7 @@ using Binder.LogFile;
 
                     try
                     {
-                        Int64 ret = Int64.Parse(strHexValue, System.Globalization.NumberStyles.AllowHexSpecifier, System.Globalization.CultureInfo.InvariantCulture);
-                        return ret;
+                        return Int64.Parse(strHexValue, System.Globalization.NumberStyles.AllowHexSpecifier, System.Globalization.CultureInfo.InvariantCulture);
                     }
                     catch
                     {
@@ -267,8 +263,7 @@ using Binder.LogFile;
 
                     try
                     {
-                        UInt64 ret = UInt64.Parse(strHexValue, System.Globalization.NumberStyles.AllowHexSpecifier, System.Globalization.CultureInfo.InvariantCulture);
-                        return ret;
+                        return UInt64.Parse(strHexValue, System.Globalization.NumberStyles.AllowHexSpecifier, System.Globalization.CultureInfo.InvariantCulture);
                     }
                     catch
                     {
@@ -289,8 +284,7 @@ using Binder.LogFile;
 
                     try
                     {
-                        UInt16 ret = UInt16.Parse(strHexValue, System.Globalization.NumberStyles.AllowHexSpecifier, System.Globalization.CultureInfo.InvariantCulture);
-                        return ret;
+                        return UInt16.Parse(strHexValue, System.Globalization.NumberStyles.AllowHexSpecifier, System.Globalization.CultureInfo.InvariantCulture);
                     }
                     catch
                     {
@@ -314,8 +308,7 @@ using Binder.LogFile;
                         UInt32 lhex = UInt32.Parse(strHexValue, System.Globalization.NumberStyles.AllowHexSpecifier, System.Globalization.CultureInfo.InvariantCulture);
                         byte[] btemp = BitConverter.GetBytes(lhex);
                         Array.Reverse(btemp);
-                        float f = BitConverter.ToSingle(btemp, 0);
-                        return f;
+                        return BitConverter.ToSingle(btemp, 0);
                     }
                     catch
                     {

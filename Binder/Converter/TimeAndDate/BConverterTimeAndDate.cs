@@ -50,7 +50,7 @@ namespace Binder.Converter.TimeAndDate
         /// <returns>Wert in long-Millisekunden</returns>
         public static long ConvertDateTimeTicks2MSec(long i64Ticks)
         {
-            return i64Ticks / (long)10000;
+            return i64Ticks / 10000;
         }
 
         #endregion            
@@ -279,7 +279,7 @@ namespace Binder.Converter.TimeAndDate
         public static ulong ConvertDateTime2MSec(DateTime dt, bool blIncludeDate)
         {
             if (blIncludeDate)
-                return (ulong)(dt.Ticks / (long)10000);
+                return (ulong)(dt.Ticks / 10000);
 
             return (uint)((dt.Hour * 3600 + dt.Minute * 60 + dt.Second) * 1000 + (dt.Millisecond));
         }
