@@ -826,7 +826,7 @@ namespace Binder.FileIO
                 return;
             };
 
-            CopyDirectoryStart(strPathSource, null, strPathDestination, true, 2, strExcludeFilesWithExtension);
+            CopyDirectoryStart(strPathSource, null, strPathDestination, true, (short)enHandleExistingDestinationFiles.OverwriteIfSourceIsNewer, strExcludeFilesWithExtension);
         }
 
         // Declared Here
