@@ -8,14 +8,14 @@ namespace Binder.ThreadTimer
     ///  that no timer event overtakes with the remaining ones, but will be processed as sequence. 
     /// A prolongue of the default lifetime of the threads i do not believe as sensible measure.
     /// 
-    /// i0=  TimerCallback;             handle the timer to work.
-    /// i2=thimerexpired event;         Event for running function.
-    /// i3=timer;                       Timer that runns
+    /// TimerCallback;               handle the timer to work.
+    /// thimerexpired event;         Event for running function.
+    /// timer;                       Timer that runns
     /// </summary>    
     public class BThreadTimer
     {
 
-        ///i0=Method TimerDelegate handled the timer activity and fire the timer event.
+        ///Method TimerDelegate handled the timer activity and fire the timer event.
         ///   Eventhandler of the timer expired event. Hangs on the timer every time.
         public delegate void TimerExpiredEventDelegate();
 
@@ -23,15 +23,15 @@ namespace Binder.ThreadTimer
         public event TimerExpiredEventDelegate EventTimerExpired;
 
 
-        /// i3=Timer that runns
+        /// Timer that runns
         private System.Threading.Timer tTimer;
-        /// i0=Method TimerDelegate handled the timer activity and fire the timer event.
+        /// Method TimerDelegate handled the timer activity and fire the timer event.
         private TimerCallback timerDelegate;
 
-        /// i0=Warteobjekt für Timerablauf in ith. ist nur belegt wenn Timer benutzt wird.
+        /// Warteobjekt für Timerablauf in ith. ist nur belegt wenn Timer benutzt wird.
         private System.Threading.AutoResetEvent autoEvent;
 
-        /// i1=Periode des Eventtimer von "SetPeriode"
+        /// Periode des Eventtimer von "SetPeriode"
         private long lPeriod = 1000;
 
         private bool blDispose = false;
