@@ -52,9 +52,9 @@ namespace Binder.Threadings
 			}
 			catch (System.Exception e)
 			{
-                string str64ExceptionAll = BExceptions.Exeption2StringLine(e);
-                new BLogFile().LogEvents(str64ExceptionAll);
-                ThrowEventMessage(str64ExceptionAll);
+                string strExceptionLine = BExceptions.Exeption2StringLine(e);
+                new BLogFile().LogEvents(strExceptionLine);
+                ThrowEventMessage(strExceptionLine);
 				return true;
 			}
 
@@ -78,9 +78,9 @@ namespace Binder.Threadings
             }
             catch (System.Exception e)
             {
-                string str64ExceptionAll = BExceptions.Exeption2StringLine(e);
-                new BLogFile().LogEvents(str64ExceptionAll);
-                ThrowEventMessage(str64ExceptionAll);
+                string strExceptionLine = BExceptions.Exeption2StringLine(e);
+                new BLogFile().LogEvents(strExceptionLine);
+                ThrowEventMessage(strExceptionLine);
             }
 
             return true;
