@@ -233,7 +233,7 @@ namespace Binder.Converter
                 UInt32 ui32Exp = (UInt32)(Math.Pow(10, x * 3));
                 try
                 {
-                    ui32RetValue += ((UInt32)Convert.ToUInt32(straSplit[x]) * ui32Exp);
+                    ui32RetValue += (Convert.ToUInt32(straSplit[x]) * ui32Exp);
                 }
                 catch
                 {
@@ -591,7 +591,7 @@ namespace Binder.Converter
         /////// </summary>
         /////// <param name="blArray">The bl array.</param>
         /////// <returns>System.UInt16.</returns>
-        public static UInt16 ConvertBoolArrayToUIn16(bool[] blArray)
+        public static UInt16 ConvertBoolArrayToUInt16(bool[] blArray)
         {
             return (Binder.Converter.Binary.BConverterBinary.ConvertBoolArrayToUInt16(blArray));
         }
@@ -615,7 +615,7 @@ namespace Binder.Converter
         /////// <returns>System.String.</returns>
         public static string ConvertBoolArrayTo16BitBinaryString(bool[] blArray)
         {
-            UInt16 ui16Value = ConvertBoolArrayToUIn16(blArray);
+            UInt16 ui16Value = ConvertBoolArrayToUInt16(blArray);
             return (ConvertUInt16ToBinaryString(ui16Value));
         }
 
