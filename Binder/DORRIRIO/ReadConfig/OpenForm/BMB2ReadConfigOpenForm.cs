@@ -67,7 +67,6 @@ namespace Binder.DORRIRIO.ReadConfig.OpenForm
 
             #region Exit
             stMB2Device.blNewSelected = FormMB2ModBusInfo.GetOK;
-            stMB2Device.blNewSelected = FormMB2ModBusInfo.GetOK;
 
             if (!FormMB2ModBusInfo.GetOK)
                 return true;
