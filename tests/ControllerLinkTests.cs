@@ -20,6 +20,7 @@ using Binder.MODBus.Telegram;
 using Binder.TCPIP.DORRIRIO;
 using Binder.ValueTypes;
 using Binder.ZALRONORDirect;
+using Binder.ZALRONORDirect.TCPIP;
 using Binder.ZALRONORProgramEditorTime.Logic;
 using Xunit;
 
@@ -205,8 +206,8 @@ namespace MB2ProgramEditorTime.Tests
             Assert.True(new BMB2ProgIOOpenForm().ProgGetOpenForm(Device(ControllerStub.DeviceAt(ControllerStub.FreePort())), 0, out prog));
         }
 
-        [Fact]
-        public void ZalronorDirectRepliesArriveWholeAndCanIdsAfterABlankAreAsked()
+        /// <summary>A ZALRONORDirect device on a free port that answers each request line with answer(request)</summary>
+        static TcpListener ZalronorDirectDevice(Func<string, string> answer)
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -218,8 +219,7 @@ namespace MB2ProgramEditorTime.Tests
                         using (TcpClient client = listener.AcceptTcpClient())
                         {
                             NetworkStream stream = client.GetStream();
-                            string request = new StreamReader(stream).ReadLine();
-                            string body = request.StartsWith("ConfigGetAPTCOMPolling") ? "ChamberName=KMF\r\nTemperature= ID0x00001100" : request.Split(':')[1] + ":Befehl=Temperature";
+                            string body = answer(new StreamReader(stream).ReadLine());
                             byte[] reply = Encoding.ASCII.GetBytes(body.Length + "\r\n" + body);
                             stream.Write(reply, 0, 1);      // the length in two pieces
                             Thread.Sleep(200);
@@ -228,12 +228,31 @@ namespace MB2ProgramEditorTime.Tests
                 }
                 catch (Exception) { }
             }) { IsBackground = true }.Start();
+            return listener;
+        }
 
+        [Fact]
+        public void ZalronorDirectRepliesArriveWholeAndCanIdsAfterABlankAreAsked()
+        {
+            TcpListener listener = ZalronorDirectDevice(request => request.StartsWith("ConfigGetAPTCOMPolling") ? "ChamberName=KMF\r\nTemperature= ID0x00001100" : request.Split(':')[1] + ":Befehl=Temperature");
             string[] lines, names, values, canIds;
             Assert.Null(new BBCWDirect().GetAPTCOM3CfgFileInfos(ControllerStub.DeviceAt(((IPEndPoint)listener.LocalEndpoint).Port), out lines, out names, out values, out canIds));
             listener.Stop();
             Assert.Equal(new[] { "KMF", "ID0x00001100" }, values);
             Assert.Equal(new[] { "Befehl=Temperature\r\n" }, canIds);
+        }
+
+        [Fact]
+        public void ZalronorDirectRepliesWithoutTheAskedPartComeBackAsErrors()
+        {
+            TcpListener listener = ZalronorDirectDevice(request => request.StartsWith("ConfigGetAPTCOMPolling") ? "Temperature= ID0x00001100"
+                : request.StartsWith("ZALRONORDirectGetCANIDInfo") ? "HexAdress=0x1100\r\nLimitLow=ID0x00001101\r\nLimitHigh=100\r\nReadWrite=rw"
+                : request == "CANIDGetValue:00001100" ? "CANIDGetValue:00001100:20.5" : "CANIDGetValue:00001101");   // the limit's value is missing
+            string device = ControllerStub.DeviceAt(((IPEndPoint)listener.LocalEndpoint).Port);
+            string[] lines;
+            Assert.NotNull(new BBCWDirectTCPIP().ZALRONORDirectGetAPTCOM3ConfigFile(device, out lines));
+            Assert.Equal("Missing Value", new BBCWDirect().ValueReceive(device, "ID0x00001100").strErrorMessage);
+            listener.Stop();
         }
 
         static void OnDialog<T>(Action<T> act) where T : Form

@@ -130,8 +130,10 @@ namespace Binder.ZALRONORDirect.TCPIP
             string strNoUse = null;
             stCANIDInfoGet.strLimitLow = BArrays.StringFindFirstStartsWith(strSplit, true, enCANIDInfoKeys.LimitLow + "=", true);
             if (stCANIDInfoGet.strLimitLow.StartsWith("ID0x")) stCANIDInfoGet.strLimitLow = GetCANIDValueOnly(strCOMPort, stCANIDInfoGet.strLimitLow, out strNoUse);
+            if (strNoUse != null) { stCANIDInfoGet.strErrorMessage = strNoUse; return stCANIDInfoGet; }
             stCANIDInfoGet.strLimitHigh = BArrays.StringFindFirstStartsWith(strSplit, true, enCANIDInfoKeys.LimitHigh + "=", true);
             if (stCANIDInfoGet.strLimitHigh.StartsWith("ID0x")) stCANIDInfoGet.strLimitHigh = GetCANIDValueOnly(strCOMPort, stCANIDInfoGet.strLimitHigh, out strNoUse);
+            if (strNoUse != null) { stCANIDInfoGet.strErrorMessage = strNoUse; return stCANIDInfoGet; }
 
             string strReadWrite = BArrays.StringFindFirstStartsWith(strSplit, true, enCANIDInfoKeys.ReadWrite + "=", true).ToLower();
             stCANIDInfoGet.enAccessRW = EnumStringAccessRW2Enum(strReadWrite);
@@ -198,6 +200,7 @@ namespace Binder.ZALRONORDirect.TCPIP
             if (new BTCPIPTCPLowLevel().ZALRONORDirectSendReceive(strCOMPort, strSend, out strReceive, out strErrorMessage)) return strErrorMessage;
 
             int i32Find = strReceive.IndexOf("ChamberName=");
+            if (i32Find < 0) return "ChamberName missing in the polling config";
             strReceive = strReceive.Remove(0, i32Find);
             strFile2StringArray = BConverter.ConvertCRLFString2StringArray(strReceive);
             if (strFile2StringArray == null) return "File text can not be converted to an array, perhaps CRLFs are missing";
