@@ -13,6 +13,7 @@ using Binder.DORRIRIO.ProgIO.OpenForm;
 using Binder.DORRIRIO.ProgIO.Threads;
 using Binder.DORRIRIO.ReadConfig.OpenForm;
 using Binder.fDORRIRIO.DeviceSelect;
+using Binder.fDORRIRIO.ModBusInfoForm;
 using Binder.fDORRIRIO.ProgNoAsk;
 using Binder.FileIO;
 using Binder.MODBus;
@@ -229,6 +230,21 @@ namespace MB2ProgramEditorTime.Tests
                 catch (Exception) { }
             }) { IsBackground = true }.Start();
             return listener;
+        }
+
+        [Fact]
+        public void ProgressWindowWithNothingToStartClosesNotOK()
+        {
+            BfMB2ModBusInfoForm form = new BfMB2ModBusInfoForm { SetFunction = BfMB2ModBusInfoForm.enMB2Function.DeleteAllProg, SetstMB2Device = Device(stub.Device) };
+            bool blHung = false;
+            System.Windows.Forms.Timer guard = new System.Windows.Forms.Timer { Interval = 5000 };
+            guard.Tick += (s, e) => { guard.Stop(); blHung = true; form.Close(); };
+            guard.Start();
+            form.ShowDialog();
+            guard.Dispose();
+            Assert.False(blHung);
+            Assert.False(form.GetOK);
+            form.Dispose();
         }
 
         [Fact]

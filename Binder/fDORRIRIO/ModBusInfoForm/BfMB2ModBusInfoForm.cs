@@ -321,7 +321,9 @@ namespace Binder.fDORRIRIO.ModBusInfoForm
                 case (int)enMB2Function.DeleteProg:
                     DeleteProg(this.stMB2DeviceGlobal);
                     break;
-                default:
+                default:                                                        // nothing to start (e.g. DeleteAllProg): close, not OK
+                    ErrorHalt();
+                    Form_Close();
                     break;
             }
         }
