@@ -226,9 +226,6 @@ namespace Binder.MODBus.Telegram
         {
             BMODBus.stMODBus si = WriteTelegramBuild(enTypeTelegram, enTypeValue, btSlaveAddress, usModBusAddress, btValue);
 
-            if (btValue != null && btValue.Length > 255)
-                si.strErrorMessage = "Strings with more than 255 characters can not be written over MOD Bus";
-
             if (si.strErrorMessage != null)
                 return si;
 
@@ -304,6 +301,11 @@ namespace Binder.MODBus.Telegram
             if (btValue.Length == 0)
             {
                 si.strErrorMessage = "MOD Bus Write Value: Value is Empty";
+                return si;
+            }
+            if (btValue.Length > 254)                                           // the byte count of the words must fit into one byte
+            {
+                si.strErrorMessage = "Strings with more than 254 characters can not be written over MOD Bus";
                 return si;
             }
 
