@@ -160,6 +160,9 @@ namespace MB2ProgramEditorTime.Tests
             Assert.Equal(0, BArrays.StringStartsWith("ABC", values, true, true));
             Assert.Equal("Abc;abd;", BArrays.ArrayString2StringLine(values, "", ";", "", true));
             Assert.Equal(new[] { " Abc", "abd", null }, values);
+            byte[] bt = { 1, 2 };
+            Assert.Equal("0201", BConverter.ConvertBytes2HexString(bt, true));
+            Assert.Equal(new byte[] { 1, 2 }, bt);
         }
 
         [Fact]

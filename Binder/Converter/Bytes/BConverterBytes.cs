@@ -205,7 +205,7 @@ namespace Binder.Converter.Bytes
         {
            
             if (blStringInHighToLowByteOrder)
-                Array.Reverse(bt);
+                bt = Enumerable.Reverse(bt).ToArray();
             return BitConverter.ToString(bt, 0, bt.Length).Replace("-", string.Empty);
             
         }
