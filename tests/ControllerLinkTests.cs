@@ -36,9 +36,12 @@ namespace MB2ProgramEditorTime.Tests
         public readonly int Port = FreePort();
         readonly Process process;
 
-        public ControllerStub()
+        public ControllerStub() : this(null) { }
+
+        /// <summary>A stand-in that serves the config ini at the path given (null: its own)</summary>
+        internal ControllerStub(string config)
         {
-            process = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(folder, "MB2ControllerStub.exe") + "\" " + Port) { UseShellExecute = false, RedirectStandardOutput = true });
+            process = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(folder, "MB2ControllerStub.exe") + "\" " + Port + (config == null ? "" : " \"" + config + "\"")) { UseShellExecute = false, RedirectStandardOutput = true });
             while (!process.StandardOutput.ReadLine().Contains("listening")) { }
         }
 
@@ -124,6 +127,22 @@ namespace MB2ProgramEditorTime.Tests
             WaitFor(() => read != null);
             Assert.Equal(new[] { "0x1100 Temperature 293.15 233.15 453.15 Temperature", "0x1102 Humidity 50 10 98 HumidityRelative" },
                 read.ListSettings.Select(v => string.Join(" ", v.ModbusAddress, v.DisplayName, v.StandardValue, v.LimitLow, v.LimitHigh, (Binder.Converter.Units.BConverterUnits.enUnitCANID)v.Unit)));
+        }
+
+        [Fact]
+        public void ConfigFillingTheWholeRangeIsReadWhole()
+        {
+            string ini = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".ini"), text = File.ReadAllText(ControllerStub.Ini).Trim();
+            File.WriteAllText(ini, text + "\r\n;" + new string('x', 0x2800 - text.Length - 3));     // 0x5000-0x63FF, two characters a register
+            using (ControllerStub full = new ControllerStub(ini))
+            {
+                BMB2ReadConfigOpenForm config = new BMB2ReadConfigOpenForm();
+                Assert.False(config.ReadAPTCOM3ConfigStartThread(Device(full.Device)));
+                WaitFor(() => config.GetDone);
+                Assert.Equal(File.ReadAllText(ini), File.ReadAllText(config.GetPathConfig));
+                File.WriteAllText(config.GetPathConfig, text);                                  // the stand-in's own config again
+            }
+            File.Delete(ini);
         }
 
         [Fact]

@@ -138,7 +138,7 @@ namespace Binder.DORRIRIO.ReadConfig.OpenForm
             {
                 //Check RangeEnd
                 if (ui16MODBusAddress + i32ReadAddressOffset > ui16MODBusAddressAPTCOMConfigRange[(int)enMODBusAddressAPTCOMConfigRange.End])
-                    i32MODBusAddressOffset -= BConverter.ConvertInt32ToUInt16(ui16MODBusAddressAPTCOMConfigRange[(int)enMODBusAddressAPTCOMConfigRange.End] - ui16MODBusAddress, 0);
+                    i32MODBusAddressOffset = BConverter.ConvertInt32ToUInt16(ui16MODBusAddressAPTCOMConfigRange[(int)enMODBusAddressAPTCOMConfigRange.End] - ui16MODBusAddress + 1, 0);
                 #region i32MODBusAddressOffset
                 if (i32MODBusAddressOffset <= 0)
                     break;
