@@ -51,12 +51,6 @@ namespace Binder.DORRIRIO.ReadConfig.OpenForm
         private const int i32ReadAddressOffset = 0x0050;//80
         private const int i32ReadBytesMax = 0x2800;//10240
 
-        public BMB2ReadConfigOpenForm()
-        {
-            BMODBus.EventMessage += new BMODBus.MessageEventDelegate(ThrowEventMessage_BMODBus);
-            BThreadings.EventMessage += new BThreadings.MessageEventDelegate(ThrowEventMessage_BThreadings);
-        }
-
         public bool ReadAPTCOM3iniFileWindowCall(ref BMB2.stDORRIRIO stMB2Device)
         {
             BfMB2ModBusInfoForm FormMB2ModBusInfo;
@@ -81,6 +75,10 @@ namespace Binder.DORRIRIO.ReadConfig.OpenForm
         {
             try
             {
+                // static events: bound only while reading, else each reader ever made stays alive and relays every message
+                BMODBus.EventMessage += new BMODBus.MessageEventDelegate(ThrowEventMessage_BMODBus);
+                BThreadings.EventMessage += new BThreadings.MessageEventDelegate(ThrowEventMessage_BThreadings);
+
                 #region Wenn noch ein Ini lesder, diesen löschen
                 if (tMB2ReadConfig != null)
                     BThreadings.Kill(ref tMB2ReadConfig);
@@ -107,6 +105,8 @@ namespace Binder.DORRIRIO.ReadConfig.OpenForm
 
             #region Read Config APTCOM from Controller
             string strRead = ReadAPTCOM3Config(stMB2Device.strCOMPort, stMB2Device.btMODBusSlaveAddress);
+            BMODBus.EventMessage -= new BMODBus.MessageEventDelegate(ThrowEventMessage_BMODBus);
+            BThreadings.EventMessage -= new BThreadings.MessageEventDelegate(ThrowEventMessage_BThreadings);
             
             if (String.IsNullOrEmpty(strRead))
             {
