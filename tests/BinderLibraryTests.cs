@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.IO.Ports;
 using System.Reflection;
+using System.Threading;
 using Binder.Arrays;
 using Binder.Converter;
 using Binder.CMDBox;
@@ -175,6 +177,25 @@ namespace MB2ProgramEditorTime.Tests
             Assert.Equal(500, BConverterTimeAndDate.ConvertTimeString24h2DateTime(strTime, DateTime.MinValue).Millisecond);
             Assert.Equal("0xFFFF", BConverterHex.ConvertInt32ToHexString16Bit(-1));
             Assert.Equal("0x2345", BConverterHex.ConvertInt32ToHexString16Bit(0x12345));
+        }
+
+        [Fact]
+        public void KillReportsAThreadThatCouldNotBeStopped()
+        {
+            bool blRelease = false;
+            Thread thread = new Thread(() => { try { } finally { while (!Volatile.Read(ref blRelease)) Thread.Sleep(10); } });   // an abort waits for the finally block
+            thread.Start();
+            Thread.Sleep(100);
+            Type threadings = typeof(BMODBusTelegram).Assembly.GetType("Binder.Threadings.BThreadings");
+            EventInfo message = threadings.GetEvent("EventMessage");
+            List<string> messages = new List<string>();
+            Delegate add = Delegate.CreateDelegate(message.EventHandlerType, messages, "Add");
+            message.AddEventHandler(null, add);
+            bool blError = (bool)threadings.GetMethod("KillLowLevel", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { thread, 3, 10, 1, 1 });
+            message.RemoveEventHandler(null, add);
+            Volatile.Write(ref blRelease, true);
+            Assert.True(blError);
+            Assert.DoesNotContain("Thread stopped", messages);
         }
 
         [Fact]

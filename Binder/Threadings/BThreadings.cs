@@ -24,14 +24,15 @@ namespace Binder.Threadings
 
             if (!string.IsNullOrEmpty(thread.Name)) ThrowEventMessage("Thread " + thread.Name + " stopping ...");
 
-            if (KillThreadAbort(ref thread, iAbortRetries, iAbortSleepMSBetweenRetries))
+            bool blError = KillThreadAbort(ref thread, iAbortRetries, iAbortSleepMSBetweenRetries);
+            if (!blError)
                 ThrowEventMessage("Thread stopped");
 
             KillThreadSet2Null(ref thread, iSet2NullRetries, iSet2NullSleepMSBetweenRetries);
 
             ThrowEventMessage("Thread ended");
 
-			return false;
+			return blError;
         }
 
         private static bool KillThreadSet2Null(ref Thread th, int i32Retries, int i32ThreadSleepMSBetweenRetries)
