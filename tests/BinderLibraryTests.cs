@@ -179,6 +179,7 @@ namespace MB2ProgramEditorTime.Tests
             Assert.Equal("0x2345", BConverterHex.ConvertInt32ToHexString16Bit(0x12345));
         }
 
+            Assert.Equal(7u, BConverterHex.ConvertStringHexOrBinOrCANID2UInt32("0x1100:UInt16", 7));      // not a number: the caller's default
         [Fact]
         public void KillReportsAThreadThatCouldNotBeStopped()
         {

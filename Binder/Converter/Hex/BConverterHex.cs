@@ -84,7 +84,10 @@ using Binder.LogFile;
                     }
 
                     if (strValue.Contains(":"))
-                        return 0;                    
+                    {
+                        ConvertError = true;
+                        return 0;
+                    }
 
                     strValue = strValue.ToLower();
                     if (strValue.StartsWith(BConverterHex.strCANIDPrelude.ToLower()))
