@@ -92,6 +92,8 @@ namespace MB2ProgramEditorTime.Tests
         {
             Assert.Equal(4352u, BConverterStrings.ConvertString<UInt32>("ID0x1100", 0));
             Assert.Equal(4352u, BConverterStrings.ConvertString<UInt32>("0x1100", 0));
+            Assert.Equal(BConverter.Convert2String(1234.5, null), BConverter.Convert2String(1234.5, null, false));  // the thousands mark stays
+            Assert.DoesNotContain(",", BConverter.Convert2String(1234.5, null, true));
         }
 
         static string NewTempPath() { return Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")); }
@@ -177,9 +179,9 @@ namespace MB2ProgramEditorTime.Tests
             Assert.Equal(500, BConverterTimeAndDate.ConvertTimeString24h2DateTime(strTime, DateTime.MinValue).Millisecond);
             Assert.Equal("0xFFFF", BConverterHex.ConvertInt32ToHexString16Bit(-1));
             Assert.Equal("0x2345", BConverterHex.ConvertInt32ToHexString16Bit(0x12345));
+            Assert.Equal(7u, BConverterHex.ConvertStringHexOrBinOrCANID2UInt32("0x1100:UInt16", 7));      // not a number: the caller's default
         }
 
-            Assert.Equal(7u, BConverterHex.ConvertStringHexOrBinOrCANID2UInt32("0x1100:UInt16", 7));      // not a number: the caller's default
         [Fact]
         public void KillReportsAThreadThatCouldNotBeStopped()
         {

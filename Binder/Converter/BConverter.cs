@@ -79,7 +79,7 @@ namespace Binder.Converter
             if (string.IsNullOrEmpty(strRet))
                 return (strDefault);
 
-            if (strRet.Contains(",") && strRet.Contains("."))
+            if (blRemove1000KommaMark && strRet.Contains(",") && strRet.Contains("."))
                 strRet = strRet.Replace(",", string.Empty);
             return strRet;
         }
