@@ -64,9 +64,9 @@ namespace Binder.CMDBox.Format
             try
             {
                 ThrowEventInfoText("CMD: " + "format " + strParameter);
-                cmd = Process.Start("format", strParameter);
+                cmd = Process.Start(new ProcessStartInfo("format", strParameter) { UseShellExecute = false, RedirectStandardInput = true });
                               
-                SendKeys.SendWait("{ENTER}");//Enter
+                cmd.StandardInput.WriteLine();//Enter to the format process itself, not to the window that has the focus
             }
             catch (Exception ex)
             {
