@@ -86,9 +86,12 @@ namespace MB2ProgramEditorTime.Tests
             DataGridView grid = (DataGridView)Field(table, "doubleBufferedDataGrid1");
             MacroCommand command = null;
             control.NewCommandCreated += (s, e) => command = ((DiagramTableControl)s).DiagramTableMacroCommand;
+            int valueChanges = 0;
+            control.TableValueChanged += (s, e) => valueChanges++;
 
             grid["Value", 1].Value = "500";
             Assert.Equal(453.15f, rows[1].Value["T"]);
+            Assert.Equal(1, valueChanges);
             command.Undo();
             Assert.Equal(323.15f, rows[1].Value["T"]);
             grid["Mode", 1].Value = "Step";

@@ -22,6 +22,7 @@ namespace Binder.CustomControls {
       InitializeComponent();
 
       Table.NewCommandCreated += HandleNewCommandCreated;
+      Table.NewCommandCreated += HandleTableValueChanged;
       Table.CellMarked += OnCellMarked;
       Table.TableScroll += OnTableScroll;
       Table.BinderRowAdded += HandleBinderRowAdded;
