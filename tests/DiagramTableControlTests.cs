@@ -187,6 +187,19 @@ namespace MB2ProgramEditorTime.Tests
         }
 
         [Fact]
+        public void MoveRowCommandLeavesTheListAloneForAnIndexAtItsCount()
+        {
+            System.Collections.ArrayList list = new System.Collections.ArrayList { "a", "b", "c" };
+            MoveRowCommand move = new MoveRowCommand(list, 0, 2);
+            move.Do();
+            Assert.Equal(new object[] { "b", "c", "a" }, list.ToArray());
+            move.Undo();
+            new MoveRowCommand(list, 0, 3).Do();
+            new MoveRowCommand(list, 3, 0).Undo();
+            Assert.Equal(new object[] { "a", "b", "c" }, list.ToArray());
+        }
+
+        [Fact]
         public void ClearedRowsAndRemovedValuesAreNoLongerObserved()
         {
             BObservableCollection<BinderRow> list = new BObservableCollection<BinderRow> { new BinderRow() };

@@ -30,7 +30,7 @@ namespace Binder.CustomControls
         {
             //insert into database
             //** performs no input validation for out of bounds exceptions
-            if (this.OldIndex <= _database.Count && this.NewIndex <= _database.Count)
+            if (this.OldIndex < _database.Count && this.NewIndex < _database.Count)
             {
                 if (this.OldIndex == this.NewIndex)
                     return;
@@ -46,7 +46,7 @@ namespace Binder.CustomControls
         {
 
             //performs no input validation for out of bounds exceptions
-            if (this.OldIndex <= _database.Count && this.NewIndex <= _database.Count)
+            if (this.OldIndex < _database.Count && this.NewIndex < _database.Count)
             {
                 if (this.OldIndex == this.NewIndex)
                     return;
