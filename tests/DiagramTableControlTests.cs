@@ -184,6 +184,10 @@ namespace MB2ProgramEditorTime.Tests
         {
             BScaler scaler = new BScaler();
             Assert.True(System.Threading.Tasks.Task.Run(() => { scaler.TimespanInView = 7200; scaler.YIndexUpperBoarder = 500; }).Wait(5000));
+            // a view so wide that one second takes more than 120 pixels
+            BScaler wide = new BScaler { WidthOfView = 8000 };
+            Assert.True(System.Threading.Tasks.Task.Run(() => wide.TimespanInView = 60).Wait(5000));
+            Assert.Equal(1, wide.SecondsPerIndex);
         }
 
         [Fact]

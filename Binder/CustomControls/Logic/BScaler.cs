@@ -306,7 +306,7 @@ namespace Binder.CustomControls.Logic
             XPixelPerIndex = _xpixelPerIndex;
             PixelPerSecond = (_xpixelPerIndex / 3600);
             #region Try to slice scale [hour] in 1'
-            while (XPixelPerIndex > 120)
+            while (XPixelPerIndex > 120 && SecondsPerIndex > 1)
             {
                 #region Get a good divider
                 int divider = 2;

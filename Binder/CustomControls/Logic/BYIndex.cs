@@ -24,9 +24,11 @@ namespace Binder.CustomControls.Logic
         public override void Draw(Graphics g)
         {
             g.DrawLine(Pen, Anchor.X - 3, Anchor.Y, Anchor.X, Anchor.Y); // Strich an der Achse
-            StringFormat format = new StringFormat();
-            format.Alignment = StringAlignment.Far;
-            g.DrawString(_value.ToString("0.##"), SystemFonts.DefaultFont, Pen.Brush, _rect, format);
+            using (StringFormat format = new StringFormat())
+            {
+                format.Alignment = StringAlignment.Far;
+                g.DrawString(_value.ToString("0.##"), SystemFonts.DefaultFont, Pen.Brush, _rect, format);
+            }
         }
         public override bool Contains(PointF pt)
         {
