@@ -76,22 +76,20 @@ namespace Binder.ZALRONORProgramEditorTime.DataAccess
 				_serverAddress = strURLFTPStart + ipAddress;
 				this.Connect(WebRequestMethods.Ftp.UploadFile, remoteFilePath, true);
 
-				Stream requestStream = _request.GetRequestStream();
-
-				FileStream fileStream = new FileStream(localFilePath, FileMode.Open, FileAccess.Read);
-				byte[] data = new byte[bufferLength];
-				int readbytes = fileStream.Read(data, 0, bufferLength);
-
-				while (readbytes != 0)
+				using (Stream requestStream = _request.GetRequestStream())
+				using (FileStream fileStream = new FileStream(localFilePath, FileMode.Open, FileAccess.Read))
 				{
-					requestStream.Write(data, 0, readbytes);
-					readbytes = fileStream.Read(data, 0, bufferLength);
+					byte[] data = new byte[bufferLength];
+					int readbytes = fileStream.Read(data, 0, bufferLength);
+
+					while (readbytes != 0)
+					{
+						requestStream.Write(data, 0, readbytes);
+						readbytes = fileStream.Read(data, 0, bufferLength);
+					}
 				}
 
-				fileStream.Close();
-				requestStream.Close();
-
-				FtpWebResponse response = (FtpWebResponse)_request.GetResponse();
+				_response = (FtpWebResponse)_request.GetResponse();
 			}
 			catch (Exception exc)
 			{
@@ -153,17 +151,16 @@ namespace Binder.ZALRONORProgramEditorTime.DataAccess
 
 				this.Connect(WebRequestMethods.Ftp.UploadFile, remoteFilePathDestination, true);
 
-				Stream requestStream = _request.GetRequestStream();
-
-				readbytes = responseStreamMem.Read(data, 0, bufferLength);
-
-				while (readbytes != 0)
+				using (Stream requestStream = _request.GetRequestStream())
 				{
-					requestStream.Write(data, 0, readbytes);
 					readbytes = responseStreamMem.Read(data, 0, bufferLength);
-				}
 
-				requestStream.Close();
+					while (readbytes != 0)
+					{
+						requestStream.Write(data, 0, readbytes);
+						readbytes = responseStreamMem.Read(data, 0, bufferLength);
+					}
+				}
 				responseStreamMem.Close();
 
 				return true;
