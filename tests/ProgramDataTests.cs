@@ -122,6 +122,13 @@ namespace MB2ProgramEditorTime.Tests
             chambers.Save(chamber);
             ChamberData cached = chambers.Load().OfType<ChamberData>().Single(c => c.MACAddress == chamber.MACAddress);
             Assert.Equal(new[] { chamber.Chambertype, chamber.Controllertype, chamber.Comtype, chamber.ProgramController }, new[] { cached.Chambertype, cached.Controllertype, cached.Comtype, cached.ProgramController });
+
+            // another chamber's file that cannot be read (held open by someone) costs only that chamber
+            string other = Path.Combine(LocalPaths.ChambersFolder, "00-80-A3-00-00-02.ini");
+            File.WriteAllText(other, "[ChamberData]\r\nChambertype=KMF\r\n");
+            using (new FileStream(other, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+                Assert.Contains(chambers.Load().OfType<ChamberData>(), c => c.MACAddress == chamber.MACAddress);
+            File.Delete(other);
         }
 
         [Fact]

@@ -91,6 +91,7 @@ namespace Binder.ZALRONORProgramEditorTime.Logic
         /// Anzahl an Threads die gerade im IO-DataAccess tätig sind
         /// </summary>
         private int _workingThreads;
+        private readonly object _workingThreadsLock = new object();
 
         /// <summary>
         /// _workingThreads auf Busy-Setzen implementierung
@@ -289,7 +290,7 @@ namespace Binder.ZALRONORProgramEditorTime.Logic
 
             try
             {
-                WorkingThreads++;
+                lock (_workingThreadsLock) WorkingThreads++;
                 _semaphore.WaitOne();
                 CancelChamberAccess = false;
                 int progress = 0; // integer für Status der Datenübertragung
@@ -339,7 +340,7 @@ namespace Binder.ZALRONORProgramEditorTime.Logic
                 //Wenn Liste fertig waren:
                 OnProgramListCreated(new ProgramListEventArgs() { ListOfPrograms = listPrograms });
                 _semaphore.Release();
-                WorkingThreads--;
+                lock (_workingThreadsLock) WorkingThreads--;
             }
         }
 
@@ -370,7 +371,7 @@ namespace Binder.ZALRONORProgramEditorTime.Logic
         private void GetProgramWork(string chamberIP, string localPath, string remotePath, IList<string> canIDs)
         {
             blTrackBuffer = null;
-            WorkingThreads++;
+            lock (_workingThreadsLock) WorkingThreads++;
             bool blSuccess = true;
             try
             {
@@ -413,7 +414,7 @@ namespace Binder.ZALRONORProgramEditorTime.Logic
                 // Lösche geladenes Programm auf dem lokalen Dieks
                 programRepository.DeleteProgram(localPath, canIDs);
                 _semaphore.Release();
-                WorkingThreads--;
+                lock (_workingThreadsLock) WorkingThreads--;
             }
         }
 
@@ -440,7 +441,7 @@ namespace Binder.ZALRONORProgramEditorTime.Logic
         /// <param name="canIDs">Zu sendende Programmslots</param>
         private void SendProgramWork(string chamberIP, string localPath, string remotePath, IList<string> canIDs)
         {
-            WorkingThreads++;
+            lock (_workingThreadsLock) WorkingThreads++;
             bool blSuccess = true;
             try
             {
@@ -465,7 +466,7 @@ namespace Binder.ZALRONORProgramEditorTime.Logic
                 OnSendProgramCompleted(new TransferCompletedEventArgs() { isSuccesful = blSuccess });
                 programRepository.DeleteProgram(localPath, canIDs);
                 _semaphore.Release();
-                WorkingThreads--;
+                lock (_workingThreadsLock) WorkingThreads--;
             }
         }
 
@@ -493,7 +494,7 @@ namespace Binder.ZALRONORProgramEditorTime.Logic
             try
             {
                 _semaphore.WaitOne();
-                WorkingThreads++;
+                lock (_workingThreadsLock) WorkingThreads++;
                 int maxProgress, progress;
                 maxProgress = canIDs.Count + 1;
                 progress = 0;
@@ -523,7 +524,7 @@ namespace Binder.ZALRONORProgramEditorTime.Logic
                 // Benachrichtige Deletevorgang abgeschlossen
                 OnDeleteProgramCompleted(new TransferCompletedEventArgs() { isSuccesful = blSuccess });
                 _semaphore.Release();
-                WorkingThreads--;
+                lock (_workingThreadsLock) WorkingThreads--;
             }
         }
 
@@ -553,7 +554,7 @@ namespace Binder.ZALRONORProgramEditorTime.Logic
             try
             {
                 _semaphore.WaitOne();
-                WorkingThreads++;
+                lock (_workingThreadsLock) WorkingThreads++;
                 int maxProgress, progress;
                 maxProgress = canIDs.Count + 1;
                 progress = 0;
@@ -585,7 +586,7 @@ namespace Binder.ZALRONORProgramEditorTime.Logic
                 OnCopyProgramCompleted(new TransferCompletedEventArgs() { isSuccesful = blSuccess });
 
                 _semaphore.Release();
-                WorkingThreads--;
+                lock (_workingThreadsLock) WorkingThreads--;
             }
         }
         #region Raising Events

@@ -62,30 +62,33 @@ namespace Binder.ZALRONORProgramEditorTime.Logic
         /// </summary>
         public IEnumerable<iOfflineData> Load()
         {
+            List<iOfflineData> loadedChamberData = new List<iOfflineData>();
             try
             {
-                List<iOfflineData> loadedChamberData = new List<iOfflineData>();
-
                 foreach (string name in optionsRepository.ListSettingFilesInFolder(LocalPaths.ChambersFolder))
                 {
                     if (MAC.IsMatch(name)) //Prüfen ob Kammer-ini eine MAC-Adresse trägt (nur so erhalten sie später ihren Eintrag)
                     {
                         iOfflineData chamberData = new ChamberData();
-                        foreach (var item in typeof(iOfflineData).GetProperties()) //für jedes Property
+                        try
                         {
-                            if (item.Name == "MACAddress")
-                                item.SetValue(chamberData, name, null); //der Info zu seiner MAC Adresse hinzufügen
-                            else
-                                item.SetValue(chamberData, Convert.ChangeType(optionsRepository.ReadSetting(LocalPaths.ChambersFolder, name, chamberData.GetType().Name, item.Name), item.PropertyType), null); //der Aufschlüsselung in den zugehörigen Typ hinzufügen
+                            foreach (var item in typeof(iOfflineData).GetProperties()) //für jedes Property
+                            {
+                                if (item.Name == "MACAddress")
+                                    item.SetValue(chamberData, name, null); //der Info zu seiner MAC Adresse hinzufügen
+                                else
+                                    item.SetValue(chamberData, Convert.ChangeType(optionsRepository.ReadSetting(LocalPaths.ChambersFolder, name, chamberData.GetType().Name, item.Name), item.PropertyType), null); //der Aufschlüsselung in den zugehörigen Typ hinzufügen
+                            }
+                            loadedChamberData.Add(chamberData);
                         }
-                        loadedChamberData.Add(chamberData);
+                        catch { } // unlesbare Kammer-ini: nur diese Kammer auslassen
                     }
                 }
                 return loadedChamberData;
             }
             catch
             {
-                return null;
+                return loadedChamberData;
             }
         }
 
