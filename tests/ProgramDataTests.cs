@@ -132,6 +132,16 @@ namespace MB2ProgramEditorTime.Tests
         }
 
         [Fact]
+        public void DictionaryTakesANullValue()
+        {
+            BObservableDictionary<string, string> names = new BObservableDictionary<string, string>();
+            names["a"] = null;
+            names["a"] = "x";
+            names["a"] = null;
+            Assert.Null(names["a"]);
+        }
+
+        [Fact]
         public void RowKeepsValuesInsideTheirLimitsAndTolerancesInside99999()
         {
             BinderRow.SetValueLimits("0x9000", 233.15f, 453.15f);

@@ -47,7 +47,7 @@ namespace Binder.ZALRONORProgramEditorTime.Common
             get { return _value; }
             set
             {
-                if (!value.Equals(_value))
+                if (!Equals(value, _value))
                 {
                     _value = value;
                     OnPropertyChanged(MethodBase.GetCurrentMethod());
