@@ -86,9 +86,12 @@ namespace MB2ProgramEditorTime.Tests
             DataGridView grid = (DataGridView)Field(table, "doubleBufferedDataGrid1");
             MacroCommand command = null;
             control.NewCommandCreated += (s, e) => command = ((DiagramTableControl)s).DiagramTableMacroCommand;
+            int valueChanges = 0;
+            control.TableValueChanged += (s, e) => valueChanges++;
 
             grid["Value", 1].Value = "500";
             Assert.Equal(453.15f, rows[1].Value["T"]);
+            Assert.Equal(1, valueChanges);
             command.Undo();
             Assert.Equal(323.15f, rows[1].Value["T"]);
             grid["Mode", 1].Value = "Step";
@@ -181,6 +184,23 @@ namespace MB2ProgramEditorTime.Tests
         {
             BScaler scaler = new BScaler();
             Assert.True(System.Threading.Tasks.Task.Run(() => { scaler.TimespanInView = 7200; scaler.YIndexUpperBoarder = 500; }).Wait(5000));
+            // a view so wide that one second takes more than 120 pixels
+            BScaler wide = new BScaler { WidthOfView = 8000 };
+            Assert.True(System.Threading.Tasks.Task.Run(() => wide.TimespanInView = 60).Wait(5000));
+            Assert.Equal(1, wide.SecondsPerIndex);
+        }
+
+        [Fact]
+        public void MoveRowCommandLeavesTheListAloneForAnIndexAtItsCount()
+        {
+            System.Collections.ArrayList list = new System.Collections.ArrayList { "a", "b", "c" };
+            MoveRowCommand move = new MoveRowCommand(list, 0, 2);
+            move.Do();
+            Assert.Equal(new object[] { "b", "c", "a" }, list.ToArray());
+            move.Undo();
+            new MoveRowCommand(list, 0, 3).Do();
+            new MoveRowCommand(list, 3, 0).Undo();
+            Assert.Equal(new object[] { "a", "b", "c" }, list.ToArray());
         }
 
         [Fact]
