@@ -193,9 +193,16 @@ namespace Binder.XML.LowLevel
                 node.InnerText = strValue;
             }
 
+            MemoryStream ms = new MemoryStream();     // first save to memory: a failing save leaves the file as it was
+            try { xmlDoc.Save(ms); }
+            catch (Exception ex)
+            {
+                new BLogFile().LogEvents(ex);
+                return;
+            }
             fs = new BFileIOLowLevel().FileStreamCreateWithRetryIfInUse(strPathXMLFile, FileMode.Truncate, FileAccess.ReadWrite, FileShare.None);
             if (fs == null) return;
-            try { xmlDoc.Save(fs); }
+            try { ms.WriteTo(fs); }
             catch (Exception ex)
             {
                 new BLogFile().LogEvents(ex);
