@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.IO.Ports;
 using System.Reflection;
+using System.Threading;
 using Binder.Arrays;
 using Binder.Converter;
 using Binder.CMDBox;
@@ -13,6 +14,7 @@ using Binder.FileIO;
 using Binder.FileIO.LowLevel;
 using Binder.FileIO.TextFile;
 using Binder.Ini.LowLevel;
+using Binder.LogFile;
 using Binder.MODBus.Telegram;
 using Binder.ValueTypes;
 using Binder.XML.LowLevel;
@@ -103,6 +105,24 @@ namespace MB2ProgramEditorTime.Tests
             Assert.True(text.FileCreateIncludingPath(Path.Combine(file, "b.txt")));     // no folder can be made under a file
             Assert.True(text.WriteTextFile(dir, "lost", false, false));                  // a folder can't be opened as a file
             Assert.True(new BFileIOLowLevel().StreamSave(new MemoryStream(new byte[10]), "/dev/full"));   // disk full when closing
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void LogEntryWaitsForTheFileInUseAndAFailedWriteIsReported()
+        {
+            string dir = NewTempPath();
+            Directory.CreateDirectory(dir);
+            BLogFile.SetPathRootLogFileFullNullUsesDefault = dir;
+            string path = BLogFile.GetPathLogFileFullNullUsesDefault;
+            FileStream inUse = new FileStream(path, FileMode.Create, FileAccess.Write, FileShare.None);
+            new Thread(() => { Thread.Sleep(300); inUse.Close(); }).Start();
+            new BLogFile().LogEventsDirect2File("written when free");
+            BLogFile.SetPathRootLogFileFullNullUsesDefault = null;
+            Assert.Contains("written when free", File.ReadAllText(path));
+
+            MethodInfo write = typeof(BLogFile).GetMethod("WriteTextFile", BindingFlags.NonPublic | BindingFlags.Static);
+            Assert.True((bool)write.Invoke(null, new object[] { dir, "lost", true, true }));     // a folder can't be opened as the log file
             Directory.Delete(dir, true);
         }
 

@@ -405,6 +405,8 @@ namespace Binder.LogFile
                             fs.Close();
                     }
                 }
+                else
+                    blError = true;
 
                 return blError;
             }
@@ -485,7 +487,7 @@ namespace Binder.LogFile
                     if (File.Exists(strFilePathComplet) == false)
                         return (int)enFileExeption.NoFile;
 
-                    if (ex.Message.EndsWith("used by another process."))     //"v used by another process."
+                    if ((ex.HResult & 0xFFFF) == 32)     //ERROR_SHARING_VIOLATION: "... used by another process."
                         return (int)enFileExeption.Used;
 
                     return (int)enFileExeption.Other;
