@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.IO.Ports;
 using System.Reflection;
@@ -16,6 +17,7 @@ using Binder.FileIO.TextFile;
 using Binder.Ini.LowLevel;
 using Binder.LogFile;
 using Binder.MODBus.Telegram;
+using Binder.Processes;
 using Binder.ValueTypes;
 using Binder.XML.LowLevel;
 using Xunit;
@@ -160,6 +162,19 @@ namespace MB2ProgramEditorTime.Tests
             io.DeleteFileList(new[] { Path.Combine(dir, "b.txt") }, true);
             Assert.True(File.Exists(Path.Combine(dir, "sub", "c.txt")));                 // a folder with a subfolder is not empty
             Directory.Delete(Path.GetDirectoryName(dir), true);
+        }
+
+        [Fact]
+        public void KillOfAFoundProcessIsReported()
+        {
+            string dir = NewTempPath(), exe = Path.Combine(dir, "mb2killtest");
+            Directory.CreateDirectory(dir);
+            Process.Start("cp", "/bin/sleep " + exe).WaitForExit();
+            Process sleep = Process.Start(exe, "30");
+            Assert.True(new BProcesses().FindAndKillProcess("mb2killtest", false));
+            Assert.True(sleep.WaitForExit(5000));
+            Assert.False(new BProcesses().FindAndKillProcess("mb2killtest", false));
+            Directory.Delete(dir, true);
         }
 
         [Fact]

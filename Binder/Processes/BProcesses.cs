@@ -46,8 +46,10 @@ namespace Binder.Processes
         /// Looks for process and kill it 
         /// </summary>
         /// <param name="blWaitToBeKilled">if true method will wait endless for process to finish</param>
+        /// <returns>true if the process was found and killed</returns>
         public bool FindAndKillProcess(string strProcessName,bool blWaitToBeKilled)
         {
+            bool blKilled = false;
             blStopWaitingToBeTerminated = false;
             while (!blStopWaitingToBeTerminated)
             {
@@ -59,21 +61,22 @@ namespace Binder.Processes
                     {
 						//some logging for the word ... 
 						ThrowEventMessage("Process Not Found: "+strProcessName);
-						return false;
+						return blKilled;
                     }
 					//some logging for the word ... 
 					ThrowEventMessage("Kill Process : "+strProcessName);
                     processX.Kill();
+                    blKilled = true;
                 }
                 catch (Exception ex)
                 {
                     new BLogFile().LogEvents(ex);
                 }
                 //wait for process to finish yes/no?
-                if (!blWaitToBeKilled || blStopWaitingToBeTerminated) return false;
+                if (!blWaitToBeKilled || blStopWaitingToBeTerminated) return blKilled;
                 Thread.Sleep(10);
             }
-            return false;
+            return blKilled;
         }
 
         public Process ProcessExists(string strProcessName)
