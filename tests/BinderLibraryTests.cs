@@ -193,6 +193,7 @@ namespace MB2ProgramEditorTime.Tests
             Assert.Equal(0, BArrays.StringStartsWith("ABC", values, true, true));
             Assert.Equal("Abc;abd;", BArrays.ArrayString2StringLine(values, "", ";", "", true));
             Assert.Equal(new[] { " Abc", "abd", null }, values);
+            Assert.Equal("x=ab", BArrays.StringFindFirstStartsWith(new[] { "abx=ab" }, false, "ab", true));
         }
 
         [Fact]

@@ -420,7 +420,7 @@ namespace Binder.Arrays
                 return strArray[iIndex].Remove(iTmp, strStartsWith.Length);
             }
             else
-                return strArray[iIndex].Replace(strStartsWith, string.Empty);
+                return strArray[iIndex].Remove(0, strStartsWith.Length);
         }
     }
 }
