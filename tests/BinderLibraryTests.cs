@@ -206,6 +206,7 @@ namespace MB2ProgramEditorTime.Tests
             Assert.Equal(500, BConverterTimeAndDate.ConvertTimeString24h2DateTime(strTime, DateTime.MinValue).Millisecond);
             Assert.Equal("0xFFFF", BConverterHex.ConvertInt32ToHexString16Bit(-1));
             Assert.Equal("0x2345", BConverterHex.ConvertInt32ToHexString16Bit(0x12345));
+            Assert.Equal("A\u20ACb", BConverter.ConvertHexString2String(BConverter.ConvertString2HexString("A\u20ACb")));
         }
 
         [Fact]

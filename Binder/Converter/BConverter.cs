@@ -720,9 +720,9 @@ namespace Binder.Converter
                 return (null);
 
             StringBuilder sb = new StringBuilder();
-            char[] cha = strValue.ToCharArray();
-            for (int x = 0; x < cha.Length; x++)
-                sb = sb.Append(((byte)cha[x]).ToString("X2"));
+            byte[] bt = ConvertString2Bytes(strValue);      // the encoding ConvertHexString2String reads back
+            for (int x = 0; x < bt.Length; x++)
+                sb = sb.Append(bt[x].ToString("X2"));
             return (sb.ToString());
         }
 
