@@ -16,6 +16,7 @@ using Binder.FileIO.LowLevel;
 using Binder.FileIO.TextFile;
 using Binder.Ini.LowLevel;
 using Binder.LogFile;
+using Binder.MODBus;
 using Binder.MODBus.Telegram;
 using Binder.Processes;
 using Binder.ValueTypes;
@@ -63,6 +64,7 @@ namespace MB2ProgramEditorTime.Tests
             Assert.Equal(StopBits.One, BEnums.Index2Enum(typeof(StopBits), 9, StopBits.One));
             Assert.Equal(BValueTypes.enValueType.TypeString, BEnums.GetEnumOfEnums(typeof(BValueTypes.enValueType), "TYPESTRING", BValueTypes.enValueType.TypeUnkown, true));
             Assert.Equal((int)BValueTypes.enValueType.TypeFloat32, BValueTypes.GetValueTypeIntegerByName("Float32"));
+            Assert.Equal(BValueTypes.enValueType.TypeTimeAbsUInt32LowHigh, new BMODBus().ConvertString2BinderEnumTypValue("timeabsLowHigh"));
         }
 
         [Fact]

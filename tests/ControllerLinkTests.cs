@@ -154,6 +154,8 @@ namespace MB2ProgramEditorTime.Tests
         {
             Assert.Contains("Invalid Parameter Address", new BMODBus().ReadValue(stub.Device, 1, 0x7000, BValueTypes.enValueType.TypeWordUInt16).strErrorMessage);
             Assert.Contains("Invalid Parameter Address", new BMODBus().WriteValue(stub.Device, 1, 0x5000, BValueTypes.enValueType.TypeWordUInt16, "1").strErrorMessage);
+            Assert.NotNull(new BMODBus().ReadValue(stub.Device, 1, 0x10000, BValueTypes.enValueType.TypeWordUInt16).strErrorMessage);
+            Assert.NotNull(new BMODBus().WriteValue(stub.Device, 1, -1, BValueTypes.enValueType.TypeWordUInt16, "1").strErrorMessage);
             Assert.Contains("Invalid Function", new BMODBusTelegram().Read(stub.Device, BMODBusTelegram.enTelegramType.ReadNWords04, BValueTypes.enValueType.TypeInt16, 1, 0, 1).strErrorMessage);
             Assert.True(new BTCPIPMB2().CheckIfDORRIRIO(stub.Device, 1));
 

@@ -31,13 +31,14 @@ namespace Binder.MODBus
         public delegate void MessageEventDelegate(string strMessage);
         public static event MessageEventDelegate EventMessage;
 
-        private void ThrowEventMessage(string strMessage)
+        private static void ThrowEventMessage(string strMessage)
         {
             if (EventMessage != null) EventMessage(strMessage);
         }
 
-        public BMODBus()
+        static BMODBus()
         {
+            // static events: bound once for all instances, else each instance stays bound and repeats every message
             BMODBusRead.EventMessage += new BMODBusRead.MessageEventDelegate(ThrowEventMessage);
             BMODBusWrite.EventMessage += new BMODBusWrite.MessageEventDelegate(ThrowEventMessage);
         }
@@ -71,7 +72,7 @@ namespace Binder.MODBus
                 case "string" : return BValueTypes.enValueType.TypeString;
                 case "date" : return BValueTypes.enValueType.TypeDateInt32;
                 case "timeabs" : return BValueTypes.enValueType.TypeTimeAbsUInt32;
-                case "timeabsloehigh" : return BValueTypes.enValueType.TypeTimeAbsUInt32LowHigh;
+                case "timeabslowhigh" : return BValueTypes.enValueType.TypeTimeAbsUInt32LowHigh;
                 case "version" : return BValueTypes.enValueType.TypeVersionUInt32;
                 case "seconds" : return BValueTypes.enValueType.TypeSecondsUInt32;
                 case "secondslowhigh" : return BValueTypes.enValueType.TypeSecondsUInt32LowHigh;
@@ -105,7 +106,7 @@ namespace Binder.MODBus
         /// <param name="usCharacterCount_StringOnly">Only use for Strings</param>
         public stMODBus ReadValue(string strCOMPortName, byte btSlaveAddress, Int32 i32ModBusAddress, Enum enTypeValue, ushort usCharacterCount_StringOnly)
         {
-            if (i32ModBusAddress < 0 || i32ModBusAddress > 0xffff) return new stMODBus();
+            if (i32ModBusAddress < 0 || i32ModBusAddress > 0xffff) return new stMODBus { strErrorMessage = "MOD Bus Address Out Of Range" };
             return ReadValueLowLevel(strCOMPortName, btSlaveAddress, Convert.ToUInt16(i32ModBusAddress), enTypeValue, usCharacterCount_StringOnly);
         }
 
@@ -145,7 +146,7 @@ namespace Binder.MODBus
         /// <param name="enTypeValue">Enum: BValueTypes.enValueType. e.g BValueTypes.enValueType.TypeInt32</param>
         public stMODBus ReadValue(string strCOMPortName, byte btSlaveAddress, Int32 i32ModBusAddress, Enum enTypeValue)
         {
-            if (i32ModBusAddress < 0 || i32ModBusAddress > 0xffff) return new stMODBus();
+            if (i32ModBusAddress < 0 || i32ModBusAddress > 0xffff) return new stMODBus { strErrorMessage = "MOD Bus Address Out Of Range" };
             return ReadValueLowLevel(strCOMPortName, btSlaveAddress, Convert.ToUInt16(i32ModBusAddress), enTypeValue, 0);
         }
 
@@ -322,7 +323,7 @@ namespace Binder.MODBus
         /// <returns>stMODBus Structure</returns>
         public stMODBus WriteValue(string strCOMPortName, byte btSlaveAddress, Int32 i32ModBusAddress, int iTypeValue, string strValue)
         {
-            if (i32ModBusAddress < 0 || i32ModBusAddress > 0xffff) return new stMODBus();
+            if (i32ModBusAddress < 0 || i32ModBusAddress > 0xffff) return new stMODBus { strErrorMessage = "MOD Bus Address Out Of Range" };
             return WriteValueLowLevel(strCOMPortName, btSlaveAddress, Convert.ToUInt16(i32ModBusAddress),
                 Convert2Enum(iTypeValue, BValueTypes.enValueType.TypeUnkown), strValue);
         }
@@ -353,7 +354,7 @@ namespace Binder.MODBus
         /// <returns>stMODBus Structure</returns>
         public stMODBus WriteValue(string strCOMPortName, byte btSlaveAddress, Int32 i32ModBusAddress, Enum enTypeValue, string strValue)
         {
-            if (i32ModBusAddress < 0 || i32ModBusAddress > 0xffff) return new stMODBus();
+            if (i32ModBusAddress < 0 || i32ModBusAddress > 0xffff) return new stMODBus { strErrorMessage = "MOD Bus Address Out Of Range" };
             return WriteValueLowLevel(strCOMPortName, btSlaveAddress, Convert.ToUInt16(i32ModBusAddress), enTypeValue, strValue);
         }
         /// <summary>
