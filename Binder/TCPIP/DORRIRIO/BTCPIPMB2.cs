@@ -114,13 +114,16 @@ namespace Binder.TCPIP.DORRIRIO
                                 if (Queue.Contains(strResult[a]) == false)
                                     Queue.Enqueue(strResult[a]);
                     }
+                    else
+                        ThrowEventMessage(bUDP.GetErrorString);
                         
                     threads = null;
                     bUDP = null;
                 }
             }
-            catch 
-            { 
+            catch (Exception ex)
+            {
+                ThrowEventMessage(BLogFile.Exeption2StringLine(ex));
             }
             if (Queue.Count <= 0)
                 return null;
