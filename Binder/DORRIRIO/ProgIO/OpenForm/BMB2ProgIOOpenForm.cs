@@ -67,6 +67,7 @@ namespace Binder.DORRIRIO.ProgIO.OpenForm
             frmMB2Info.SetProgNo = i32ProgNumber;
             frmMB2Info.SetFunction = Binder.fDORRIRIO.ModBusInfoForm.BfMB2ModBusInfoForm.enMB2Function.DeleteProg;
             frmMB2Info.ShowDialog();
+            frmMB2Info.Dispose();
             if (!frmMB2Info.GetOK) return true;
             return (false);
         }
@@ -86,6 +87,7 @@ namespace Binder.DORRIRIO.ProgIO.OpenForm
             frmMB2Info.SetProgNo = i32ProgNumber;
             frmMB2Info.SetFunction = Binder.fDORRIRIO.ModBusInfoForm.BfMB2ModBusInfoForm.enMB2Function.SendProg;
             frmMB2Info.ShowDialog();
+            frmMB2Info.Dispose();
             if (!frmMB2Info.GetOK) return true;
             return (false);
         }
