@@ -91,6 +91,8 @@ namespace Binder.DORRIRIO.ProgIO.Threads
 
         public void KillProgIOThread()
         {
+            // static event: unbind the constructor's handler, else this object stays bound and repeats every message
+            BThreadings.EventMessage -= new BThreadings.MessageEventDelegate(ThrowEventMessage_BThreadings);
             KilltMB2ProgIOThread(ref tMB2ProgIO);
         }
         private void KilltMB2ProgIOThread(ref Thread th)
