@@ -208,6 +208,14 @@ namespace MB2ProgramEditorTime.Tests
         }
 
         [Fact]
+        public void FailedDeleteAndSendInTheProgressWindowAreReportedAsErrors()
+        {
+            string dead = ControllerStub.DeviceAt(ControllerStub.FreePort());
+            Assert.True(new BMB2ProgIOOpenForm().ProgDeleteOpenForm(Device(dead), 0));
+            Assert.True(new BMB2ProgIOOpenForm().ProgSendOpenForm(Device(dead), 0, Program("Lost", 1)));
+        }
+
+        [Fact]
         public void ZalronorDirectRepliesArriveWholeAndCanIdsAfterABlankAreAsked()
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);

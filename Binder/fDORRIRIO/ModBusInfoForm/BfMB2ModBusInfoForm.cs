@@ -237,7 +237,7 @@ namespace Binder.fDORRIRIO.ModBusInfoForm
                 {
                     BMB2ProgIOThreads.EventMessage -= new BMB2ProgIOThreads.MessageEventDelegate(ListBox_EventMessage_BMB2ProgIOThreads);
 
-                    blOK = !ProgIOThreadObject.GetstMB2ProgInfo.blError;
+                    blOK = !ProgIOThreadObject.GetblError;
 
                     // Copy data to struct
                     this.stMB2ProgInfoGlobal = new BMB2ProgIO.stMB2Prog();
