@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.IO.Ports;
 using System.Reflection;
@@ -15,7 +16,10 @@ using Binder.FileIO;
 using Binder.FileIO.LowLevel;
 using Binder.FileIO.TextFile;
 using Binder.Ini.LowLevel;
+using Binder.LogFile;
+using Binder.MODBus;
 using Binder.MODBus.Telegram;
+using Binder.Processes;
 using Binder.ValueTypes;
 using Binder.XML.LowLevel;
 using Xunit;
@@ -61,6 +65,7 @@ namespace MB2ProgramEditorTime.Tests
             Assert.Equal(StopBits.One, BEnums.Index2Enum(typeof(StopBits), 9, StopBits.One));
             Assert.Equal(BValueTypes.enValueType.TypeString, BEnums.GetEnumOfEnums(typeof(BValueTypes.enValueType), "TYPESTRING", BValueTypes.enValueType.TypeUnkown, true));
             Assert.Equal((int)BValueTypes.enValueType.TypeFloat32, BValueTypes.GetValueTypeIntegerByName("Float32"));
+            Assert.Equal(BValueTypes.enValueType.TypeTimeAbsUInt32LowHigh, new BMODBus().ConvertString2BinderEnumTypValue("timeabsLowHigh"));
         }
 
         [Fact]
@@ -113,6 +118,24 @@ namespace MB2ProgramEditorTime.Tests
         }
 
         [Fact]
+        public void LogEntryWaitsForTheFileInUseAndAFailedWriteIsReported()
+        {
+            string dir = NewTempPath();
+            Directory.CreateDirectory(dir);
+            BLogFile.SetPathRootLogFileFullNullUsesDefault = dir;
+            string path = BLogFile.GetPathLogFileFullNullUsesDefault;
+            FileStream inUse = new FileStream(path, FileMode.Create, FileAccess.Write, FileShare.None);
+            new Thread(() => { Thread.Sleep(300); inUse.Close(); }).Start();
+            new BLogFile().LogEventsDirect2File("written when free");
+            BLogFile.SetPathRootLogFileFullNullUsesDefault = null;
+            Assert.Contains("written when free", File.ReadAllText(path));
+
+            MethodInfo write = typeof(BLogFile).GetMethod("WriteTextFile", BindingFlags.NonPublic | BindingFlags.Static);
+            Assert.True((bool)write.Invoke(null, new object[] { dir, "lost", true, true }));     // a folder can't be opened as the log file
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
         public void CopyDirectoryReportsAFileThatCouldNotBeCopied()
         {
             string src = NewTempPath(), dst = NewTempPath();
@@ -149,6 +172,19 @@ namespace MB2ProgramEditorTime.Tests
         }
 
         [Fact]
+        public void KillOfAFoundProcessIsReported()
+        {
+            string dir = NewTempPath(), exe = Path.Combine(dir, "mb2killtest");
+            Directory.CreateDirectory(dir);
+            Process.Start("cp", "/bin/sleep " + exe).WaitForExit();
+            Process sleep = Process.Start(exe, "30");
+            Assert.True(new BProcesses().FindAndKillProcess("mb2killtest", false));
+            Assert.True(sleep.WaitForExit(5000));
+            Assert.False(new BProcesses().FindAndKillProcess("mb2killtest", false));
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
         public void MoveOfAMissingSourceReportsAnError()
         {
             Assert.True(new BBCMDBox().Move(NewTempPath(), NewTempPath(), true));
@@ -167,6 +203,7 @@ namespace MB2ProgramEditorTime.Tests
             byte[] bt = { 1, 2 };
             Assert.Equal("0201", BConverter.ConvertBytes2HexString(bt, true));
             Assert.Equal(new byte[] { 1, 2 }, bt);
+            Assert.Equal("x=ab", BArrays.StringFindFirstStartsWith(new[] { "abx=ab" }, false, "ab", true));
         }
 
         [Fact]
@@ -180,6 +217,7 @@ namespace MB2ProgramEditorTime.Tests
             Assert.Equal("0xFFFF", BConverterHex.ConvertInt32ToHexString16Bit(-1));
             Assert.Equal("0x2345", BConverterHex.ConvertInt32ToHexString16Bit(0x12345));
             Assert.Equal(7u, BConverterHex.ConvertStringHexOrBinOrCANID2UInt32("0x1100:UInt16", 7));      // not a number: the caller's default
+            Assert.Equal("A\u20ACb", BConverter.ConvertHexString2String(BConverter.ConvertString2HexString("A\u20ACb")));
         }
 
         [Fact]
