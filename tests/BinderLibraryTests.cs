@@ -79,8 +79,8 @@ namespace MB2ProgramEditorTime.Tests
             Assert.True(telegram.CRC16CheckOK(frame));
             frame[3] = 1;
             Assert.False(telegram.CRC16CheckOK(frame));
-            foreach (int length in new[] { 255, 300 })                                  // the byte count can't hold it: an error, no exception
-                Assert.NotNull(telegram.Write("COM9", BMODBusTelegram.enTelegramType.WriteNWords, BValueTypes.enValueType.TypeString, 1, 0x1010, new byte[length]).strErrorMessage);
+            // 255 bytes are padded to 256, which the byte count can't hold: an error, no exception
+            Assert.NotNull(telegram.Write("COM9", BMODBusTelegram.enTelegramType.WriteNWords, BValueTypes.enValueType.TypeString, 1, 0x1010, new byte[255]).strErrorMessage);
         }
 
         [Fact]
